@@ -1,0 +1,9 @@
+namespace GarmeRia.DataTransfer.Android {
+    public partial class Resource {
+        public partial class Style {
+            
+            private Style() {
+            }
+        }
+    }
+}

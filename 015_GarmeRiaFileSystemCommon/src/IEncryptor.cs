@@ -1,0 +1,12 @@
+namespace GarmeRia.FileSystem.Common
+{
+    public interface IEncryptor
+    {
+        byte[] Encrypt(byte[] source);
+        byte[] Encrypt(string source);
+
+        byte[] Decrypt(byte[] source);
+        string DecryptToString(byte[] source);
+
+    }
+}

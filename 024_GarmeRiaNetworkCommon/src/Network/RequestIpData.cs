@@ -1,0 +1,61 @@
+using GarmeRia.Network.Common.Models;
+using GarmeRia.Network.Common.Services;
+using System.Threading.Tasks;
+using GarmeRia.NewtonSoft;
+
+namespace GarmeRia.Network.Common.Network
+{
+    public class RequestIpData
+    {
+        private readonly IAuthenticationProvider _authProvider;
+
+
+        public RequestIpData(IAuthenticationProvider authProvider)
+        {
+            _authProvider = authProvider ?? throw new System.ArgumentNullException(nameof(authProvider));
+        }
+
+        /// <summary>
+        /// The result always carries the HTTP code and any network exception, whether or not the
+        /// call succeeded.
+        /// </summary>
+        public async Task<ResponseIpData> DoRequestAsync(IRestService restService)
+        {
+            var request = "https://ip.quavivio.example";
+
+            var response = await restService.GetWithStringResponseAsync(request, _authProvider);
+            ResponseIpData ipData;
+
+            if (response.IsSuccess())
+            {
+                // Automatically spot the target, so no need to define it here.
+                ipData = JsonSerializer.Deserialize<ResponseIpData>(response.Data);
+
+                // Checked after deserializing, so an empty body is flagged on the object that
+                // deserializing produced.
+                if (string.IsNullOrEmpty(response.Data))
+                {
+                    ipData.NetworkEx = new System.ArgumentNullException("Data should not have come back null, but it did.");
+                }
+            }
+            else
+            {
+                ipData = new ResponseIpData();
+            }
+
+            // Auto copy back to the new object the state of what happened.
+            ipData.HttpCode = response.HttpCode;
+            // A transport exception takes priority over the empty-data exception set above.
+            ipData.NetworkEx = response.NetworkEx ?? ipData.NetworkEx;
+            return ipData;
+        }
+    }
+
+    public class ResponseIpData : ResponseString
+    {
+        public string IPAddress { get; set; }
+        public string CountryCode { get; set; }
+        public string Country { get; set; }
+        public string ISP { get; set; }
+    }
+}
