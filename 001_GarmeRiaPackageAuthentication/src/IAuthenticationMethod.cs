@@ -29,6 +29,11 @@ namespace GarmeRia.Package.Authentication
         /// <summary>
         /// The error value is set to int.MaxValue, so the values added later never collide with it.
         /// </summary>
-        Error_Unknown = int.MaxValue
+        Error_Unknown = int.MaxValue,
+        // The names the authentication methods and the login views use for the values above.
+        Ok = Registered, NoNetwork = Error_NoNetworkError, NoNetworkConnection = Error_NoNetworkError,
+        InvalidNumber = Error_InvalidNumber, ServicesUnavailable = Error_InvalidNumber,
+        NotMobile = Error_NotMobileNumber, InvalidMobileNumberFormat = Error_NotMobileNumber,
+        Unknown = Error_Unknown, UnkownNetworkError = Error_Unknown
     }
 }

@@ -13,19 +13,14 @@ using System.Collections.Generic;
 using GarmeRia.FileSystem.Common;
 using QuaviVio.Core.Models;
 using GarmeRia.Mobile.Web.Models;
-using Com.Quavivio.Restapi;
 using GarmeRia.Network.Common.Network;
 using GarmeRia.Network.Common;
 using QuaviVio.Core.Services;
 using GarmeRia.Package.Authentication;
 using GarmeRia.Device.Services;
 using GarmeRia.KeyValueStorage.Common;
-using QuaviVio.Core.UI.Subviews.SetUpPages;
-using QuaviVio.Core.Payment;
-using QuaviVio.Core.Services.ServerData;
 using GarmeRia.Network.Common.Services;
 using GarmeRia.Messaging.Common.Model;
-using GarmeRia.UI.Common.UI;
 using GarmeRia.Quavivio.ObneFen.Common;
 using GarmeRia.Network.Common.Models;
 using GarmeRia.Package.Survey;
@@ -36,8 +31,7 @@ using GarmeRia.NewtonSoft;
 using GarmeRia.Core.Services;
 using GarmeRia.Device.Extensions;
 using GarmeRia.Mobile.Web.Dom;
-using GarmeRia.Mobile.Web.GarmeRiaWeb;
-using GarmeRia.Package.CommunityPolls.Requests.Network;
+using static GarmeRia.Mobile.Web.GarmeRiaWeb;
 
 namespace QuaviVio.Core
 {
@@ -172,10 +166,10 @@ namespace QuaviVio.Core
 
             Ioc.Build();
 
-            // The next step is started with BeginInvoke and not awaited, so this method returns
+            // The next step is started on a pool thread and not awaited, so this method returns
             // before the next step runs. An exception thrown by a later step does not reach this
             // method's task.
-            nextStep.BeginInvoke(nextStep.EndInvoke, null);
+            Task.Run(nextStep);
         }
 
         async Task LoadMediaAndLogger(Action nextStep, AppLoadStateMessage stepMessage)
@@ -288,7 +282,7 @@ namespace QuaviVio.Core
                 Log.SetLogger(ml);
             }
 
-            nextStep.BeginInvoke(nextStep.EndInvoke, null);
+            Task.Run(nextStep);
         }
 
         async Task LoadAppLanguagesAsync(Action nextStep, AppLoadStateMessage stepMessage)
@@ -354,7 +348,7 @@ namespace QuaviVio.Core
             //Assign Translate to Translator
             Translate.SetTranslator(translator);
 
-            nextStep.BeginInvoke(nextStep.EndInvoke, null);
+            Task.Run(nextStep);
         }
 
         async Task DoPackageUpgrades(Action nextStep, AppLoadStateMessage stepMessage)
@@ -370,7 +364,7 @@ namespace QuaviVio.Core
             }
 
             await UpdateDatabases.DoUpdateAsync();
-            nextStep.BeginInvoke(nextStep.EndInvoke, null);
+            Task.Run(nextStep);
         }
 
         async Task LoadUpgradeFromCordova(Action nextStep, AppLoadStateMessage stepMessage)
@@ -395,7 +389,7 @@ namespace QuaviVio.Core
                 Action cleanUp = async () => {
                     CleanUpCordovaData();
                     await Task.Delay(250);
-                    nextStep.BeginInvoke(nextStep.EndInvoke, null);
+                    Task.Run(nextStep);
                 };
 
                 var currentlyLoggedIn = Ioc.Get<Authentication>().IsLoggedIn;
@@ -410,13 +404,13 @@ namespace QuaviVio.Core
                     Log.Error("Detected Cordova Upgrade AND already logged in.  This should not be possible");
                     // Cleanup still runs in this case, so the leftover files are removed and the
                     // same check does not fire on the next launch.
-                    cleanUp.BeginInvoke(cleanUp.EndInvoke, null);
+                    Task.Run(cleanUp);
                 }
             }
             else
             {
                 Log.Info("Application NOT upgraded from Cordova");
-                nextStep.BeginInvoke(nextStep.EndInvoke, null);
+                Task.Run(nextStep);
             }
         }
 
@@ -533,7 +527,7 @@ namespace QuaviVio.Core
 
                                 // The continuation runs once in this callback, whether or not
                                 // parsing succeeded.
-                                nextStep.BeginInvoke(nextStep.EndInvoke, null);
+                                Task.Run(nextStep);
                             }
                         });
                         jsb.AddJavaScriptCallback(new JavaScriptCallback()
@@ -544,7 +538,7 @@ namespace QuaviVio.Core
                                 Log.Error($"Error receiving UserData: {error}");
                                 // On failure reported by the page, start-up continues without the
                                 // Cordova user data.
-                                nextStep.BeginInvoke(nextStep.EndInvoke, null);
+                                Task.Run(nextStep);
                             }
                         });
                         // The bridge is attached before the page is loaded, so these callbacks
@@ -562,7 +556,7 @@ namespace QuaviVio.Core
                                 if (!succes)
                                 {
                                     Log.Critical("Issue starting the app. Success is false");
-                                    nextStep.BeginInvoke(nextStep.EndInvoke, null);
+                                    Task.Run(nextStep);
                                 }
                                 else
                                 {
@@ -619,7 +613,7 @@ namespace QuaviVio.Core
             {
                 // This covers a missing splash page, a wrong body type and exceptions, so start-up
                 // never waits on a page that was not loaded.
-                nextStep.BeginInvoke(nextStep.EndInvoke, null);
+                Task.Run(nextStep);
             }
         }
 
@@ -677,7 +671,7 @@ namespace QuaviVio.Core
 
             await UpdateApplicationData();
 
-            nextStep.BeginInvoke(nextStep.EndInvoke, null);
+            Task.Run(nextStep);
         }
 
         public async Task UpdateApplicationData()
@@ -752,7 +746,7 @@ namespace QuaviVio.Core
                 await OpenQuotaForegroundUpdate();
             }
 
-            nextStep.BeginInvoke(nextStep.EndInvoke, null);
+            Task.Run(nextStep);
         }
     }
 }

@@ -8,7 +8,6 @@ using QuaviVio.Core.UI.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using GarmeRia.Core;
-using GarmeRia.Core.Reporting;
 using GarmeRia.Device.Extensions;
 using GarmeRia.Device.Services;
 using GarmeRia.InversionOfControl.AutoFac;
@@ -17,12 +16,10 @@ using GarmeRia.Messaging.Common.Model;
 using GarmeRia.Messaging.Common.Services;
 using GarmeRia.Network.Common.Models;
 using GarmeRia.Network.Common.Network;
-using GarmeRia.Network.Gateway;
 using GarmeRia.NLog;
 using GarmeRia.NLog.SemaText;
 using GarmeRia.Package.Authentication;
 using GarmeRia.Package.Translator;
-using GarmeRia.Package.TranslatorFileSystem.Managers;
 using GarmeRia.UI.PagesWithSubviews;
 using GarmeRia.UI.PagesWithSubviews.Controllers;
 using GarmeRia.UI.PagesWithSubviews.Pages;
@@ -223,13 +220,8 @@ namespace QuaviVio.Core
 				}
 			}
 
-			// BeginInvoke on a delegate is not supported on .NET Core runtimes and throws
-			// PlatformNotSupportedException there; it runs only where the Mono runtime provides
-			// it. The next step runs on a pool thread, so it must marshal its own UI work.
-			nextStep.BeginInvoke(result =>
-			{
-				nextStep.EndInvoke(result);
-			}, null);
+			// The next step runs on a pool thread, so it must marshal its own UI work.
+			Task.Run(nextStep);
 		}
 
 		private async Task LoadingFinished(AppLoadStateMessage stepMessage)
@@ -355,8 +347,8 @@ namespace QuaviVio.Core
 		}
 
 		/// <summary>
-		/// Does nothing when no version check result is stored or its type is None. Suggestion lets
-		/// the user decline; Advisory and Required offer only the update button and differ only in
+		/// Does nothing when no version check result is stored or its type is None. Optional lets
+		/// the user decline; Forced and Critical offer only the update button and differ only in
 		/// dialog style.
 		/// </summary>
 		public static void ShowAppUpgrade(PageBase pageBase, QuaviVioService quaviVioService, Action closeAction = null)
@@ -369,7 +361,7 @@ namespace QuaviVio.Core
 			{
 				case UpdateType.None:
 					break;
-				case UpdateType.Suggestion:
+				case UpdateType.Optional:
 					// The server message is used when present; otherwise the translated default
 					// text is shown.
 					pageBase.ShowDialogChoose(Translate.GetTranslation("common.update_available", "New Update Available"), versionCheck?.Message ?? Translate.GetTranslation("common.update_optional_msg", "Please update to the new version to continue receiving surveys. Thanks for being part of the QuaviVio community!"), Translate.GetTranslation("dialog.no_thanks", "No, Thanks"), 
@@ -381,7 +373,7 @@ namespace QuaviVio.Core
 							await GoToStoreAction(pageBase, quaviVioService);
 						}, null, "GeoDialogInfoChoose");
 					break;
-				case UpdateType.Advisory:
+				case UpdateType.Forced:
 					pageBase.ShowDialogAccept(Translate.GetTranslation("common.update_available", "New Update Available"), versionCheck?.Message ?? Translate.GetTranslation("common.update_forced_msg", "Please update to the new version to continue receiving surveys. Thanks for being part of the QuaviVio community!"), Translate.GetTranslation("common.update", "Update"), 
 						() =>
 						{
@@ -391,7 +383,7 @@ namespace QuaviVio.Core
 							await GoToStoreAction(pageBase, quaviVioService);
 						}, "GeoDialogInfoAccept");
 					break;
-				case UpdateType.Required:
+				case UpdateType.Critical:
 					pageBase.ShowDialogAccept(Translate.GetTranslation("common.update_available", "New Update Available"), versionCheck?.Message ?? Translate.GetTranslation("common.update_forced_msg", "Please update to the new version to continue receiving surveys. Thanks for being part of the QuaviVio community!"), Translate.GetTranslation("common.update", "Update"), 
 						() =>
 						{

@@ -1,6 +1,7 @@
 using System;
 using GarmeRia.UI.PagesWithSubviews.Controllers;
 using GarmeRia.UI.PagesWithSubviews.Pages;
+using GarmeRia.UI.PagesWithSubviews;
 using QuaviVio.Core.UI.Pages;
 using System.Threading;
 using System.Collections.Generic;
@@ -28,7 +29,6 @@ using GarmeRia.Network.Common.Models;
 using GarmeRia.Network.Common.Services;
 using QuaviVio.Core.Network;
 using GarmeRia.Quavivio.ObneFen.Common;
-using GarmeRia.ObneFen.Common;
 using QuaviVio.Core.UI.Components;
 using QuaviVio.Core.UI.Messages;
 
@@ -87,7 +87,7 @@ namespace QuaviVio.Core
             // finishes. Resume does not repeat them, which avoids duplicate handlers.
             if (!_loaded)
             {
-                Font.SetNestedPath("www/fonts");
+                GarmeRia.UI.Common.Resources.Fonts.Font.SetNestedPath("www/fonts");
 
                 Ioc.RegisterObject<IMessagingService>(_messagingService);
                 _messagingService.Subscribe<AppActionMessage>(this, AppActionMessageHandler);

@@ -55,38 +55,38 @@ namespace QuaviVio.Core
             ioc.RegisterType<LoggerMultiLog>(true);
 
             // Database
-            ioc.RegisterType<DatabaseFactoryMobileSqLiteAsync>(isMulti: false);
+            ioc.RegisterType<DatabaseFactoryMobileSqLiteAsync>(singleton: true);
             // The concrete factory and its interface are registered separately so it can be
             // resolved by either type.
-            ioc.RegisterInterface<IDatabaseRelationalFactory, DatabaseFactoryMobileSqLiteAsync>(isMulti: false);
+            ioc.RegisterInterface<IDatabaseRelationalFactory, DatabaseFactoryMobileSqLiteAsync>(singleton: true);
 
             // Networking
 
             // Register HTTP Service
-            ioc.RegisterInterface<IHttpService, HttpServiceNetHttp>(isMulti: true);
+            ioc.RegisterInterface<IHttpService, HttpServiceNetHttp>(singleton: false);
 
-            ioc.RegisterInterface<IRestService, RestServiceNetHttp>(isMulti: true);
+            ioc.RegisterInterface<IRestService, RestServiceNetHttp>(singleton: false);
 
             // Register GRPC Service
-            ioc.RegisterInterface<IGrpcService, GrpcService>(isMulti: true);
+            ioc.RegisterInterface<IGrpcService, GrpcService>(singleton: false);
             // GrpcService is registered both under IGrpcService and as its own type, so callers
             // can request either.
-            ioc.RegisterType<GrpcService>(isMulti: true);
+            ioc.RegisterType<GrpcService>(singleton: false);
 
             // Register Custom Grpc Mappings
-            ioc.RegisterInterface<IGrpcMap, QuaviVioGrpcMap>(isMulti: true);
+            ioc.RegisterInterface<IGrpcMap, QuaviVioGrpcMap>(singleton: false);
 
             // Survey DomInterface injector
-            ioc.RegisterInterface<GarmeRia.Package.Survey.Services.IDomInterfaceInjector, QuaviVio.Core.Services.DomInterfaceInjector>(isMulti: true);
+            ioc.RegisterInterface<GarmeRia.Package.Survey.Services.IDomInterfaceInjector, QuaviVio.Core.Services.DomInterfaceInjector>(singleton: false);
             
             // Device
-            ioc.RegisterType<NetworkService>(isMulti: true);
+            ioc.RegisterType<NetworkService>(singleton: false);
 
             // QuaviVio Service
-            ioc.RegisterType<QuaviVioService>(isMulti: true);
+            ioc.RegisterType<QuaviVioService>(singleton: false);
             // QuaviVioService is also resolved by its concrete type when the user signs out, so
             // keep both registrations.
-            ioc.RegisterInterface<IAppUserData, QuaviVioService>(isMulti: true);
+            ioc.RegisterInterface<IAppUserData, QuaviVioService>(singleton: false);
 
             // Key-Value Storage
             AppDatabase appDatabase = new AppDatabase(ioc);
@@ -135,7 +135,7 @@ namespace QuaviVio.Core
             GarmeRiaPackageAuthentication.RegisterPackageLibraries(ioc);
 
             //Register login with phone
-            ioc.RegisterType<AuthenticationMethodPhone>(isMulti: false);
+            ioc.RegisterType<AuthenticationMethodPhone>(singleton: true);
 
             // Register view packages
             UpdateDatabases.RegisterPackageLibraries(ioc);
@@ -147,7 +147,7 @@ namespace QuaviVio.Core
             GarmeRiaPackageCommunityPolls.RegisterPackageViews(_viewFactory);
 
             // Register translator
-            ioc.RegisterInterface<ITranslator, TranslatorFileSystem>(isMulti: true);
+            ioc.RegisterInterface<ITranslator, TranslatorFileSystem>(singleton: false);
             
         }
 
@@ -170,13 +170,13 @@ namespace QuaviVio.Core
             }
 
             // Pages
-            ioc.RegisterType<LoginPageController>(isMulti: false);
+            ioc.RegisterType<LoginPageController>(singleton: true);
             // Page controllers are registered as single instances, one per screen.
-            ioc.RegisterType<TaskPageController>(isMulti: false);
-            ioc.RegisterType<RedeemPageController>(isMulti: false);
-            ioc.RegisterType<CommunityPageController>(isMulti: false);
-            ioc.RegisterType<ReferPageController>(isMulti: false);
-            ioc.RegisterType<SettingsPageController>(isMulti: false);
+            ioc.RegisterType<TaskPageController>(singleton: true);
+            ioc.RegisterType<RedeemPageController>(singleton: true);
+            ioc.RegisterType<CommunityPageController>(singleton: true);
+            ioc.RegisterType<ReferPageController>(singleton: true);
+            ioc.RegisterType<SettingsPageController>(singleton: true);
             
             // Views and View Models
             _viewFactory.RegisterView<ViewLoading, ViewLoadingViewModel>();

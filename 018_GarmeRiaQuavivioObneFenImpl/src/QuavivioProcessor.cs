@@ -319,7 +319,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                                 outMsg = baseResult.OutBoundMessage ?? outMsg;
                             }
 
-                            if (baseResult.AllRetriesSentActionResult != null && baseResult.AllRetriesSentActionResult.ActionType == ENextActionType.EndSurvey)
+                            if (baseResult.AllRetriesSentActionResult != null && baseResult.AllRetriesSentActionResult.ActionType == ENextActionType.EndPoll)
                                 end = true;
 
                             break;
@@ -329,7 +329,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                             outMsg = ParseActionResult(baseResult.QuotaReachedActionResult, isTopup, context) ?? outMsg;
                             break;
                         }
-                    case ENextActionType.EndSurvey:
+                    case ENextActionType.EndPoll:
                         {
                             outMsg = baseResult.OutBoundMessage ?? outMsg;
                             end = true;
@@ -394,7 +394,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                                 outMsg = baseResult.OutBoundMessage ?? outMsg;
                             }
 
-                            if (baseResult.AllRetriesSentActionResult != null && baseResult.AllRetriesSentActionResult.ActionType == ENextActionType.EndSurvey)
+                            if (baseResult.AllRetriesSentActionResult != null && baseResult.AllRetriesSentActionResult.ActionType == ENextActionType.EndPoll)
                                 end = true;
 
                             break;
@@ -410,7 +410,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                             outMsg = baseResult.OutBoundMessage ?? outMsg;
                         }
 
-                        if (baseResult.AllRetriesSentActionResult != null && baseResult.AllRetriesSentActionResult.ActionType == ENextActionType.EndSurvey)
+                        if (baseResult.AllRetriesSentActionResult != null && baseResult.AllRetriesSentActionResult.ActionType == ENextActionType.EndPoll)
                             end = true;
 
                         break;
@@ -426,7 +426,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                                 outMsg = baseResult.OutBoundMessage ?? outMsg;
                             }
 
-                            if (baseResult.AllRetriesSentActionResult != null && baseResult.AllRetriesSentActionResult.ActionType == ENextActionType.EndSurvey)
+                            if (baseResult.AllRetriesSentActionResult != null && baseResult.AllRetriesSentActionResult.ActionType == ENextActionType.EndPoll)
                                 end = true;
                         }
                         break;
@@ -536,9 +536,9 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
         {
             // Validation paths run first; a matching validation path makes the whole answer
             // unmatched, whatever the answer paths found.
-            if (currentQuestion.Paths != null && currentQuestion.Paths.Any(x => x.PathType == EPathType.ValidationQuestion || x.PathType == EPathType.ValidationPath))
+            if (currentQuestion.Paths != null && currentQuestion.Paths.Any(x => x.PathType == EPathType.QuestionValidation || x.PathType == EPathType.ValidationPath))
             {
-                var rulePaths = currentQuestion.Paths.Where(x => x.PathType == EPathType.ValidationQuestion || x.PathType == EPathType.ValidationPath);
+                var rulePaths = currentQuestion.Paths.Where(x => x.PathType == EPathType.QuestionValidation || x.PathType == EPathType.ValidationPath);
                 var qrContext = PathProcessor.GetQuestionRuleContext(context, message.Text);
                 var validationPath = PathProcessor.ProcessQuestionPath(context, qrContext, rulePaths.ToList());
 
@@ -609,7 +609,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                             // An any-string rule is preferred, so its MinLength and MaxLength
                             // limit the answer length. For example, with MaxLength 200, a
                             // 250-character reply is sent to the max-exceeded action.
-                            var firstmatch = questionPaths.FirstOrDefault(qp => qp.Path.Discriminator == ERuleType.String) ?? questionPaths.FirstOrDefault();
+                            var firstmatch = questionPaths.FirstOrDefault(qp => qp.Path.Discriminator == ERuleType.AnyStringRule) ?? questionPaths.FirstOrDefault();
                             if (firstmatch?.Path == null)
                             {
                                 nextAction = HandleUnmatchedSync(context, message.Text, currentQuestion, lq);
@@ -955,7 +955,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                     if (fail)
                     {
                         //This handles edge-case where validation question is to show an outcome page instead of the actual question. Eg: Thanks but you don't qualify for the survey!
-                        if (rm.Discriminator == ERuleType.Discriminator && rm.NextAction?.NextActionType == ENextActionType.WriteToDataSource)
+                        if (rm.Discriminator == ERuleType.ContainsRule && rm.NextAction?.NextActionType == ENextActionType.WriteToDataSource)
                         {
                             
                         }
@@ -1604,7 +1604,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                         // later to order matches and pick the first one's next action; open
                         // categories, empty replies and null values get 500, so they sort after
                         // values found near the start of the text.
-                        matchedPathResults.Add(new MatchedPathResult { Path = matchedQuestion, Value = mv, Prioriy = (int)matchedQuestion.AnswerType, Values = matchedValues, Index = string.IsNullOrEmpty(message.Text) || matchedQuestion.Category.ToLower() == "open" || mv == null ? 500 : message.Text.IndexOf(mv, StringComparison.OrdinalIgnoreCase), IsOpen = matchedQuestion.Discriminator == ERuleType.String });
+                        matchedPathResults.Add(new MatchedPathResult { Path = matchedQuestion, Value = mv, Prioriy = (int)matchedQuestion.AnswerType, Values = matchedValues, Index = string.IsNullOrEmpty(message.Text) || matchedQuestion.Category.ToLower() == "open" || mv == null ? 500 : message.Text.IndexOf(mv, StringComparison.OrdinalIgnoreCase), IsOpen = matchedQuestion.Discriminator == ERuleType.AnyStringRule });
                         if (currentQuestion.QuestionType == "MultiChoice" && matchedValues.FirstOrDefault() != messageText)
                         {
                             Logger.Log("Will continue because message does not match answer pathid {0} ,UserResponse{1},MatchedValue{2}", LogSeverity.Critical, matchedQuestion.Id, context.UserPollState.CurrentUserResponse.Id, matchedValues.FirstOrDefault());
@@ -1626,7 +1626,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                     {
                         foreach (var mv in matchedValues)
                         {
-                            matchedPathResults.Add(new MatchedPathResult { Path = matchedQuestion, Value = mv, Prioriy = (int)matchedQuestion.AnswerType, Index = string.IsNullOrEmpty(message.Text) || matchedQuestion.Category.ToLower() == "open" || mv == null ? 500 : message.Text.IndexOf(mv, StringComparison.OrdinalIgnoreCase), IsOpen = matchedQuestion.Discriminator == ERuleType.String });
+                            matchedPathResults.Add(new MatchedPathResult { Path = matchedQuestion, Value = mv, Prioriy = (int)matchedQuestion.AnswerType, Index = string.IsNullOrEmpty(message.Text) || matchedQuestion.Category.ToLower() == "open" || mv == null ? 500 : message.Text.IndexOf(mv, StringComparison.OrdinalIgnoreCase), IsOpen = matchedQuestion.Discriminator == ERuleType.AnyStringRule });
                         }
                     }
                 }
@@ -1730,11 +1730,11 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
         private void MoveAnyStringRuleTypeToTheEnd(List<RuleModel> questionPaths)
         {
             // give any_stringMatch rules an order after all the other rules
-            if (questionPaths.Any(q => q.Discriminator != ERuleType.String) && questionPaths.Any(q => q.Discriminator == ERuleType.String))
+            if (questionPaths.Any(q => q.Discriminator != ERuleType.AnyStringRule) && questionPaths.Any(q => q.Discriminator == ERuleType.AnyStringRule))
             {
                 foreach (var q in questionPaths)
                 {
-                    if (q.Discriminator == ERuleType.String)
+                    if (q.Discriminator == ERuleType.AnyStringRule)
                     {
                         // Adding the path count to the order pushes every any-string rule after
                         // all the other rules; with 4 paths and a string rule at order 2, the new
@@ -2080,7 +2080,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             path.Category = path.Category ?? "";
             switch (path.Discriminator)
             {
-                case ERuleType.Discriminator: // categoryId
+                case ERuleType.ContainsRule: // categoryId
                     {
                         Logger.Log($"Text:{text}, Category:{path.Category}");
                         if (path.Category?.ToLower() == text.ToLower())
@@ -2231,7 +2231,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                     }
                     break;
 
-                case ERuleType.String: // any_stringMatch
+                case ERuleType.AnyStringRule: // any_stringMatch
                     if (canMatchAnswerString)
                     {
                         if (!String.IsNullOrEmpty(text))
@@ -2253,7 +2253,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                     }
                     break;
 
-                case ERuleType.Numeric: // numericExpression
+                case ERuleType.BetweenRule: // numericExpression
                     {
                         try
                         {

@@ -107,7 +107,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                         }
                         catch (Exception ex)
                         {
-                            Logger.Log("Failed to shuffle", LogSeverity.Severe, ex);
+                            Logger.Log("Failed to shuffle", LogSeverity.Error, ex);
                             // On failure the text is built from the unshuffled categories, and
                             // ShuffledAnswers stays unset, so it falls back to answerPaths further
                             // down.
@@ -137,7 +137,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log("Failed to shuffle", LogSeverity.Severe, ex);
+                        Logger.Log("Failed to shuffle", LogSeverity.Error, ex);
                         answers = answerPaths.Select(x => x.Category).ToList();
                     }
                     if (context.Poll.PollMethod != "MobileWeb"
@@ -185,7 +185,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             var answers = new List<Answer>();
             //Collect the available languages
             var qn = context.Questions.FirstOrDefault(x => 
-               x.LanguageQuestions?.Any(l => l.Answers?.Any(a => a.RuleType == ERuleType.CultureLanguage) == true) == true);
+               x.LanguageQuestions?.Any(l => l.Answers?.Any(a => a.Discriminator == ERuleType.CultureLanguage) == true) == true);
             // GetLanguageQuestion runs before the null check on qn, so it can receive null.
             var lq = GetLanguageQuestion(context, qn);
             if(qn != null)

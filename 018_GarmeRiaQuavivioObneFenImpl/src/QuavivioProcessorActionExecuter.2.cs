@@ -8,12 +8,8 @@ using System.Linq;
 
 namespace GarmeRia.Quavivio.ObneFen.Impl
 {
-    public class QuavivioProcessorActionExecuter : IQuavivioProcessorActionExecuter
+    public partial class QuavivioProcessorActionExecuter : IQuavivioProcessorActionExecuter
     {
-        private const string Answered_State = "Answered";
-
-        public Func<NextAction, QuavivioSurveyContext, QuestionModel, LanguageQuestionModel, IActionExecuterResult> ExecuteInitiateUserRandomPollActionFunc { get; set; }
-
         protected virtual IActionExecuterResult ExecuteUnknownAction(NextAction action, QuavivioSurveyContext context, QuestionModel pqi, LanguageQuestionModel lq)
         {
             return new BaseActionExecutorResult() { IsSuccess = false, ActionType = action.NextActionType, InternalErrorMessage = "Executed ExecuteUnknownAction" };
@@ -278,9 +274,9 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             // True only when the question's metadata holds the string "True" under this key, in
             // any case; a missing key or null value gives false.
             return question != null && question.Metadata != null &&
-                question.Metadata.ContainsKey(nameof(question.IsCallBackDemographic)) &&
-                question.Metadata[nameof(question.IsCallBackDemographic)] != null &&
-                question.Metadata[nameof(question.IsCallBackDemographic)].Equals(bool.TrueString, StringComparison.OrdinalIgnoreCase);
+                question.Metadata.ContainsKey(nameof(IsCallBackDemographic)) &&
+                question.Metadata[nameof(IsCallBackDemographic)] != null &&
+                question.Metadata[nameof(IsCallBackDemographic)].Equals(bool.TrueString, StringComparison.OrdinalIgnoreCase);
         }
 
         protected virtual IActionExecuterResult ExecuteSendQuaviVioMessageAction(NextAction action, QuavivioSurveyContext context, QuestionModel pqi, LanguageQuestionModel lq)

@@ -209,7 +209,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             return new BaseActionExecutorResult()
             {
                 IsSuccess = true,
-                ActionType = ENextActionType.UpdateUserDemographic
+                ActionType = ENextActionType.UpdateDemographicAction
             };
         }
         protected virtual IActionExecuterResult ExecuteSendRandomQuestionAction(NextAction action, QuavivioSurveyContext context, QuestionModel pqi, LanguageQuestionModel lq)

@@ -190,7 +190,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                             }
                             else
                             {
-                                Logger.Log("Found no Maxdiff Action to process!!", LogSeverity.Warn);
+                                Logger.Log("Found no Maxdiff Action to process!!", LogSeverity.Warning);
                             }
                         }
                     }
@@ -206,7 +206,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                             }
                             else
                             {
-                                Logger.Log("Found no Conjoint Action to process!!", LogSeverity.Warn);
+                                Logger.Log("Found no Conjoint Action to process!!", LogSeverity.Warning);
                             }
                         }
                     }
@@ -353,6 +353,29 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                 // When no loop redirect applies, the original action continues.
                 return newNextAction ?? actionToIntercept;
 
+            }
+
+            private QuestionModel GetQuestionById(long pollQuestionInstanceId, IEnumerable<QuestionModel> questions)
+            {
+                return questions?.FirstOrDefault(q => q.PollQuestionInstanceId == pollQuestionInstanceId);
+            }
+
+            /// <summary>
+            /// The question that follows pqi in survey order; with no pqi, the first question.
+            /// </summary>
+            private QuestionModel GetNextQuestion(QuavivioSurveyContext context, QuestionModel pqi)
+            {
+                return context.Questions?.Where(q => pqi == null || q.Order > pqi.Order).OrderBy(q => q.Order).FirstOrDefault();
+            }
+
+            /// <summary>
+            /// Runs the matched skip path's action in place of asking the question, after loop
+            /// interception.
+            /// </summary>
+            private IEnumerable<IActionExecuterResult> GetSkipQuestionResult(QuavivioSurveyContext context, QuestionModel skippedQuestion, RuleModel skipPath)
+            {
+                var action = InterceptActionForQuestionLooping(context, skipPath.NextAction);
+                return InvokeActions(action, context, skippedQuestion, GetLanguageQuestion(context, skippedQuestion)).Where(r => r != null).ToList();
             }
             #endregion
             #endregion

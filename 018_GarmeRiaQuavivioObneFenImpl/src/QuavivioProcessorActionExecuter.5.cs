@@ -1,6 +1,5 @@
 using GarmeRia.Quavivio.ObneFen.Common;
 using GarmeRia.Quavivio.ObneFen.Common.Client;
-using GarmeRia.Quavivio.ObneFen.Common.Dtos;
 using GarmeRia.Quavivio.ObneFen.Common.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -31,7 +30,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                 .OrderBy(opt => opt.Order)
                 .Where(x => x.Fields.Any())
                 .ToList()
-                .Select(x => GetFieldsFromLoopActionOption(context, x, groupLoop))
+                .Select(x => GetFieldsFromLoopActionOption(context, x, groupLoop == null ? null : context.UserPollState.ActiveResponses.Where(r => r.LoopId == groupLoop.LoopId && r.QuestionName == x.PlaceholderTag && r.State == Answered_State).ToList()))
                 .ToList();
 
             // build loopKey
@@ -282,6 +281,23 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             context.UserPollState.QuestionLoops[questionLoopKey] = loops;
 
             return context.UserPollState.QuestionLoops[questionLoopKey];
+        }
+
+        /// <summary>
+        /// The loops of a question in a loop-merged group are the group's loops; a loop-merge
+        /// question has its own. Any other question has none.
+        /// </summary>
+        private List<QuestionLoop> GetQuestionOrQuestionGroupLoops(QuavivioSurveyContext context, QuestionModel question)
+        {
+            if (question?.QuestionGroup?.IsLoopMerge == true)
+            {
+                return GetOrCreateQuestionGroupLoops(context, question.QuestionGroup);
+            }
+            if (question?.IsLoopMerge == true)
+            {
+                return GetOrCreateQuestionLoops(context, question, GetLanguageQuestion(context, question));
+            }
+            return new List<QuestionLoop>();
         }
     }
 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using GarmeRia.Quavivio.ObneFen.Common.Client;
-using GarmeRia.Quavivio.ObneFen.Common.Client.Utilities;
-using GarmeRia.Quavivio.ObneFen.Common.Core;
 using GarmeRia.Quavivio.ObneFen.Common.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -194,17 +192,16 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                 // id, and loop-merge questions are excluded. The fallback id of 0 means an
                 // unmatched question can still find responses by QuestionName.
                 var existingQuestion = context.Questions.FirstOrDefault(q => (q.Name == loopOption.PlaceholderTag || (q.ExternalMappingIds ?? "").Split('|').Contains(loopOption.PlaceholderTag)) && !q.IsLoopMerge && q.QuestionGroup?.IsLoopMerge != true);
-                // When no responses are passed in, only answered, API-answered or restored
-                // responses are used. They are limited to the current question group unless there
-                // is no current group or the response has no group id.
+                // When no responses are passed in, only answered responses are used. They are
+                // limited to the current question group unless there is no current group or the
+                // response has no group id.
                 answeredResponses = answeredResponses
                     ?? context.UserPollState.ActiveResponses
-                        .Where(r => (r.ProcessState == WSQuestionResponseAnswerStatus.ANSWERED
-                            || r.ProcessState == WSQuestionResponseAnswerStatus.HTTP_API_ANSWERED || r.ProcessState == WSQuestionResponseAnswerStatus.RESTORE_ANSWERED)
+                        .Where(r => r.State == Answered_State
                             && (r.QuestionId == (existingQuestion?.Id ?? 0) || r.QuestionName == loopOption.PlaceholderTag)
-                            && (context.UserPollState.CurrentQuestionGroup == null || r.QuestionGroupId == null || r.QuestionGroupId == context.UserPollState.CurrentQuestionGroup.Id)).ToList();
-                var languageQuestion = existingQuestion?.LanguageQuestions.FirstOrDefault(lq => context.UserPollState.CurrentLanguage != null && lq.LanguageId == context.UserPollState.CurrentLanguage.Id);
-                var isAggregationReportingQuestion = languageQuestion is AggregationReportingQuestionModel;
+                            && (context.UserPollState.CurrentUserResponse?.QuestionGroupId == null || r.QuestionGroupId == null || r.QuestionGroupId == context.UserPollState.CurrentUserResponse.QuestionGroupId)).ToList();
+                var languageQuestion = existingQuestion?.LanguageQuestions.FirstOrDefault(lq => context.UserPollState.Language != null && lq.Language == context.UserPollState.Language);
+                var isAggregationReportingQuestion = languageQuestion != null && existingQuestion.QuestionType == "AggregationReporting";
 
                 if (UtilityExtensions.Any(answeredResponses))
                 {
@@ -221,7 +218,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                             // replaced with a space and the value is reparsed as a float. For
                             // example, "45%" becomes "45". A value that fails to parse makes
                             // float.Parse throw.
-                            var percentConverted = m.QuestionType == QuestionType.AggregationReporting && m.MatchedValues.FirstOrDefault()?.Value.IndexOf('%') > -1;
+                            var percentConverted = m.QuestionType == "AggregationReporting" && m.MatchedValues.FirstOrDefault()?.Value.IndexOf('%') > -1;
 
                             return new LoopComboItem()
                             {

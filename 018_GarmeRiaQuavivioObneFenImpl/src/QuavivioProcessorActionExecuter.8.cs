@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GarmeRia.Quavivio.ObneFen.Common.Client;
-using GarmeRia.Quavivio.ObneFen.Common.Event;
 using GarmeRia.Quavivio.ObneFen.Common.Models;
 using GarmeRia.Quavivio.ObneFen.Common.Results;
 using Newtonsoft.Json;

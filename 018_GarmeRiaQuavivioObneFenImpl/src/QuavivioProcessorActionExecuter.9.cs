@@ -3,7 +3,6 @@ using GarmeRia.Quavivio.ObneFen.Common.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static GarmeRia.Quavivio.ObneFen.Common.Client.QuavivioSurveyContextBase;
 
 namespace GarmeRia.Quavivio.ObneFen.Impl
 {

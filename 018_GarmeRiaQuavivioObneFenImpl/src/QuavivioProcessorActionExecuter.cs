@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
+using Match = System.Text.RegularExpressions.Match;
 
 namespace GarmeRia.Quavivio.ObneFen.Impl
 {
@@ -79,10 +80,10 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
 
             var actions = new List<NextAction> { action };
 
-            // Only the last UpdateDemograhic action found is kept. The main action is checked
+            // Only the last UpdateDemographicAction action found is kept. The main action is checked
             // first, then each follow-up in order, so a later follow-up replaces an earlier one.
             NextAction personalisedAction = null;
-            if (action.NextActionType == ENextActionType.UpdateDemograhic)
+            if (action.NextActionType == ENextActionType.UpdateDemographicAction)
             {
                 personalisedAction = action;
             }
@@ -90,7 +91,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             {
                 foreach (var nextAction in action.NextActions.Where(x => x != null))
                 {
-                    if (nextAction.NextActionType == ENextActionType.UpdateDemograhic)
+                    if (nextAction.NextActionType == ENextActionType.UpdateDemographicAction)
                     {
                         personalisedAction = nextAction;
                     }
@@ -114,9 +115,9 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
 
             foreach (var a in actions)
             {
-                // UpdateDemograhic actions were handled above. Those not chosen as the
+                // UpdateDemographicAction actions were handled above. Those not chosen as the
                 // personalised action are never run.
-                if (a.NextActionType != ENextActionType.UpdateDemograhic)
+                if (a.NextActionType != ENextActionType.UpdateDemographicAction)
                     actionExecuterResults.Add(ExecuteAction(a, context, pqi, lq));
             }
 
@@ -149,7 +150,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                 context.UserPollState.CurrentUserResponse.DeletedResponseTime =
                     context.UserPollState.GetDeletedResponsesTime();
             }
-            else if (action.NextActionType == ENextActionType.UpdateDemograhic)
+            else if (action.NextActionType == ENextActionType.UpdateDemographicAction)
             {
                 ter = ExecuteUpdateDemographicAction(action, context, pqi, lq);
             }
@@ -173,39 +174,39 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             {
                 ter = ExecuteInitiateUserRandomPollAction(action, context, pqi, lq);
             }
-            else if (action.NextActionType == ENextActionType.SendQuavivioMessage)
+            else if (action.NextActionType == ENextActionType.SendQuaviVioMessage)
             {
                 ter = ExecuteSendQuaviVioMessageAction(action, context, pqi, lq);
             }
-            else if (action.NextActionType == ENextActionType.ResendQuavivioQuestion)
+            else if (action.NextActionType == ENextActionType.ResendMessages)
             {
                 ter = ExecuteResendQuaviVioQuestionAction(action, context, pqi, lq);
             }
-            else if (action.NextActionType == ENextActionType.SendMultiMatchMessage)
+            else if (action.NextActionType == ENextActionType.SendMultiMatchMessages)
             {
                 ter = ExecuteSendMultiMatchMessageAction(action, context, pqi, lq);
             }
-            else if (action.NextActionType == ENextActionType.SendExceedMaxMessage)
+            else if (action.NextActionType == ENextActionType.SendExceedMaxMessageAction)
             {
                 ter = ExecuteSendExceedMaxMessageAction(action, context, pqi, lq);
             }
-            else if (action.NextActionType == ENextActionType.SendExceedMinMessage)
+            else if (action.NextActionType == ENextActionType.SendExceedMinMessageAction)
             {
                 ter = ExecuteSendExceedMinMessageAction(action, context, pqi, lq);
             }
-            else if (action.NextActionType == ENextActionType.MaxdiffAction)
+            else if (action.NextActionType == ENextActionType.Maxdiff)
             {
                 ter = ExecuteMaxDiffAction(action, context, pqi, lq);
             }
-            else if (action.NextActionType == ENextActionType.ConjointAction)
+            else if (action.NextActionType == ENextActionType.Conjoint)
             {
                 ter = ExecuteConjointAction(action, context, pqi, lq);
             }
-            else if (action.NextActionType == ENextActionType.LoopQuestionAction)
+            else if (action.NextActionType == ENextActionType.LoopQuestion)
             {
                 ter = ExecuteLoopQuestionAction(action, context, pqi, lq);
             }
-            else if (action.NextActionType == ENextActionType.LoopQuestionGroupAction)
+            else if (action.NextActionType == ENextActionType.LoopQuestionGroup)
             {
                 ter = ExecuteLoopQuestionGroupAction(action, context, pqi, lq);
             }
@@ -401,6 +402,51 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                 }
             }
             return outMessage;
+        }
+
+        /// <summary>
+        /// Shows the next open max-diff set of the question: its items become the answers. With no
+        /// open set the message is left as it is.
+        /// </summary>
+        private void PrepareMaxDiffAnswers(QuavivioSurveyContext context, OutboundQuaviVioMessage outMessage, MaxdiffActionModel maxdiffAction)
+        {
+            var answerLoop = outMessage == null ? null : GetNextOpenAnswerLoop(context, GetQuestionById(outMessage.PollQuestionInstanceId, context.Questions));
+            if (answerLoop?.Answers == null)
+            {
+                return;
+            }
+            context.UserPollState.AnswerLoop = answerLoop;
+            outMessage.Answers = answerLoop.Answers.Select((a, i) => new Answer { Order = i + 1, Category = a, ResultCategory = a }).ToList();
+            outMessage.QuestionMetadata = outMessage.QuestionMetadata ?? new Dictionary<string, string>();
+            if (!string.IsNullOrEmpty(maxdiffAction.Style))
+            {
+                outMessage.QuestionMetadata["Style"] = maxdiffAction.Style;
+            }
+            if (maxdiffAction.LabelTexts?.Any() == true)
+            {
+                outMessage.QuestionMetadata["LabelTexts"] = string.Join("|", maxdiffAction.LabelTexts.Select(l => l.Key + ":" + l.Value));
+            }
+        }
+
+        /// <summary>
+        /// Shows the next open conjoint set of the question: every answer carries the set's cards.
+        /// With no open set the message is left as it is.
+        /// </summary>
+        private void PrepareConjointAnswers(QuavivioSurveyContext context, OutboundQuaviVioMessage outMessage, ConjointActionModel conjointAction)
+        {
+            var answerLoop = outMessage == null ? null : GetNextOpenAnswerLoop(context, GetQuestionById(outMessage.PollQuestionInstanceId, context.Questions));
+            if (answerLoop?.AnswerSets == null)
+            {
+                return;
+            }
+            context.UserPollState.AnswerLoop = answerLoop;
+            var answers = outMessage.Answers?.ToList();
+            if (answers?.Any() != true)
+            {
+                answers = new List<Answer> { new Answer { Order = 1 } };
+            }
+            answers.ForEach(a => a.AnswerSets = answerLoop.AnswerSets);
+            outMessage.Answers = answers;
         }
 
         /// <summary>

@@ -10,12 +10,12 @@ namespace GarmeRia.InversionOfControl.Common
 
         void RegisterInterface<Interface, Implementation>(bool singleton);
 
-        void RegisterObject<Interface>(object obj, bool singleton);
+        void RegisterObject<Interface>(object obj, bool singleton = false);
 
         /// <summary>
         /// The generic parameter named Type hides System.Type here, hence the full name on TryGet.
         /// </summary>
-        void RegisterType<Type>(bool singleton);
+        void RegisterType<Type>(bool singleton = false);
 
         Item Get<Item>();
 

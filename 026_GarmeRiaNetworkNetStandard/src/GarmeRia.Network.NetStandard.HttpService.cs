@@ -198,7 +198,7 @@ namespace GarmeRia.Network.NetStandard
 
         private async Task<byte[]> StreamToByteArrayAsync(long contentLength, Stream stream, IProgressUpdate progressChanged)
 		{
-			progressChanged?.UpdateProgressStatus(ProgressChangedStatus.Starting, contentLength, 0, 0);
+			progressChanged?.UpdateProgressStatus(ProgressChangedStatus.Start, contentLength, 0, 0);
 			long totalRead = 0;
 			var dataRead = new List<Tuple<int, byte[]>>();
 			while (true)
@@ -213,7 +213,7 @@ namespace GarmeRia.Network.NetStandard
 				totalRead += count;
 
 				var percentComplete = ((double)totalRead) / ((double)contentLength);
-				progressChanged?.UpdateProgressStatus(ProgressChangedStatus.InProgress, contentLength, totalRead, percentComplete);
+				progressChanged?.UpdateProgressStatus(ProgressChangedStatus.Update, contentLength, totalRead, percentComplete);
 			}
 			var size = 0;
 			foreach (var t in dataRead)
@@ -227,7 +227,7 @@ namespace GarmeRia.Network.NetStandard
 				position += t.Item1;
 			}
 
-			progressChanged?.UpdateProgressStatus(ProgressChangedStatus.Complete, contentLength, totalRead, 1);
+			progressChanged?.UpdateProgressStatus(ProgressChangedStatus.Finish, contentLength, totalRead, 1);
 
 			return data;
 		}

@@ -683,8 +683,8 @@ namespace GarmeRia.Network.NetStandard
 		}
 		
 		/// <summary>
-		/// Reads the whole stream as text in 4096-char blocks, reporting Start, then Progress after
-		/// each block, then Complete at 1.0.
+		/// Reads the whole stream as text in 4096-char blocks, reporting Start, then Update after
+		/// each block, then Finish at 1.0.
 		/// </summary>
 		async Task<string> StreamToStringAsync(long contentLength, Stream stream, IProgressUpdate progressChanged) {
 			StringBuilder sb = new StringBuilder();
@@ -706,9 +706,9 @@ namespace GarmeRia.Network.NetStandard
 				// 1.0; with contentLength -1 it goes negative, e.g. 4096 / -1 = -4096, and with 0
 				// it becomes infinity.
 				var percent = totalRead / (double) contentLength;
-				progressChanged?.UpdateProgressStatus(ProgressChangedStatus.Progress, contentLength, totalRead, percent);
+				progressChanged?.UpdateProgressStatus(ProgressChangedStatus.Update, contentLength, totalRead, percent);
 			}
-			progressChanged?.UpdateProgressStatus(ProgressChangedStatus.Complete, contentLength, totalRead, 1d);
+			progressChanged?.UpdateProgressStatus(ProgressChangedStatus.Finish, contentLength, totalRead, 1d);
 			return sb.ToString();
 		}
 

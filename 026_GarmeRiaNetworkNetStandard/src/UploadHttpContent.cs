@@ -57,7 +57,7 @@ namespace GarmeRia.Network.NetStandard
                 // happens.
                 var size = _stream.Length;
                 long uploaded = 0;
-                ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Started, size, 0, 0);
+                ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Start, size, 0, 0);
                 // The stream is disposed after the first send, so a later resend fails even though
                 // PrepareContent can rewind it.
                 using (_stream)
@@ -71,11 +71,11 @@ namespace GarmeRia.Network.NetStandard
                         uploaded += length;
                         // Example: 8192 of 16384 bytes gives 0.5.
                         double status = ((double)uploaded) / ((double)size);
-                        ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.InProgress, size, uploaded, status);
+                        ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Update, size, uploaded, status);
                     }
-                    // Finished always reports 1, even if fewer bytes were read than the starting
+                    // Finish always reports 1, even if fewer bytes were read than the starting
                     // length.
-                    ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Finished, size, uploaded, 1);
+                    ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Finish, size, uploaded, 1);
 
                 }
             });

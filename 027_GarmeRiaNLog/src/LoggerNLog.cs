@@ -38,8 +38,9 @@ namespace GarmeRia.NLog
                 {LogSeverity.Error, LogLevel.Error},
                 {LogSeverity.Warning, LogLevel.Warn},
                 {LogSeverity.Info, LogLevel.Info},
-                {LogSeverity.Verbose, LogLevel.Trace},
-                {LogSeverity.Disabled, LogLevel.Off},
+                {LogSeverity.Debug, LogLevel.Debug},
+                {LogSeverity.Highlight, LogLevel.Trace},
+                {LogSeverity.NoLog, LogLevel.Off},
             };
 
         private LogLevel GetLevel(LogSeverity severity)

@@ -76,8 +76,7 @@ namespace GarmeRia.Package.AuthenticationEmail
 
                     // Sent unversioned against the configured API endpoint.
                     var networkResponse = await authRequest.DoRequestAsync<RequestAuthenticationByEmail.Data, AuthenticationEmailResponse>(requestData, 
-                        _restService, _networkSettings.ApiEndpoint, _authProvider,
-                        isVersioned: false);
+                        _restService, _networkSettings.ApiEndpoint, _authProvider);
 
                     // HTTP code and network exception are copied before the success check so
                     // failures still carry them.

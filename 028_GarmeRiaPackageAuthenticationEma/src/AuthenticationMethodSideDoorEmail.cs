@@ -82,8 +82,7 @@ namespace GarmeRia.Package.AuthenticationEmail
                     // Posted unversioned to the side-door path, decoded into the same response
                     // type as a normal email login.
                     var networkResponse = await authRequest.DoRequestAsync<RequestAuthenticateByEmailBackdoor.Data, AuthenticationEmailResponse>(requestData,
-                        _restService, _networkSettings.ApiEndpoint, _authProvider,
-                        isVersioned: false);
+                        _restService, _networkSettings.ApiEndpoint, _authProvider);
 
                     // Copied before the success check so a failed reply still reports its status
                     // and exception.

@@ -11,6 +11,6 @@ namespace GarmeRia.Package.Survey
         /// Static field shared by all survey file reads and writes; reassigning it changes the
         /// encoding everywhere at once.
         /// </summary>
-        public static Encoding FILE_CONTEXT_ENCODING = Network.NetStandard.Consts.ENCODING;
+        public static Encoding FILE_CONTEXT_ENCODING = GarmeRia.Network.NetStandard.Consts.ENCODING;
     }
 }

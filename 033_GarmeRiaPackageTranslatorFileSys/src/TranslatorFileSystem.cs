@@ -87,7 +87,7 @@ namespace GarmeRia.Package.TranslatorFileSystem
         }
 
         /// <summary>
-        /// Reports UNKNOWN only while nothing is loaded; any flow direction other than exactly
+        /// Reports NotLoaded only while nothing is loaded; any flow direction other than exactly
         /// "rtl" or "ltr", including null or different casing, is logged and treated as
         /// left-to-right.
         /// </summary>
@@ -95,7 +95,7 @@ namespace GarmeRia.Package.TranslatorFileSystem
         {
             if (_translationFile == null)
             {
-                return LanguageDirection.UNKNOWN;
+                return LanguageDirection.NotLoaded;
             }
 
             var fd = _translationFile?.FlowDirection;
@@ -383,7 +383,7 @@ namespace GarmeRia.Package.TranslatorFileSystem
                         // The file's own Language and FlowDirection values are what later drive
                         // GetLoadedCulture and GetLoadedLanguageDirection, not the values given at
                         // registration.
-                        TranslationFileFormat file = JsonSerializer.Deserialize<TranslationFileFormat>(fileData);
+                        TranslationFileFormat file = JsonSerializer.Deserialize<TranslationFileFormat>(new System.IO.StreamReader(new System.IO.MemoryStream(fileData)));
                         return file;
                     }
                     

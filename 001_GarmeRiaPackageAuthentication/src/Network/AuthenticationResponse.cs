@@ -21,6 +21,12 @@ namespace GarmeRia.Package.Authentication.Network
         /// counted up from Success.
         /// </summary>
         Exception = int.MaxValue - 1,
-        Unknown = int.MaxValue
+        Unknown = int.MaxValue,
+        // The names the authentication methods and the login views use for the codes above.
+        InvalidLogin = LoginPasswordMismatch, BadTempPassword = LoginPasswordMismatch, IssueWithAuthCredentials = LoginPasswordMismatch, BadCredentials = LoginPasswordMismatch,
+        NoNetwork = NoInternet, Unavailable = NoInternet, FailedToAuthenticate = NoInternet, NetworkError = NoInternet,
+        Malformed = MalFormed, PreconditionFailed = MalFormed, InvalidCredentialsSupplied = MalFormed, InvalidParameters = MalFormed,
+        UnknownException = Exception, UnknownError = Exception,
+        NoCredentialsSupplied = Unknown, Other = Unknown
     }
 }

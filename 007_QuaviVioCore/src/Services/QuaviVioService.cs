@@ -183,6 +183,17 @@ namespace QuaviVio.Core.Services
 			await Task.Delay(0);
 		}
 
+		/// <summary>
+		/// Signs the user out on this device: the user's cached data, the surveys cached for them
+		/// and the sign-in token and user id are removed.
+		/// </summary>
+		public async Task LogoutOfUserAsync()
+		{
+			await ClearUserData();
+			await _surveyCacher.ClearAllDataAsync();
+			_auth.ClearAllData();
+		}
+
 		public async Task<Response> UpdateUserDataAsync()
 		{
 			try
@@ -442,7 +453,18 @@ namespace QuaviVio.Core.Services
 
 		public ResponseVersionCheck VersionCheck { get; set; }
 
-		public UpdateType UpdateType => VersionCheck?.UpdateType ?? UpdateType.Unknown;
+		public UpdateType UpdateType => VersionCheck?.UpdateType ?? UpdateType.None;
+
+		/// <summary>
+		/// Update levels the platform code compares UpdateType with.
+		/// </summary>
+		public static class UpdateTypeEnum
+		{
+			/// <summary>
+			/// From this level on the user cannot sign in (LoginStart sends them to the store).
+			/// </summary>
+			public const UpdateType LOGIN = UpdateType.Critical;
+		}
 
 		public IList<ServiceSupport> Services { get; private set; }
 

@@ -10,10 +10,13 @@ namespace GarmeRia.Core.Services
 	{
 		NoLog,
 		Highlight,
+		Debug,
 		Info,
 		Warning,
 		Error,
-		Critical
+		Critical,
+		None = NoLog,
+		ReportAndIgnore = Info
 	}
 
 	public interface ILogger

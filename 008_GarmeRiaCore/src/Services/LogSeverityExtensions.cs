@@ -17,6 +17,7 @@ namespace GarmeRia.Core.Services
             {LogSeverity.Error, "Error"},
             {LogSeverity.Warning, "Warn"},
             {LogSeverity.Info, "Info"},
+            {LogSeverity.Debug, "Debug"},
             {LogSeverity.Highlight, "Verbose"},
             {LogSeverity.NoLog,  "NoLog" },
         };

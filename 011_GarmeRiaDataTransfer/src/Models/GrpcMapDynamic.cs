@@ -4,9 +4,9 @@ using System.Collections.Concurrent;
 namespace GarmeRia.DataTransfer.Models
 {
     /// <summary>
-    /// Key-to-transfer map shared across threads; it does not declare IGrpcMap.
+    /// Key-to-transfer map shared across threads.
     /// </summary>
-    public class GrpcMapDynamic
+    public class GrpcMapDynamic : IGrpcMap
     {
         ConcurrentDictionary<string, GarmeRia.Network.gRPC.Model.IGrpcTransfer> _dictionary = new ConcurrentDictionary<string, IGrpcTransfer>();
 

@@ -7,7 +7,6 @@ using GarmeRia.Database.Relational;
 using GarmeRia.Core;
 using GarmeRia.Core.Services;
 using GarmeRia.DataTransfer.Android.Models;
-using Android.Runtime;
 using System.Collections;
 using GarmeRia.DataTransfer.Models;
 using GarmeRia.DataTransfer.Services;
@@ -72,7 +71,7 @@ namespace GarmeRia.DataTransfer.Android.Services
         {
             DatabaseMobileSqLiteAsync db = new DatabaseMobileSqLiteAsync(_appDirPath, "DataTransfer.db");
             IRelationalDatabaseTable<KeyValueSql> keyValue = db.GetTable<KeyValueSql>(true);
-            int version = keyValue.GetInt(VERSION_KEY);
+            int version = keyValue.GetInt(VERSION_KEY, -1);
             // A negative version means no version key has been stored yet, either on a fresh
             // install or on a version 1 database.
             if (version < 0)
@@ -128,7 +127,7 @@ namespace GarmeRia.DataTransfer.Android.Services
         private void UpdateDatabase(DatabaseMobileSqLiteAsync db)
         {
             IRelationalDatabaseTable<KeyValueSql> keyValue = db.GetTable<KeyValueSql>();
-            int version = keyValue.GetInt(VERSION_KEY);
+            int version = keyValue.GetInt(VERSION_KEY, -1);
         }
 
         /// <summary>
@@ -207,12 +206,12 @@ namespace GarmeRia.DataTransfer.Android.Services
                 // _loadTask is going to be started by constructor.
                 Task.Run(async () => {
                     await _loadTask;
-                    _db.GetTable<WorkItemAndroid>().Insert(item);
+                    _db.GetTable<WorkItemAndroid>().Insert(item, false);
                 });
             }
             else
             {
-                _db.GetTable<WorkItemAndroid>().Insert(item);
+                _db.GetTable<WorkItemAndroid>().Insert(item, false);
             }
         }
 

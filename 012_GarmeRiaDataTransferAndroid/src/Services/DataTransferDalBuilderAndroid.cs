@@ -3,7 +3,6 @@ using GarmeRia.Database.RelationalSqLite;
 using GarmeRia.Database.Relational;
 using GarmeRia.Core;
 using GarmeRia.DataTransfer.Android.Models;
-using Android.Runtime;
 using GarmeRia.DataTransfer.Services;
 using GarmeRia.FileSystem.Common;
 

@@ -105,7 +105,7 @@ namespace GarmeRia.Device.Services
                     return new LocationResponse
                     {
                         Location = xamLoc?.GetGarmeRiaLocation(),
-                        Error = xamLoc != null ? LocationError.Success : LocationError.Unable
+                        Error = xamLoc != null ? LocationError.Success : LocationError.RetrievingException
                     };
                 }
                 else

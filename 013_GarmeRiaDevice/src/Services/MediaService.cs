@@ -44,7 +44,7 @@ namespace GarmeRia.Device.Services
 			{
 				// The callback is invoked asynchronously and then cleared, so it fires at most
 				// once for each play request.
-				_audioPlaybackFinished.BeginInvoke(_audioPlaybackFinished.EndInvoke, null);
+				Task.Run(_audioPlaybackFinished);
 				_audioPlaybackFinished = null;
 			}
 		}

@@ -17,6 +17,8 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Client
 		public NextAction Action { get; set; }
 		[DataMember]
 		public QuestionModel Question { get; set; }
+
+		public ContextAbortedAction Clone() => JsonConvert.DeserializeObject<ContextAbortedAction>(JsonConvert.SerializeObject(this));
 	}
 
 	public class ContextUser
@@ -244,6 +246,8 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Client
 
 		[DataMember]
 		public List<ReContact> ReContacts { get; set; }
+
+		public ContextUserPollState Clone() => JsonConvert.DeserializeObject<ContextUserPollState>(JsonConvert.SerializeObject(this));
     }
 
 	[Serializable]
@@ -441,7 +445,13 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Client
 		public Nullable<long> QuestionGroupId{ get; set; }
 		[DataMember]
 		public Dictionary<string, string> Metadata { get; set; } = new Dictionary<string, string>();
+		/// <summary>
+		/// Responses to the other questions of a shared-view group, kept with this one.
+		/// </summary>
+		[DataMember]
+		public List<ContextUserResponse> GroupQuestionResponses { get; set; } = new List<ContextUserResponse>();
 
+		public ContextUserResponse Clone() => JsonConvert.DeserializeObject<ContextUserResponse>(JsonConvert.SerializeObject(this));
     }
 
 	/// <summary>
@@ -458,12 +468,24 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Client
         public string MatchedAnswerType { get; set; }
 
         public List<MatchedValue> MatchedValues { get; set; }
+
+        public string QuestionType { get; set; }
+
+        public bool QuestionOpenEnded { get; set; }
+
+        /// <summary>
+        /// The first matched value, and its "key::value" form when that value carries a key.
+        /// </summary>
+        public string MatchedValue => MatchedValues?.FirstOrDefault()?.Value;
+
+        public string MatchedKeyValue => string.IsNullOrEmpty(MatchedValues?.FirstOrDefault()?.Key) ? null : MatchedValues.First().Key + "::" + MatchedValue;
     }
 
     public class MatchedValue
     {
         public string Value { get; set; }
         public string ResultValue { get; set; }
+        public string Key { get; set; }
     }
 
 	public class QuaviVioJSContext
@@ -491,6 +513,8 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Client
         /// Starts empty so counters can be added without a null check.
         /// </summary>
         public Dictionary<string,int> EvenDistributionData { get; set; } = new Dictionary<string, int>();
+
+        public QuavivioSurveyContext Clone() => JsonConvert.DeserializeObject<QuavivioSurveyContext>(JsonConvert.SerializeObject(this));
        
     }
 

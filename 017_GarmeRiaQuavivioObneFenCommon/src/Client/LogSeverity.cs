@@ -10,6 +10,7 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Client
         Error,
         Warning,
         Information,
-        Highlight
+        Highlight,
+        Debug
     }
 }

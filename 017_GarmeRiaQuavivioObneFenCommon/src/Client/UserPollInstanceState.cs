@@ -80,6 +80,8 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Client
         [EnumMember]
         CompletedRegistration,
         [EnumMember]
-        NonWorkingNumber
+        NonWorkingNumber,
+        [EnumMember]
+        IneligibleTopUp
     }
 }

@@ -21,6 +21,9 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Models
         OtherType,
         // Regular answer
         [EnumMember]
-        RegualarType
+        RegualarType,
+        // Open-ended answer
+        [EnumMember]
+        Open
     }
 }

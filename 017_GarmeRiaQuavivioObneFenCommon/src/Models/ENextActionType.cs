@@ -62,11 +62,55 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Models
         [EnumMember]
         Conjoint,
         /// <summary>
-        /// The two loop types are the last members, 25 and 26.
+        /// The two loop types are 25 and 26.
         /// </summary>
         [EnumMember]
         LoopQuestion,
         [EnumMember]
-        LoopQuestionGroup
+        LoopQuestionGroup,
+        [EnumMember]
+        None,
+        [EnumMember]
+        Unknown,
+        [EnumMember]
+        Empty,
+        [EnumMember]
+        Stop,
+        [EnumMember]
+        ErroredOut,
+        [EnumMember]
+        InvokeApi,
+        [EnumMember]
+        InvokeDetail,
+        [EnumMember]
+        InvokeHttpPost,
+        [EnumMember]
+        QuotaReached,
+        [EnumMember]
+        CreateUsers,
+        [EnumMember]
+        WriteToDataSource,
+        [EnumMember]
+        IntentSent,
+        [EnumMember]
+        BillUsersAction,
+        [EnumMember]
+        OpenQuestionLoop,
+        [EnumMember]
+        CloseQuestionLoop,
+        [EnumMember]
+        ResetQuestionLoop,
+        [EnumMember]
+        OpenAnswerLoop,
+        [EnumMember]
+        CloseAnswerLoop,
+        [EnumMember]
+        ResetAnswerLoop,
+        [EnumMember]
+        InterceptLoopQuestion,
+        [EnumMember]
+        FindNextQuestionInGroup,
+        [EnumMember]
+        UserPollInstanceStateChange
     }
 }

@@ -30,5 +30,9 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Models
         QuestionValidation,
         [EnumMember]
         CustomScript,
+        [EnumMember]
+        ValidationPath,
+        [EnumMember]
+        All,
     }
 }

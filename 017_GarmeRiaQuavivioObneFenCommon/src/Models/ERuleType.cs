@@ -28,5 +28,11 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Models
         QuestionScriptRule = 5,
         [EnumMember]
         DynamicRule = 6,
+        [EnumMember]
+        Evoke = 7,
+        [EnumMember]
+        Reject = 8,
+        [EnumMember]
+        CultureLanguage = 9,
     }
 }

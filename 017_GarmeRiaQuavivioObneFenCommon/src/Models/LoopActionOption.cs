@@ -33,6 +33,11 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Models
 
         [DataMember]
         public virtual bool RandomizeLoopOrder { get; set; }
+        /// <summary>
+        /// Combinations made only of such options keep their place when loops are shuffled.
+        /// </summary>
+        [DataMember]
+        public virtual bool NeverShuffle { get; set; }
 
         [DataMember]
         public virtual string PlaceholderTag { get; set; }

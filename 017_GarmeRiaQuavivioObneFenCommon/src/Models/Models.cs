@@ -46,6 +46,12 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Models
 	/// </summary>
 	public class LoopComboItem
 	{
+		string category;
+
+		public LoopComboItem()
+		{
+		}
+
 		public LoopComboItem(string category, string originalCategory, string matchedValue, LoopActionOption loopOption)
 		{
 			Category = category;
@@ -56,8 +62,18 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Models
 
 		public LoopActionOption LoopOption { get; set; }
 		public string OriginalCategory { get; set; }
-		public string Category { get; set; }
+		/// <summary>
+		/// With no category given, the matched key value and then the matched value stand for it.
+		/// </summary>
+		public string Category { get => category ?? MatchedKeyValue ?? MatchedValue; set => category = value; }
 		public string MatchedValue { get; set; }
+		public string MatchedKeyValue { get; set; }
+		public int Order { get; set; }
+		public long QuestionId { get; set; }
+		public string QuestionType { get; set; }
+		public bool QuestionOpenEnded { get; set; }
+		public List<Client.ContextUserResponse> GroupResponses { get; set; }
+		public Client.ContextUserResponse Full { get; set; }
 	}
 
 	[Serializable]

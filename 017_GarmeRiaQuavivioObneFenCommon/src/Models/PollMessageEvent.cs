@@ -22,6 +22,8 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Models
         [EnumMember]
         OnUserNotInSurveyDrl,
         [EnumMember]
-        OnExpiredIncoming
+        OnExpiredIncoming,
+        [EnumMember]
+        OutsideTimeWindow
     }
 }

@@ -142,5 +142,11 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Models
 
         [DataMember]
         public bool IsLoopMerge { get; set; }
+
+        /// <summary>
+        /// Other names of this question, separated by '|'.
+        /// </summary>
+        [DataMember]
+        public string ExternalMappingIds { get; set; }
     }
 }

@@ -38,6 +38,8 @@ namespace GarmeRia.Quavivio.ObneFen.Common.Models
 
         [DataMember]
         public bool IsExclude { get; set; }
+        [DataMember]
+        public bool IsNone { get; set; }
 
         [DataMember]
         public int Order { get; set; }

@@ -8,6 +8,10 @@ namespace GarmeRia.Messaging.Common.Model
         Current = 0,
         RunOnUiThread,
         OffUiThread,
-        NewBackground
+        NewBackground,
+        MainThread = RunOnUiThread,
+        Main = RunOnUiThread,
+        MAIN = RunOnUiThread,
+        Background = NewBackground
     }
 }

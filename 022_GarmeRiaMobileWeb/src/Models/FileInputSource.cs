@@ -7,6 +7,8 @@ namespace GarmeRia.Mobile.Web.Models
   {
     EmbededResource,
     OsResource,
-    Unset = int.MaxValue
+    Unset = int.MaxValue,
+    Embeded = EmbededResource,
+    Embedded = EmbededResource
   }
 }

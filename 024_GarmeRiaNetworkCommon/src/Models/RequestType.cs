@@ -10,5 +10,8 @@ namespace GarmeRia.Network.Common.Models
         PostRaw, /*This is not multi-part, the body if is data sent */
         Put,
         gRPC,
+        GET = Get,
+        POST = Post,
+        PUT = Put,
     }
 }

@@ -7,6 +7,7 @@ namespace GarmeRia.Network.Common.Services
     /// </summary>
     public enum ProgressChangedStatus
     {
+        None,
         Start,
         Update,
         Finish

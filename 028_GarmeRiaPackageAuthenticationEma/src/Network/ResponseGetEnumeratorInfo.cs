@@ -12,6 +12,7 @@ namespace GarmeRia.Package.AuthenticationEmail.Network
     {
         public int HttpCode { get; set; }
         public Exception NetworkEx { get; set; }
+        public bool IsGrpc { get; set; }
         public bool NeedPWReset { get; set; }
         public bool NeedGatherInfo { get; set; }
         public bool NeedsNda { get; set; }

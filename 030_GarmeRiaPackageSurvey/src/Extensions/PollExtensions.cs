@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using GarmeRia.Quavivio.ObneFen.Common.Client;
+using GarmeRia.Quavivio.ObneFen.Common.Models;
 using GarmeRia.Package.Survey.Models;
+using Poll = GarmeRia.Package.Survey.Models.Poll;
+using ObneFenPoll = GarmeRia.Quavivio.ObneFen.Common.Models.Poll;
 
 namespace GarmeRia.Package.Survey.Extensions
 {
@@ -110,5 +115,49 @@ namespace GarmeRia.Package.Survey.Extensions
 
 
 
+    
+        /// <summary>
+        /// The same CAPI check for the poll the survey engine runs.
+        /// </summary>
+        public static bool IsCapi(this ObneFenPoll poll)
+        {
+            return poll?.TaskType?.Equals("CAPI") == true;
+        }
+
+        /// <summary>
+        /// The quality checks are switched on per poll by "true" in its metadata under the check's
+        /// name; a missing key or any other value leaves the check off.
+        /// </summary>
+        public static bool IsEnableQualityCheckPeriod(this ObneFenPoll poll)
+        {
+            return poll.IsMetadataFlagSet(nameof(IsEnableQualityCheckPeriod));
+        }
+
+        public static bool IsMinLOICheckEnabled(this ObneFenPoll poll)
+        {
+            return poll.IsMetadataFlagSet(nameof(IsMinLOICheckEnabled));
+        }
+
+        public static bool IsMaxLOICheckEnabled(this ObneFenPoll poll)
+        {
+            return poll.IsMetadataFlagSet(nameof(IsMaxLOICheckEnabled));
+        }
+
+        /// <summary>
+        /// Straight lining is only checked when the poll switches it on and at least one question
+        /// belongs to a question relationship, since answers are compared within a relationship.
+        /// </summary>
+        public static bool IsStraightLiningEnabled(this ObneFenPoll poll, IEnumerable<QuestionModel> questions)
+        {
+            return poll.IsMetadataFlagSet(nameof(IsStraightLiningEnabled))
+                && questions?.Any(q => q.QuestionRelationshipId.HasValue) == true;
+        }
+
+        static bool IsMetadataFlagSet(this ObneFenPoll poll, string key)
+        {
+            return poll?.PollMetadata != null
+                && poll.PollMetadata.TryGetValue(key, out var value)
+                && bool.TryParse(value, out var isSet) && isSet;
+        }
     }
 }

@@ -17,16 +17,16 @@ namespace GarmeRia.Package.Survey.Services
     class ObneFenLoggerToMobileLogger : IProcessorLogger
     {
         /// <summary>
-        /// Error is raised to Critical and Trace is lowered to Info; a severity not listed here
+        /// Error is raised to Critical and Highlight is lowered to Info; a severity not listed here
         /// falls back to Info.
         /// </summary>
         static readonly Dictionary<ObneFenLogSeverity, LogSeverity> _processorToMobileSeverityMap = new Dictionary<ObneFenLogSeverity, LogSeverity>
         {
             [ObneFenLogSeverity.Debug] = LogSeverity.Debug,
             [ObneFenLogSeverity.Error] = LogSeverity.Critical,
-            [ObneFenLogSeverity.Info] = LogSeverity.Information,
-            [ObneFenLogSeverity.Trace] = LogSeverity.Info,
-            [ObneFenLogSeverity.Warn] = LogSeverity.Warning,
+            [ObneFenLogSeverity.Information] = LogSeverity.Info,
+            [ObneFenLogSeverity.Highlight] = LogSeverity.Info,
+            [ObneFenLogSeverity.Warning] = LogSeverity.Warning,
         };
 
         public LogSeverity GetMobileLogServerity(ObneFenLogSeverity severityProcessor)
@@ -44,7 +44,7 @@ namespace GarmeRia.Package.Survey.Services
 
         public void Log(string message)
         {
-            if (SendThroughMobileLogs(message, ObneFenLogSeverity.Trace))
+            if (SendThroughMobileLogs(message, ObneFenLogSeverity.Highlight))
             {
                 // This overload writes the message without the "ObneFen:" prefix that the
                 // others add.
@@ -99,8 +99,8 @@ namespace GarmeRia.Package.Survey.Services
         {
             // Formatting happens before filtering so the noise check sees the final text, not the
             // raw format string.
-            var formattedText = LogSeverity.Info.GetMessgeFormatted(format, args);
-            if (SendThroughMobileLogs(formattedText, ObneFenLogSeverity.Trace))
+            var formattedText = LogSeverityExtensions.GetMessgeFormatted(LogSeverity.Info, format, args);
+            if (SendThroughMobileLogs(formattedText, ObneFenLogSeverity.Highlight))
             {
                 MobileLog.Info($"ObneFen: {formattedText}");
             }
@@ -110,7 +110,7 @@ namespace GarmeRia.Package.Survey.Services
         {
             // The mapped severity is worked out once and used both for formatting and for writing.
             var mobileLogSeverity = GetMobileLogServerity(logSeverity);            
-            var formattedText = mobileLogSeverity.GetMessgeFormatted(format, args);
+            var formattedText = LogSeverityExtensions.GetMessgeFormatted(mobileLogSeverity, format, args);
             if (SendThroughMobileLogs(formattedText, logSeverity))
             {
                 MobileLog.Write(mobileLogSeverity, $"ObneFen: {formattedText}");
@@ -120,7 +120,7 @@ namespace GarmeRia.Package.Survey.Services
         public void Log(string format, ObneFenLogSeverity logSeverity, Exception exception, params object[] args)
         {            
             var mobileLogSeverity = GetMobileLogServerity(logSeverity);            
-            var formattedText = mobileLogSeverity.GetMessgeFormatted(format, args);
+            var formattedText = LogSeverityExtensions.GetMessgeFormatted(mobileLogSeverity, format, args);
             if (SendThroughMobileLogs(formattedText, logSeverity, exception))
             {
                 MobileLog.Write(mobileLogSeverity, $"ObneFen: {formattedText}", exception);

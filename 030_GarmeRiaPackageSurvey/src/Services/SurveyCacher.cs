@@ -14,6 +14,7 @@ using GarmeRia.NewtonSoft;
 using GarmeRia.Package.Survey.Extensions;
 using GarmeRia.Package.Survey.Messaging;
 using GarmeRia.Package.Survey.Models;
+using Poll = GarmeRia.Package.Survey.Models.Poll;
 using GarmeRia.Package.Survey.Network;
 using GarmeRia.Package.Survey.Storage;
 using GarmeRia.Package.Survey.Subviews;
@@ -290,7 +291,7 @@ namespace GarmeRia.Package.Survey.Services
         public async Task<IList<PollUserPoll>> GetCompletedPollUserPolls()
         {
             var getCompletedOrIneligible = "select pi.* from poll_user_poll pi inner join poll_progress pp on pp.pk_id = pi.pk_id " +
-                $@"where pp.{nameof(PollProgress.PollStatus)} = {PollStatus.Completed.ToInt()} or pp.{nameof(PollProgress.PollStatus)} = {PollStatus.Ineligible.ToInt()}";
+                $@"where pp.{nameof(PollProgress.PollStatus)} = {PollStatus.CompletedSent.ToInt()} or pp.{nameof(PollProgress.PollStatus)} = {PollStatus.CanceledSent.ToInt()}";
             return (await _surveyDatabase.PollUserPollRecordQueryAsync(getCompletedOrIneligible))
                 .Where(r => r.PollState == UserPollInstanceState.Completed.ToString()
                     || r.PollState == UserPollInstanceState.Ineligible.ToString()
@@ -302,7 +303,7 @@ namespace GarmeRia.Package.Survey.Services
         public async Task<IList<PollUserPoll>> GetSentPollUserPolls()
         {
             var getCompletedOrIneligible = "select pi.* from poll_user_poll pi inner join poll_progress pp on pp.pk_id = pi.pk_id " +
-                                           $@"where pp.{nameof(PollProgress.PollStatus)} = {PollStatus.Completed.ToInt()} or pp.{nameof(PollProgress.PollStatus)} = {PollStatus.Ineligible.ToInt()}";
+                                           $@"where pp.{nameof(PollProgress.PollStatus)} = {PollStatus.CompletedSent.ToInt()} or pp.{nameof(PollProgress.PollStatus)} = {PollStatus.CanceledSent.ToInt()}";
             return (await _surveyDatabase.PollUserPollRecordQueryAsync(getCompletedOrIneligible))
                 .Select(r => r.ToUserPoll())
                 .ToList();
@@ -369,7 +370,7 @@ namespace GarmeRia.Package.Survey.Services
                         else
                         {
                             // We already have this poll - did the progress state change
-                            if (ppr.PollStatus == PollStatus.Queued)
+                            if (ppr.PollStatus == PollStatus.New)
                             {
                                 if (ppr.PollVersion != pollUserPoll.PollVersion)
                                 {

@@ -15,6 +15,7 @@ using GarmeRia.Package.Authentication;
 using GarmeRia.Package.Survey.Extensions;
 using GarmeRia.Package.Survey.Messaging;
 using GarmeRia.Package.Survey.Models;
+using Poll = GarmeRia.Package.Survey.Models.Poll;
 using GarmeRia.Package.Survey.Network;
 using GarmeRia.Package.Survey.Storage;
 using System;

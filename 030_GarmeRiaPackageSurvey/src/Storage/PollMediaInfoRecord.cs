@@ -6,6 +6,9 @@ namespace GarmeRia.Package.Survey.Storage
     public class PollMediaInfoRecord
     {
         public const string TABLE_NAME = "media_poll";
+        public const string MEDIA_POLL_TABLE = TABLE_NAME;
+        public const string POLL_ID = nameof(PollId);
+        public const string URL_PATH = nameof(UrlPath);
 
         /// <summary>
         /// Nullable so an unsaved record with a null id gets an auto-incremented key on insert.

@@ -9,6 +9,12 @@ namespace GarmeRia.Package.Survey.Storage
         public const string TABLE_NAME = "poll";
 
         public const string COLUMN_POLL_ID = "pk_id";
+        public const string POLL_TABLE = TABLE_NAME;
+        public const string POLL_TEMP_TABLE = "poll_temp";
+        public const string COLUMN_PK_ID = COLUMN_POLL_ID;
+        public const string COLUMN_POLL_VERSION = nameof(PollVersion);
+        public const string COLUMN_QUESTIONS_VERSION = nameof(QuestionsVersion);
+        public const string COLUMN_TASK_TYPE = nameof(TaskType);
 
         public PollRecord()
         { }

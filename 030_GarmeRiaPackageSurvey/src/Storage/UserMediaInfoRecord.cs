@@ -16,6 +16,8 @@ namespace GarmeRia.Package.Survey.Storage
     internal class UserMediaInfoRecord : UserMediaInfo
     {
         public const string TABLE_NAME = "media_user";
+        public const string COLUMN_PK_ID = "pk_id";
+        public const string COLUMN_USER_POLL_STATE_ID = nameof(UserPollStateId);
 
         [PrimaryKey, Column(COLUMN_PK_ID)]
         public override string Id { get; set; }

@@ -3,7 +3,6 @@ using Xamarin.Forms;
 
 namespace GarmeRia.Package.Survey.Subviews
 {
-    [XamlFilePath(@"Subviews\QuestionGetPhoneType.xaml")]
     public partial class QuestionGetPhoneType : ContentView       
     {
         public QuestionGetPhoneType()

@@ -4,7 +4,6 @@ using GarmeRia.Mobile.Web.Components;
 
 namespace GarmeRia.Package.Survey.Subviews
 {
-    [XamlFilePath(@"Subviews\QuestionWebViewQuestion.xaml")]
     [XamlCompilation (XamlCompilationOptions.Compile)]
     public partial class QuestionWebViewQuestion : ContentView
     {

@@ -250,7 +250,7 @@ namespace GarmeRia.Package.Survey.Subviews
                     break;
                 default:
                     Log.Error ("Unknown type requested to GetData: " + type + " with method " + method);
-                    result = MediaRequestResponse.Error;
+                    result = MediaRequestResponse.UnknownError;
                     break;
             }
 
@@ -272,7 +272,7 @@ namespace GarmeRia.Package.Survey.Subviews
 
             return saved ?
                 MediaRequestResponse.Success :
-                MediaRequestResponse.Failed;
+                MediaRequestResponse.UnknownError;
         } 
 
         void SendAnswer (string answer)

@@ -7,7 +7,7 @@ using GarmeRia.Mobile.Web.Dom;
 using GarmeRia.Device.Services;
 using GarmeRia.Core.Extensions;
 using GarmeRia.FileSystem.Common;
-using GarmeRia.Mobile.Web.GarmeRiaWeb;
+using static GarmeRia.Mobile.Web.GarmeRiaWeb;
 using GarmeRia.Messaging.Common.Services;
 using System.Linq;
 using GarmeRia.Mobile.Web.Models;
@@ -21,7 +21,6 @@ using GarmeRia.Package.Survey.Services;
 using GarmeRia.Quavivio.ObneFen.Common.Models;
 using GarmeRia.Core;
 using GarmeRia.Package.Survey.Models;
-using GarmeRia.Device.Implementation;
 using Xamarin.Forms;
 
 namespace GarmeRia.Package.Survey.Subviews
@@ -587,7 +586,7 @@ namespace GarmeRia.Package.Survey.Subviews
             }
             else
             {
-                myDocument.Body.Add(new RawFile { InputSource = Mobile.Web.Models.FileInputSource.Embedded, Path = SurveyStringConstants.QUESTIONS_PATH + ".question-body.html" });
+                myDocument.Body.Add(new RawFile { InputSource = Mobile.Web.Models.FileInputSource.EmbededResource, Path = SurveyStringConstants.QUESTIONS_PATH + ".question-body.html" });
             }
 
             if (domInterfaceInjector != null && domInterfaceInjector.HasOverride("question"))
@@ -596,7 +595,7 @@ namespace GarmeRia.Package.Survey.Subviews
             }
             else
             {
-                myDocument.Body.Add(new RawFile { InputSource = Mobile.Web.Models.FileInputSource.Embedded, Path = embededPath });
+                myDocument.Body.Add(new RawFile { InputSource = Mobile.Web.Models.FileInputSource.EmbededResource, Path = embededPath });
             }
 
             if (domInterfaceInjector != null && domInterfaceInjector.HasOverride("footer"))
@@ -605,7 +604,7 @@ namespace GarmeRia.Package.Survey.Subviews
             }
             else
             {
-                myDocument.Body.Add(new RawFile { InputSource = Mobile.Web.Models.FileInputSource.Embedded, Path = SurveyStringConstants.QUESTIONS_PATH + ".question-footer.html" });
+                myDocument.Body.Add(new RawFile { InputSource = Mobile.Web.Models.FileInputSource.EmbededResource, Path = SurveyStringConstants.QUESTIONS_PATH + ".question-footer.html" });
             }
 
 
@@ -642,7 +641,7 @@ namespace GarmeRia.Package.Survey.Subviews
                 // embedded JSON file is the right-hand side of the assignment, so the opening "var
                 // ... = " must come before it and the ";" after it.
                 myDocument.Body.Add(new RawData { Data = "<script> var " + SurveyStringConstants.COUNTRYCODE_KEY + " = " });
-                myDocument.Body.Add(new RawFile { InputSource = Mobile.Web.Models.FileInputSource.Embedded, Path = $"GarmeRia.Package.Survey.Resources.Embeded.Countries.countrycodes.json" });
+                myDocument.Body.Add(new RawFile { InputSource = Mobile.Web.Models.FileInputSource.EmbededResource, Path = $"GarmeRia.Package.Survey.Resources.Embeded.Countries.countrycodes.json" });
                 // The poll country is injected into a string literal, so it goes through
                 // JavaScriptStringEncode rather than being concatenated raw.
                 myDocument.Body.Add(new RawData { Data = @";var selectedCountryCode=""" + JavaScriptStringEncode(survey.Poll.Country) + @""";" });
@@ -672,7 +671,7 @@ namespace GarmeRia.Package.Survey.Subviews
 
             // The answer structure is added after all data scripts, so the device, question,
             // country code and translation variables are already defined when it is parsed.
-            myDocument.Body.Add(new RawFile { InputSource = Mobile.Web.Models.FileInputSource.Embedded, Path = SurveyStringConstants.QUESTIONS_PATH + ".handlebars-answer-structure.html" } );
+            myDocument.Body.Add(new RawFile { InputSource = Mobile.Web.Models.FileInputSource.EmbededResource, Path = SurveyStringConstants.QUESTIONS_PATH + ".handlebars-answer-structure.html" } );
 
 
             // Debug listing of past responses, shown only when the config flag is set and at least

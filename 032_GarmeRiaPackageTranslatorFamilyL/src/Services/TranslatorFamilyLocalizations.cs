@@ -143,8 +143,7 @@ namespace GarmeRia.Package.TranslatorFamilyLocalizations.Services
 
             return await new RequestFamilyLocalizations(networkSettings?.ApplicationKey, lastUpdated, RequestChacheFlag).DoRequestAsync(restService,
                 networkSettings.ApiEndpoint,
-                networkSettings.AuthProvider,
-                skipResponseCache: true);
+                networkSettings.AuthProvider);
         }
 
         /// <summary>
@@ -257,21 +256,21 @@ namespace GarmeRia.Package.TranslatorFamilyLocalizations.Services
         {
             if (_currentLanguage == null)
             {
-                return LanguageDirection.Ltr;
+                return LanguageDirection.LeftToRight;
             }
 
             switch (_currentLanguage?.FlowDirection)
             {
                 case "rtl":
-                    return LanguageDirection.Rtl;
+                    return LanguageDirection.RightToLeft;
 
                 case "ltr":
-                    return LanguageDirection.Ltr;
+                    return LanguageDirection.LeftToRight;
             }
 
             Log.Error("No match for " + _currentLanguage?.FlowDirection + ", assuming LeftToRight");
 
-            return LanguageDirection.Ltr;
+            return LanguageDirection.LeftToRight;
         }
 
         public List<Language> GetSupportedLanguages()

@@ -25,7 +25,7 @@ namespace GarmeRia.UI.Common.Components
             "FontFamily", typeof(string), typeof(ButtonBiState), null, BindingMode.OneWay, propertyChanged: FontFamilyPropertyChanged);
 
         public static readonly BindableProperty FontSizeProperty = BindableProperty.Create(
-            "FontSize", typeof(double), typeof(ButtonBiState), Device.GetNamedSize(NamedSize.Default, typeof(Label)), BindingMode.OneWay, propertyChanged: FontSizePropertyChanged);
+            "FontSize", typeof(double), typeof(ButtonBiState), Xamarin.Forms.Device.GetNamedSize(NamedSize.Default, typeof(Label)), BindingMode.OneWay, propertyChanged: FontSizePropertyChanged);
 
         public static readonly BindableProperty IconColorProperty = BindableProperty.Create("IconColor", typeof(Color), typeof(ButtonBiState), default(Color), BindingMode.OneWay, propertyChanged: BulletColorPropertyChanged);
 

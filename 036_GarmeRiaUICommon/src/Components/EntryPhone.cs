@@ -99,7 +99,7 @@ namespace GarmeRia.UI.Common.Components
 
             // On Android the backdrop behind both columns shares the control color. Elsewhere it
             // stays transparent, and SetBackgroundColor keeps that same split.
-            _view.BackgroundColor = Device.RuntimePlatform == "Android" ? DefaultBackgroundColor : Color.Transparent;
+            _view.BackgroundColor = Xamarin.Forms.Device.RuntimePlatform == "Android" ? DefaultBackgroundColor : Color.Transparent;
 
             _picker.BackgroundColor = DefaultBackgroundColor;
             // -1 means no country is chosen, which matches DefaultSelectedIndex.
@@ -151,7 +151,7 @@ namespace GarmeRia.UI.Common.Components
             entry._picker.BackgroundColor = color;
             entry._entry.BackgroundColor = color;
             // The backdrop is recolored only on Android, matching the constructor.
-            if( Device.RuntimePlatform == "Android" ) entry._view.BackgroundColor = color;
+            if( Xamarin.Forms.Device.RuntimePlatform == "Android" ) entry._view.BackgroundColor = color;
         }
         
         /// <summary>

@@ -27,7 +27,7 @@ namespace GarmeRia.UI.Common.Components
         /// </summary>
         private bool _heightMinSet = false;
 
-        public static double DefaultFontSize { get { return Device.GetNamedSize(NamedSize.Medium, typeof(Label)); } }
+        public static double DefaultFontSize { get { return Xamarin.Forms.Device.GetNamedSize(NamedSize.Medium, typeof(Label)); } }
         public static double DefaultLineSize { get { return DefaultFontSize * SizePlusLeading; } }
         public static double DefaultHeight { get { return DefaultLineSize * HeightFontMultiplier; } }
         public static FontAttributes DefaultFontAttributes { get { return FontAttributes.None; } }
@@ -105,7 +105,7 @@ namespace GarmeRia.UI.Common.Components
                     try
                     {
                         // check if size was a NamedSize
-                        size = Device.GetNamedSize((NamedSize)Enum.Parse(typeof(NamedSize), sizeString), typeof(Label));
+                        size = Xamarin.Forms.Device.GetNamedSize((NamedSize)Enum.Parse(typeof(NamedSize), sizeString), typeof(Label));
                     }
                     catch (ArgumentException) { }
                     catch (OverflowException) { }

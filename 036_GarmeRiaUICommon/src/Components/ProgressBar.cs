@@ -1,4 +1,3 @@
-using static GarmeRia.UI.Common.Constants.Common;
 using Xamarin.Forms;
 using GarmeRia.Device.Extensions;
 

@@ -1,4 +1,3 @@
-using GarmeRia.UI.PagesWithSubviews.Contracts;
 using Xamarin.Forms;
 using GarmeRia.UI.PagesWithSubviews.Pages;
 using static GarmeRia.UI.PagesWithSubviews.Pages.HeaderBodyFooterPage;

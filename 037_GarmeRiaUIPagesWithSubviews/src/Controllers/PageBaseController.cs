@@ -1,5 +1,4 @@
 using GarmeRia.UI.Common.ViewModels;
-using GarmeRia.UI.PagesWithSubviews.Contracts;
 using GarmeRia.UI.PagesWithSubviews.ViewModels;
 using GarmeRia.UI.PagesWithSubviews.Pages;
 using Xamarin.Forms;

@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 using xIOS = Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
-using xiOSExt = Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using xiOSExt = Xamarin.Forms.PlatformConfiguration;
 
 namespace GarmeRia.UI.PagesWithSubviews.Pages
 {

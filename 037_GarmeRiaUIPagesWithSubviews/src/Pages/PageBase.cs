@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using GarmeRia.UI.PagesWithSubviews.Contracts;
 using GarmeRia.UI.PagesWithSubviews.Controllers;
 using Xamarin.Forms;
 

@@ -65,19 +65,19 @@ namespace QuaviVio.Core.UI.Pages
                     }
                 });
             });
-            this.LoadSubview(PageHeaderBodyFooter.ID_HEADER, header);
+            this.LoadSubview(SubViewType.Header, header);
 
             View homeView = this._viewFactory.GetView<CommunityHomeViewModel>(null);
-            this.LoadSubview(PageHeaderBodyFooter.ID_BODY, homeView);
+            this.LoadSubview(SubViewType.Body, homeView);
 
             View footer = this._viewFactory.GetView<QuaviVioFooterViewModel>(vm =>
             {
                 _footerViewModel = vm;
             });
-            this.LoadSubview(PageHeaderBodyFooter.ID_FOOTER, footer);
+            this.LoadSubview(SubViewType.Footer, footer);
 
             View loadingView = this._viewFactory.GetView<ViewLoadingViewModel>(null);
-            this.LoadSubview(PageHeaderBodyFooter.ID_LOADING, loadingView);
+            this.LoadSubview(SubViewType.Loading, loadingView);
 
         }
 
@@ -85,7 +85,7 @@ namespace QuaviVio.Core.UI.Pages
         {
             // Back is delegated to the body's view model. This always returns true, even when the
             // body has no ViewModelBase.
-            if (this.GetSubview(PageHeaderBodyFooter.ID_BODY)?.BindingContext is ViewModelBase vm)
+            if (this.GetSubview(SubViewType.Body)?.BindingContext is ViewModelBase vm)
             {
                 vm.OnBackButton();
             }

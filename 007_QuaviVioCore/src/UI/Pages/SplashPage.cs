@@ -1,6 +1,4 @@
-using QuaviVio.Core.UI.Services;
 using GarmeRia.Core.Models;
-using GarmeRia.InversionOfControl.Common.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

@@ -1,13 +1,8 @@
-using QuaviVio.Core.Database.Tables;
 using QuaviVio.Core.Services;
-using QuaviVio.Core.UI.Services;
 using GarmeRia.Core;
 using GarmeRia.Core.Models;
-using GarmeRia.InversionOfControl.Common.Services;
 using GarmeRia.Messaging.Common.Services;
-using GarmeRia.UI.Common.Services;
 using GarmeRia.UI.PagesWithSubviews.Controllers;
-using GarmeRia.UI.PagesWithSubviews.Model;
 using GarmeRia.UI.PagesWithSubviews.Pages;
 using GarmeRia.UI.PagesWithSubviews.Services;
 using System;

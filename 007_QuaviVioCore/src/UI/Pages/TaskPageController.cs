@@ -160,6 +160,18 @@ namespace QuaviVio.Core.UI.Pages
         }
 
         /// <summary>
+        /// Forgets the signed-out user's survey state and the page data of the last deep link,
+        /// since this controller outlives the user.
+        /// </summary>
+        public void ClearData()
+        {
+            _activeSurveyContext = null;
+            _activeQuaviVioMessage = null;
+            LoadPageData = null;
+            ForceRefresh = false;
+        }
+
+        /// <summary>
         /// Answers are sent through the messaging service, not processed directly, so they pass the
         /// same IsBusy gate as other survey actions.
         /// </summary>
@@ -217,8 +229,8 @@ namespace QuaviVio.Core.UI.Pages
 
         public override async Task<bool> PerformDeepLinkAsync(string navRoute, System.Collections.Generic.IDictionary<string, string> info)
         {
-            // UpgradeState values at or above HardBlocking ignore deep links entirely.
-            if(_quaviVioService.UpdateType >= Services.UpgradeState.HardBlocking)
+            // A Critical update type makes the page ignore deep links entirely.
+            if(_quaviVioService.UpdateType >= GarmeRia.Network.Common.Network.UpdateType.Critical)
             {
                 // not responding to deep links because tasks will not update until the prompt goes away.
                 return false;

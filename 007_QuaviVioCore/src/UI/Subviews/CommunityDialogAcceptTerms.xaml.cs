@@ -1,8 +1,6 @@
 using QuaviVio.Core.UI.Components;
 using GarmeRia.Package.Translator;
-using GarmeRia.UI.Common.Application;
 using GarmeRia.UI.Common.Components;
-using GarmeRia.UI.Common.Core;
 using GarmeRia.UI.Common.Dialogs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,19 +1,15 @@
 using QuaviVio.Core.UI.Pages;
-using GarmeRia.Device.UI;
 using GarmeRia.FileSystem.Common;
-using GarmeRia.FileSystem.xForms;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace QuaviVio.Core.UI.Subviews
 {
-    using QuaviVio.Core.AnyPlatform;
     using QuaviVio.Core.Resources.Fonts;
-    using QuaviVio.Core.Settings;
     using QuaviVio.Core.UI.Components;
     using GarmeRia.Device;
-    using GarmeRia.FileSystem.CommonClient;
     using GarmeRia.InversionOfControl;
     using GarmeRia.Package.Translator;
     using GarmeRia.UI.Common;
@@ -267,6 +263,70 @@ namespace QuaviVio.Core.UI.Subviews
         {
             IMarkupExtension fontPath = new TelriVexUICommonFontPath();
             return (string)fontPath.ProvideValue(null);
+        }
+
+        /// <summary>
+        /// One poll cell. The cell reaches the view model through the name CommunityHomeView, so
+        /// that name is registered on this view before the first cell is built.
+        /// </summary>
+        private object LoadPollTemplate()
+        {
+            if (NameScope.GetNameScope(this) == null)
+            {
+                var scope = new NameScope();
+                scope.RegisterName(nameof(CommunityHomeView), CommunityHomeView);
+                NameScope.SetNameScope(this, scope);
+            }
+            return new lr(this).LoadDataTemplate();
+        }
+
+        /// <summary>
+        /// One sort option row (the row of CommunityHome.2.xaml): grey while selected, a tap runs
+        /// SortSelectedCommand with the row's SortOption.
+        /// </summary>
+        private object LoadSortOptionTemplate()
+        {
+            var frame = new Frame
+            {
+                Margin = new Thickness(0),
+                CornerRadius = 0,
+                Padding = new Thickness(10, 0, 0, 0),
+                BackgroundColor = Color.FromHex("#E7E6E6"),
+                BorderColor = Color.FromHex("#E7E6E6"),
+                HeightRequest = 40,
+                HasShadow = false,
+                HorizontalOptions = LayoutOptions.Fill,
+                VerticalOptions = LayoutOptions.Start
+            };
+            var selectedTrigger = new DataTrigger(typeof(Frame))
+            {
+                Binding = new Binding("IsSelected"),
+                Value = true
+            };
+            selectedTrigger.Setters.Add(new Setter { Property = BackgroundColorProperty, Value = Color.FromHex("#C9C9C9") });
+            frame.Triggers.Add(selectedTrigger);
+
+            var tap = new TapGestureRecognizer();
+            tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.SortSelectedCommand", source: CommunityHomeView));
+            tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("SortOption"));
+            frame.GestureRecognizers.Add(tap);
+
+            var title = new Label
+            {
+                Margin = new Thickness(0),
+                Padding = new Thickness(0),
+                VerticalOptions = LayoutOptions.Fill,
+                HorizontalOptions = LayoutOptions.Fill,
+                HorizontalTextAlignment = TextAlignment.Start,
+                VerticalTextAlignment = TextAlignment.Center,
+                TextColor = Color.Black,
+                FontAttributes = FontAttributes.None,
+                FontSize = 14
+            };
+            title.SetBinding(Label.TextProperty, "Title");
+            frame.Content = title;
+
+            return new ViewCell { View = frame };
         }
     }
 }

@@ -13,6 +13,16 @@ namespace QuaviVio.Core.UI.Subviews {
     public partial class CommunityHome : ContentView {
         private sealed partial class lr {
             /// <summary>
+            /// The elements the cell is built inside, nearest first, whose name scopes and
+            /// resources the cell's references resolve against.
+            /// </summary>
+            private readonly object[] parentValues;
+
+            internal lr(params object[] parentValues) {
+                this.parentValues = parentValues;
+            }
+
+            /// <summary>
             /// Builds one feed cell per item. Row-level bindings read the poll item, while command
             /// and mode bindings go through homeView's BindingContext because the cell's own
             /// context is the item and holds no commands.
@@ -241,10 +251,7 @@ namespace QuaviVio.Core.UI.Subviews {
 
             private object FindResource(string key) {
                 foreach (var value in parentValues) {
-                    // Checking IsResourcesCreated first avoids touching Resources on providers
-                    // that never created a dictionary.
-                    if (value is IResourcesProvider provider && provider.IsResourcesCreated
-                        && provider.Resources.TryGetValue(key, out var resource))
+                    if (value is VisualElement element && element.Resources.TryGetValue(key, out var resource))
                         return resource;
                 }
                 // Application resources are the last fallback, and a missing key throws instead of

@@ -1,11 +1,7 @@
 using GarmeRia.Core;
-using GarmeRia.Core.ModelObjects;
-using GarmeRia.Mobile.Web.ModelObjects;
 using GarmeRia.Network.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static GarmeRia.Core.DeviceSpecificsUtility;
-using static GarmeRia.Core.TaskFactory;
 
 namespace QuaviVio.Core.UI.Subviews
 {

@@ -2,8 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using GarmeRia.Core;
-using QuaviVio.Core.UI.Base;
-using QuaviVio.Core.ViewModel.Component;
 
 namespace QuaviVio.Core.UI.Subviews
 {

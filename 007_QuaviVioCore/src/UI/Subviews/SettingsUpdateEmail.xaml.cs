@@ -2,7 +2,6 @@ using QuaviVio.Core.UI.Components;
 using GarmeRia.Core;
 using GarmeRia.Package.Translator;
 using GarmeRia.UI.Common.Components;
-using GarmeRia.UI.Common.Validation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,3 @@
-using GarmeRia.UI.PagesWithSubviews.Subviews;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

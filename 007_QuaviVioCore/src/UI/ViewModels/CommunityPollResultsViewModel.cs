@@ -1,4 +1,3 @@
-using QuaviVio.Core.Logic.Services;
 using QuaviVio.Core.Models;
 using QuaviVio.Core.UI.Components;
 using QuaviVio.Core.UI.Messages;

@@ -6,8 +6,6 @@ using QuaviVio.Core.Models;
 using QuaviVio.Core.Services;
 using QuaviVio.Core.UI.Components;
 using QuaviVio.Core.UI.Messages;
-using QuaviVio.Core.UI.Messages.Subscribers;
-using QuaviVio.Core.Views.Explicit.Dialogs;
 using GarmeRia.Core;
 using GarmeRia.Core.Services;
 using GarmeRia.Device.Extensions;

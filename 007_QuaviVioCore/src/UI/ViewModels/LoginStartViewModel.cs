@@ -13,6 +13,7 @@ using GarmeRia.Core.Models;
 using GarmeRia.Device.Extensions;
 using GarmeRia.Messaging.Common.Model;
 using GarmeRia.Messaging.Common.Services;
+using GarmeRia.Network.Common.Network;
 using GarmeRia.Package.Authentication;
 using GarmeRia.Package.AuthenticationPhone;
 using GarmeRia.Package.Translator;
@@ -151,9 +152,9 @@ namespace QuaviVio.Core.UI.ViewModels
         {
             base.OnAppearing();
             IsBackAvailable = false;
-            // This relies on UpdateType's ordering: every level below Mandatory still allows
-            // login. At Mandatory or above, the start button becomes a link to the app store.
-            ShowLogIn = _quaviVioService.UpdateType < UpdateType.Mandatory;
+            // This relies on UpdateType's ordering: every level below Critical still allows
+            // login. At Critical, the start button becomes a link to the app store.
+            ShowLogIn = _quaviVioService.UpdateType < UpdateType.Critical;
         }
 
         /// <summary>
@@ -225,10 +226,10 @@ namespace QuaviVio.Core.UI.ViewModels
                             { "GPAppVersion", AppConfig.Version.ToString() },
                             { "GPCountry", countryCodeInfo?.CountryCode }
                         });
-                        // An unregistered user at RequiredForRegistration or above is sent to the
+                        // An unregistered user at Forced or above is sent to the
                         // upgrade prompt instead of registration. A registered user still goes on
                         // to log in at that level.
-                        if (_quaviVioService.UpdateType >= UpdateType.RequiredForRegistration)
+                        if (_quaviVioService.UpdateType >= UpdateType.Forced)
                         {
                             QuaviVioApp.ShowAppUpgrade(Page, _quaviVioService, null);
                             return;

@@ -128,7 +128,7 @@ namespace QuaviVio.Core.UI.ViewModels
 		{
 			// Only a Required or higher update shows the update dialog here; an Optional update
 			// still opens the view.
-			if (_quaviVioService.UpdateType >= GarmeRia.Network.Common.Network.UpdateType.Required)
+			if (_quaviVioService.UpdateType >= GarmeRia.Network.Common.Network.UpdateType.Critical)
 			{
 				var msg = LoadDialogMessageEasyConvert.CreateLoadDialogMessage(_quaviVioService.VersionCheck);
 				_messagingService.Send(msg);
@@ -146,7 +146,7 @@ namespace QuaviVio.Core.UI.ViewModels
 
 		void SettingsAction()
 		{
-			if (_quaviVioService.UpdateType >= GarmeRia.Network.Common.Network.UpdateType.Required)
+			if (_quaviVioService.UpdateType >= GarmeRia.Network.Common.Network.UpdateType.Critical)
 			{
 				var msg = LoadDialogMessageEasyConvert.CreateLoadDialogMessage(_quaviVioService.VersionCheck);
 				_messagingService.Send(msg);

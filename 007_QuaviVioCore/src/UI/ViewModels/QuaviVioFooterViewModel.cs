@@ -209,7 +209,7 @@ namespace QuaviVio.Core.UI.ViewModels
 		/// loads the page. Example: with an Optional update, Settings (default Required) loads, but
 		/// Refer (Optional) shows the dialog.
 		/// </summary>
-		void SendLoadPageMessage(PageView page, UpdateType blockAt = UpdateType.Required)
+		void SendLoadPageMessage(PageView page, UpdateType blockAt = UpdateType.Critical)
 		{
 			if (_quaviVioService.UpdateType >= blockAt)
 			{

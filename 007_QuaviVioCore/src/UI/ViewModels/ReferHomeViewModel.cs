@@ -3,7 +3,6 @@ using QuaviVio.Core.UI.Components;
 using GarmeRia.Device.Extensions;
 using GarmeRia.Device.Services;
 using GarmeRia.Network.Common.Models;
-using GarmeRia.Package.Authentication.Extensions;
 using GarmeRia.Package.Translator;
 using GarmeRia.UI.PagesWithSubviews.Pages;
 using GarmeRia.UI.PagesWithSubviews.ViewModels;

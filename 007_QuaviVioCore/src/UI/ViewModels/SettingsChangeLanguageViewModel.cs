@@ -154,7 +154,7 @@ namespace QuaviVio.Core.UI.ViewModels
         {
             // Guests have no profile page, so back goes to the login view with its own back button
             // hidden.
-            if (AccessLevel == SettingsAccessLevel.Guest)
+            if (AccessLevel == SettingsAccessLevel.Limited)
             {
                 var sourceViewKey = this.GetSourceViewKey();
                 _messagingService.Send(

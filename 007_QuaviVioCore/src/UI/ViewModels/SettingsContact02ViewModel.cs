@@ -15,7 +15,6 @@ using QuaviVio.Core.Models;
 using QuaviVio.Core.Services;
 using QuaviVio.Core.UI.Messages;
 using QuaviVio.Core.UI.Subviews;
-using QuaviVio.Core.UI.Transitions;
 
 namespace QuaviVio.Core.UI.ViewModels
 {

@@ -116,7 +116,7 @@ namespace QuaviVio.Core.UI.ViewModels
                 {
                     // Generic access opens the limited contact form directly. Other levels try to
                     // load recent surveys first.
-                    if (AccessLevel == SettingsAccessLevel.Generic)
+                    if (AccessLevel == SettingsAccessLevel.Limited)
                         await StartGenericContactUsFlow();
                     else
                         await StartLoggedInContactUsFlow();

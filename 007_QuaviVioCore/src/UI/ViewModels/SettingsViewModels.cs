@@ -1,9 +1,7 @@
 using QuaviVio.Core.Models;
 using QuaviVio.Core.Services;
 using QuaviVio.Core.UI.Components;
-using QuaviVio.Core.UI.Components.Maps;
 using QuaviVio.Core.UI.Messages;
-using QuaviVio.Core.UI.MobilePages;
 using QuaviVio.Core.UI.Subviews;
 using GarmeRia.Core;
 using GarmeRia.Core.Extensions;
@@ -16,12 +14,9 @@ using GarmeRia.Network.Common.Models;
 using GarmeRia.Network.Common.Services;
 using GarmeRia.NewtonSoft;
 using GarmeRia.Package.Authentication;
-using GarmeRia.Package.Authentication.Models;
 using GarmeRia.Package.Authentication.Network;
 using GarmeRia.Package.Translator;
 using GarmeRia.UI.Common.Components;
-using GarmeRia.UI.PagesWithSubviews.Components;
-using GarmeRia.UI.PagesWithSubviews.Models;
 using GarmeRia.UI.PagesWithSubviews.Pages;
 using GarmeRia.UI.PagesWithSubviews.Services;
 using GarmeRia.UI.PagesWithSubviews.ViewModels;
@@ -105,11 +100,11 @@ namespace QuaviVio.Core.UI.ViewModels
         /// <value><c>true</c> if this instance is full; otherwise, <c>false</c>.</value>
         public bool IsFull
         {
-            // Full is any access level other than Restricted.
+            // Full is any access level other than Limited.
             get
             {
                 var result = true;
-                if (AccessLevel == SettingsAccessLevels.Restricted)
+                if (AccessLevel == SettingsAccessLevel.Limited)
                     result = false;
                 return result;
             }
@@ -283,7 +278,7 @@ namespace QuaviVio.Core.UI.ViewModels
         /// <returns><c>true</c> if the back press was handled, <c>false</c> otherwise.</returns>
         public override bool OnBackButton()
         {
-            if (AccessLevel == SettingsAccessLevels.Restricted)
+            if (AccessLevel == SettingsAccessLevel.Limited)
             {
                 var source = this.GetSourceViewKey();
                 _messagingService.Send(new ChangeLoginViewMessage(source, LoginData) { ShowBack =  false} );

@@ -1,4 +1,3 @@
-using QuaviVio.Core.Resources.strings;
 using QuaviVio.Core.Services;
 using QuaviVio.Core.UI.Subviews;
 using GarmeRia.Core;
@@ -19,7 +18,6 @@ using GarmeRia.Package.Survey.Messaging;
 using GarmeRia.Package.Survey.Models;
 using GarmeRia.Package.Survey.Services;
 using GarmeRia.Package.Translator;
-using GarmeRia.Package.Translator.Service;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using QuaviVio.Core.UI.Components;
@@ -118,7 +116,7 @@ namespace QuaviVio.Core.UI.ViewModels
             // A Major update blocks the balance menu and shows the upgrade prompt in its place.
             MenuBallanceCommand = new Command(() =>
             {
-                if (_quaviVioService.UpdateType == UpdateType.Major)
+                if (_quaviVioService.UpdateType == UpdateType.Critical)
                 {
                     QuaviVioApp.ShowAppUpgrade(Page, _quaviVioService);
                 }
@@ -333,14 +331,14 @@ namespace QuaviVio.Core.UI.ViewModels
                             var info = await _surveyCacher.GetPollUserPollAsync(pollProgressId);
                             Log.Info($"------ info={info}");
                             // The jump happens only for a poll that is still Running and whose
-                            // progress is Waiting or InProgress. A missing progress record counts
-                            // as Waiting.
+                            // progress is New or InProgress. A missing progress record counts
+                            // as New.
                             if (info != null && "Running".Equals(info.PollState))
                             {
                                 var progress = (await _surveyCacher.QueryPollProgressAsync(pollProgressId))?.FirstOrDefault();
-                                PollStatus status = progress?.PollStatus ?? PollStatus.Waiting;
+                                PollStatus status = progress?.PollStatus ?? PollStatus.New;
 
-                                if (status == PollStatus.Waiting || status == PollStatus.InProgress)
+                                if (status == PollStatus.New || status == PollStatus.InProgress)
                                 {
                                     Log.Info("------ Getting the poll");
                                     poll = await _surveyProcessor.LoadPoll(pollProgressId);
@@ -351,7 +349,7 @@ namespace QuaviVio.Core.UI.ViewModels
                                         ThreadHelper.RunOnUiThread(() =>
                                         {
                                             IsBusy = false;
-                                            if (status == PollStatus.Waiting)
+                                            if (status == PollStatus.New)
                                             {
                                                 _messagingService.Send(new QuaviVioSurveyActionMessage(QuaviVioSurveyAction.StartSurvey, pollProgressId, poll.Poll.Id, 0, null, null, poll, null));
                                             }
@@ -512,7 +510,7 @@ namespace QuaviVio.Core.UI.ViewModels
 
             // Any update level from Warning upward blocks starting a task. The balance menu is
             // blocked only for Major.
-            if (_quaviVioService.UpdateType >= UpdateType.Warning)
+            if (_quaviVioService.UpdateType >= UpdateType.Forced)
             {
                 QuaviVioApp.ShowAppUpgrade(Page, _quaviVioService);
                 return;
@@ -538,7 +536,7 @@ namespace QuaviVio.Core.UI.ViewModels
                         Page.ShowDialogError(QuickTranslate.DialogError, "Unable to load " + survey.Title);
                     }
                 }
-                else if(survey.PollStatus == PollStatus.Waiting || survey.PollStatus == PollStatus.InProgress)
+                else if(survey.PollStatus == PollStatus.New || survey.PollStatus == PollStatus.InProgress)
                 {
                     if(survey.PollStatus == PollStatus.InProgress)
                     {
@@ -547,9 +545,9 @@ namespace QuaviVio.Core.UI.ViewModels
 
                     QuavivioSurveyContext poll = await _surveyProcessor.LoadPoll(survey.UserPollStateId);
 
-                    // The start is tracked only for Waiting polls, so a fallback restart is not
+                    // The start is tracked only for New polls, so a fallback restart is not
                     // counted as a new start.
-                    if (survey.PollStatus == PollStatus.Waiting && poll != null && poll.Poll != null)
+                    if (survey.PollStatus == PollStatus.New && poll != null && poll.Poll != null)
                     {
                         if(PageController is TaskPageController taskPageController)
                         {
@@ -571,7 +569,7 @@ namespace QuaviVio.Core.UI.ViewModels
                         Page.ShowDialogError(QuickTranslate.DialogError, translation);
                     }
                 }
-                else if (survey.PollStatus == PollStatus.Uploading)
+                else if (survey.PollStatus == PollStatus.CompletedSending)
                 {
                     IsBusy = false;
 
@@ -581,7 +579,7 @@ namespace QuaviVio.Core.UI.ViewModels
                     });
                     Page.ShowAlert(view);
                 }
-                else if (survey.PollStatus == PollStatus.Sent)
+                else if (survey.PollStatus == PollStatus.CompletedSent)
                 {
                     IsBusy = false;
 
@@ -705,15 +703,15 @@ namespace QuaviVio.Core.UI.ViewModels
                 var userPollStateId = userPoll.Id;
                 var existingInCollection = collection.Where(c => c.UserPollStateId == userPoll.Id).FirstOrDefault(); ;
                 var existingInProgress = pollProgress.Where(ppr => ppr.UserPollStateId == userPoll.Id).FirstOrDefault();
-                // A task with no progress record counts as Waiting, so a newly assigned task shows
+                // A task with no progress record counts as New, so a newly assigned task shows
                 // as startable with an empty state label.
-                var existingInProgressStatus = existingInProgress?.PollStatus ?? PollStatus.Waiting;
+                var existingInProgressStatus = existingInProgress?.PollStatus ?? PollStatus.New;
 
                 var debugLog = $"{userPollStateId} {existingInProgressStatus} " + (existingInProgress is null ? "pollProgress(null)" : "pollProgress(" + existingInProgress.UserPollStateId + ")") + " " + (existingInCollection is null ? "item(null)" : "item(" + existingInCollection.UserPollStateId + ")");
 
-                // Removed and Converted tasks are never shown. They are taken out of the list, and
+                // Canceled tasks are never shown. They are taken out of the list, and
                 // no new row is made for them.
-                if (existingInProgressStatus == PollStatus.Removed || existingInProgressStatus == PollStatus.Converted)
+                if (existingInProgressStatus == PollStatus.CanceledSent || existingInProgressStatus == PollStatus.CanceledSending)
                 {
                     if (existingInCollection != null)
                     {
@@ -825,8 +823,8 @@ namespace QuaviVio.Core.UI.ViewModels
                 switch (pollProgress.PollStatus)
                 {
                     case PollStatus.InProgress: return Color.FromRgb(67, 152, 182);
-                    case PollStatus.Uploading: return Color.FromRgb(255, 0, 0);
-                    case PollStatus.Sent: return Color.FromRgb(67, 152, 182);
+                    case PollStatus.CompletedSending: return Color.FromRgb(255, 0, 0);
+                    case PollStatus.CompletedSent: return Color.FromRgb(67, 152, 182);
                 }
             }
 
@@ -840,10 +838,10 @@ namespace QuaviVio.Core.UI.ViewModels
                 switch (pollProgress.PollStatus)
                 {
                     case PollStatus.InProgress: return Translate.GetTranslation("survey.poll_status_in_progress", "In Progress")!;
-                    case PollStatus.Uploading: return Translate.GetTranslation("survey.poll_status_uploading", "Survey Upload PENDING")!;
-                    case PollStatus.Sent: return Translate.GetTranslation("survey.poll_status_sent", "Sent")!;
-                    case PollStatus.Converted:
-                    case PollStatus.Removed:
+                    case PollStatus.CompletedSending: return Translate.GetTranslation("survey.poll_status_uploading", "Survey Upload PENDING")!;
+                    case PollStatus.CompletedSent: return Translate.GetTranslation("survey.poll_status_sent", "Sent")!;
+                    case PollStatus.CanceledSending:
+                    case PollStatus.CanceledSent:
                         Log.Critical(pollProgress.PollStatus.ToString() + " should not be displayed on the tasks page");
                         return string.Empty;
                 }

@@ -6,7 +6,7 @@ namespace QuaviVio.Core.UI.ViewModels
     /// <summary>
     /// Empty view model for the loading view; the behaviour comes entirely from ViewModelBase.
     /// </summary>
-    public class ViewLoadingViewModel : ViewModelBase, IViewLoadingViewModel
+    public class ViewLoadingViewModel : ViewModelBase
     {
         public ViewLoadingViewModel()
         {

@@ -1,0 +1,9 @@
+namespace GarmeRia.KeyValueStorage.Common
+{
+    public interface IKeyValue
+    {
+        string Key { get; set; }
+
+        string Value { get; set; }
+    }
+}
