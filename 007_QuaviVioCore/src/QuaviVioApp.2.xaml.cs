@@ -306,7 +306,7 @@ namespace QuaviVio.Core
             {
                 // The embedded language list decides which translation resources are loaded. Each
                 // culture in it needs a matching resources-<culture>.json embedded resource.
-                string response = await Ioc.Get<IFileSystemMobile>().ReadEmbededResourceAsync("QuaviVio.Core.Resources.Embeded.Languages.languages.json");
+                string response = System.Text.Encoding.UTF8.GetString(await Ioc.Get<IFileSystemMobile>().ReadEmbededResourceAsync("QuaviVio.Core.Resources.Embeded.Languages.languages.json"));
                 List<Language> languages = JsonSerializer.Deserialize<List<Language>>(response);
 
                 foreach (Language lang in languages)
@@ -587,7 +587,7 @@ namespace QuaviVio.Core
                         {
                             Attrs = { { "charset", "UTF-8" } }
                         });
-                        dom.Body.Add(new RawFile() { InputSource = FileInputSource.Embeded, Path = "QuaviVio.Core.Resources.Embeded.Templates.cordova-retriever.html" });
+                        dom.Body.Add(new RawFile() { InputSource = FileInputSource.EmbededResource, Path = "QuaviVio.Core.Resources.Embeded.Templates.cordova-retriever.html" });
 
                         loadingApplication.HiddenWebView.LoadDom(dom);
                         // When this is set, continuing start-up is left to the page callbacks.

@@ -243,7 +243,7 @@ namespace QuaviVio.Core
 
 		private void EnterApplication()
 		{
-			Tracker.TrackEvent("SessionBegin_Success");
+			Tracker.TrackEvent("SessionBegin_Success", null);
 
 			var auth = Ioc.Get<Authentication>();
 

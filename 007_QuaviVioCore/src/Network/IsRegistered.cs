@@ -15,7 +15,7 @@ namespace QuaviVio.Core.Network
         /// <summary>
         /// The phone number is sent as the "mobileNumber" query parameter.
         /// </summary>
-        public RequestIsRegistered(string mobileNumber) : base(TYPE, PATH, new Tuple<string, object>("mobileNumber", mobileNumber))
+        public RequestIsRegistered(string mobileNumber) : base(TYPE, PATH, new[] { new Tuple<string, object>("mobileNumber", mobileNumber) })
         {
             MobileNumber = mobileNumber;
         }

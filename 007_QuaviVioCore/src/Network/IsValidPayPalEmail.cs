@@ -15,7 +15,7 @@ namespace QuaviVio.Core.Network
 
         public string PayPalId { get; set; }
 
-        public RequestIsValidPayPalEmail(string paypalId) : base(TYPE, PATH, new Tuple<string, object>("paypalId", paypalId))
+        public RequestIsValidPayPalEmail(string paypalId) : base(TYPE, PATH, new[] { new Tuple<string, object>("paypalId", paypalId) })
         {
             PayPalId = paypalId;
         }

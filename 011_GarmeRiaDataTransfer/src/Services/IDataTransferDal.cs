@@ -18,6 +18,11 @@ namespace GarmeRia.DataTransfer.Services
         /// </summary>
         WorkItem GetNextPendingWorkItem();
 
+        /// <summary>
+        /// The item with this id, or null when there is none (or the store is still loading).
+        /// </summary>
+        WorkItem GetWorkItem(int id);
+
         Task UpdateItemAsync(WorkItem item);
     }
 }

@@ -76,7 +76,7 @@ namespace QuaviVio.Core.UI.Components
         /// Two buttons: yes on the left, no on the right. A dialog without a no answer puts the
         /// third answer on the right.
         /// </summary>
-        public static void ShowDialogChoose(this PageBase page, string title, string message, string yesResponse, Action chooseYes, string noResponse = null, Action chooseNo = null, Action closeAction = null, string style = "GeoDialogInfoChoose", string thirdResponse = null, Action chooseThird = null, string automationId = null)
+        public static void ShowDialogChoose(this PageBase page, string title, string message, string yesResponse, Action chooseYes = null, string noResponse = null, Action chooseNo = null, Action closeAction = null, string style = "GeoDialogInfoChoose", string thirdResponse = null, Action chooseThird = null, string automationId = null)
         {
             var rightAction = noResponse != null ? chooseNo : chooseThird;
             var dialog = new DialogQuaviVioChoose()

@@ -1,5 +1,6 @@
 using GarmeRia.Core.Services;
 using GarmeRia.Quavivio.ObneFen.Common.Client;
+using LogSeverity = GarmeRia.Core.Services.LogSeverity;
 using System;
 using System.Collections.Generic;
 

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace QuaviVio.Core.UI.Subviews
 {
-    [XamlFilePath("UI\\Subviews\\CommunityDialogAcceptTerms.xaml")]
     public partial class CommunityDialogAcceptTerms : DialogQuaviVio
     {
         public CommunityDialogAcceptTerms ()

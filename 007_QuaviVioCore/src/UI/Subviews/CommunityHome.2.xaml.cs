@@ -273,7 +273,7 @@ namespace QuaviVio.Core.UI.Subviews
         {
             if (NameScope.GetNameScope(this) == null)
             {
-                var scope = new NameScope();
+                INameScope scope = new NameScope();
                 scope.RegisterName(nameof(CommunityHomeView), CommunityHomeView);
                 NameScope.SetNameScope(this, scope);
             }

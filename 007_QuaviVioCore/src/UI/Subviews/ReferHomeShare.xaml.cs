@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace QuaviVio.Core.UI.Subviews
 {
-    [XamlFilePath("UI\\Subviews\\ReferHomeShare.xaml")]
     public partial class ReferHomeShare : ContentView
     {
         public ReferHomeShare() {

@@ -2,7 +2,6 @@ using Xamarin.Forms.Xaml;
 
 namespace QuaviVio.Core.UI.Subviews
 {
-    [XamlFilePath("UI\\Subviews\\SettingsContact01.xaml")]
     public partial class SettingsContact01 : QuaviVio.Core.UI.Components.SettingsView
     {
         /// <summary>

@@ -300,7 +300,7 @@ namespace QuaviVio.Core.UI.ViewModels
                                 case 0:
                                     LoginData.Password = Password;
 
-                                    GarmeRia.Core.Tracker.TrackEvent(eventId: "Login_RecoverPassword_Sent",
+                                    GarmeRia.Core.Tracker.TrackEvent("Login_RecoverPassword_Sent",
                                                                          new Dictionary<string, string>(){
                                                                                                     {"Language", GarmeRia.Package.Translator.Translate.GetLoadedCulture() },
                                                                                                     {"GPAppVersion", AppConfig.Version.ToString() },
