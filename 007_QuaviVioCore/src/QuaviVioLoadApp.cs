@@ -87,6 +87,7 @@ namespace QuaviVio.Core
             // QuaviVioService is also resolved by its concrete type when the user signs out, so
             // keep both registrations.
             ioc.RegisterInterface<IAppUserData, QuaviVioService>(singleton: false);
+            ioc.RegisterType<DataQueue>(singleton: true);
 
             // Key-Value Storage
             AppDatabase appDatabase = new AppDatabase(ioc);

@@ -355,7 +355,7 @@ namespace QuaviVio.Core.Services
 			if (force || !_pollsOpen.ContainsKey(order) || !_pollsOpen[order].IsSuccess() ||
 				dateDownloaded.AddMilliseconds(POLL_REFRESH_TIME_MS) < DateTime.UtcNow)
 			{
-				var response = await new RequestCommunityPolls(order, SurveyState.None, 1, 100).DoRequestAsync(_restService, _networkSettings.ApiEndpoint, _networkSettings.AuthProvider);
+				var response = await new RequestCommunityPolls(order, SurveyState.Approved, 1, 100).DoRequestAsync(_restService, _networkSettings.ApiEndpoint, _networkSettings.AuthProvider);
 
 				if (!response.IsSuccess())
 					response.Surveys = new List<GarmeRia.Package.CommunityPolls.Models.Survey>();

@@ -3,8 +3,12 @@ namespace GarmeRia.Package.Survey.Messaging
     public enum SurveyDataMessageType
     {
         /// <summary>
-        /// The only message type. Its value 0 is also the default.
+        /// Its value 0 is also the default.
         /// </summary>
-        CachLoaded = 0
+        CachLoaded = 0,
+        Changed,
+        SurveyChange,
+        SurveyDataSyncComplete,
+        Update
     }
 }

@@ -32,7 +32,8 @@ namespace Server
                 string Header(string name) => headers.Select(h => h.Split(':', 2)).Where(h => h.Length == 2 && h[0].Trim().Equals(name, StringComparison.OrdinalIgnoreCase)).Select(h => h[1].Trim()).FirstOrDefault();
                 var fileName = Header("filename")
                     ?? Header("Content-Disposition")?.Split(';').Select(p => p.Trim()).FirstOrDefault(p => p.StartsWith("filename="))?.Substring(9).Trim('"');
-                if (fileName != null || Header("name") == "file")
+                // The app's upload from its file cache sends one unnamed part (the file, its name in the query).
+                if (fileName != null || Header("name") == "file" || Header("Content-Disposition")?.Contains("name=") != true)
                 {
                     var contentStart = headersEnd + 4;
                     var bytes = body.AsSpan(contentStart, next - 2 - contentStart).ToArray();

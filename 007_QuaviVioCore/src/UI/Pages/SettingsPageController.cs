@@ -197,7 +197,7 @@ namespace QuaviVio.Core.UI.Pages
                 // leaving the form.
                 ShowGenericRedirectWarning(() =>
                 {
-                    QuaviVio.Core.UI.QuaviVioApp.PocessDeepLink(_messagingService, navRoute, info);
+                    QuaviVio.Core.QuaviVioApp.PocessDeepLink(_messagingService, navRoute, info);
                 });
                 // False stops the link now; the callback re-sends it through the app if confirmed.
                 return Task.FromResult(false);

@@ -241,7 +241,7 @@ namespace QuaviVio.Core.UI.Pages
             {
                 if(this.PageHeaderBodyFooter.Body.BindingContext is TasksHomeViewModel tasksHomeViewModel)
                 {
-                    await tasksHomeViewModel.RefreshData(force: true);
+                    await tasksHomeViewModel.RefreshData(true);
                     return false;
                 }
                 else if(this.PageHeaderBodyFooter.Body.BindingContext is TasksSurveyFinishedViewModel finishedViewModel)
@@ -397,9 +397,9 @@ namespace QuaviVio.Core.UI.Pages
                             QuaviVioSurveyAction.SendAnswer,
                             userPollStateId: _activeSurveyContext.UserPollState.Id,
                             pollId: _activeSurveyContext.Poll.Id,
-                            msdId: 0,
-                            answerPayload: "ErrorDetected",
-                            context: _activeSurveyContext,
+                            questionId: 0,
+                            data: "ErrorDetected",
+                            surveyContext: _activeSurveyContext,
                             quaviVioMessage: _activeQuaviVioMessage
                         );
 
@@ -717,10 +717,10 @@ namespace QuaviVio.Core.UI.Pages
                     QuaviVioSurveyAction.SendAnswer,
                     userPollStateId: _activeSurveyContext.UserPollState.Id,
                     pollId: _activeSurveyContext.Poll.Id,
-                    msdId: 0,
-                    answerPayload: answer,
+                    questionId: 0,
+                    data: answer,
                     metaData: metaData,
-                    context: _activeSurveyContext,
+                    surveyContext: _activeSurveyContext,
                     quaviVioMessage: _activeQuaviVioMessage
                 )
             );
@@ -749,9 +749,9 @@ namespace QuaviVio.Core.UI.Pages
                                         QuaviVioSurveyAction.SendAnswer,
                                         userPollStateId: _activeSurveyContext.UserPollState.Id,
                                         pollId: _activeSurveyContext.Poll.Id,
-                                        msdId: 0,
-                                        answerPayload: "UserClosesSurvey",
-                                        context: _activeSurveyContext,
+                                        questionId: 0,
+                                        data: "UserClosesSurvey",
+                                        surveyContext: _activeSurveyContext,
                                         quaviVioMessage: _activeQuaviVioMessage
                                     );
                                 if (openUrl.BindingContext is QuestionOpenUrlViewModel openUrlViewModel)

@@ -264,7 +264,7 @@ namespace QuaviVio.Core.UI.ViewModels
                 vm.Model = Model;
             });
 
-            _messagingService.Send(new NavActionMessage(view, isForward: false), MessagingThread.MAIN);
+            _messagingService.Send(new NavActionMessage(view, true, true), MessagingThread.MAIN);
         }
 
         private void GoNext()
@@ -274,7 +274,7 @@ namespace QuaviVio.Core.UI.ViewModels
                 vm.Model = Model;
             });
 
-            _messagingService.Send(new NavActionMessage(view, isForward: true), MessagingThread.MAIN);
+            _messagingService.Send(new NavActionMessage(view, true, true), MessagingThread.MAIN);
         }
 
         private void UpdateModelObject()

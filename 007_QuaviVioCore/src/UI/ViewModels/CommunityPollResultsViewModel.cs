@@ -602,7 +602,7 @@ window.onload = function(){
 							message = Translate.GetTranslation( "community.rejected_bad_words", "Unable to post comment because it does not abide by tyhe terms of service.",
 								new Dictionary<string, string>
 								{
-									{"TERMS_URL", AppConfig.GetCommunityPollsTermsUrl()}
+									{"TERMS_URL", AppConfig.GetCommunityPollsTermsUrl(false)}
 								}, false );
 						}
 						else message = Translate.GetTranslation( "community.rejected_generic", message );

@@ -187,7 +187,7 @@ namespace QuaviVio.Core.UI.ViewModels
                                     // below is sent either way.
                                     if (_auth.IsLoggedIn)
                                     {
-                                        await creator.UpdateUserDataAsync();
+                                        await creator.UpdateUserDataAsync(false);
                                         await creator.OpenQuotaForegroundUpdate();
 
                                         GarmeRia.Core.Tracker.TrackEvent("Login_Success", new Dictionary<string, string>()

@@ -318,7 +318,7 @@ namespace QuaviVio.Core.UI.ViewModels
                                     await creator.UpdateApplicationData();
                                     if (_auth.IsLoggedIn)
                                     {
-                                        await creator.UpdateUserDataAsync();
+                                        await creator.UpdateUserDataAsync(false);
                                     }
                                 }
                                 GarmeRia.Core.Tracker.TrackEvent("Registration_StepFour_Success", new Dictionary<string, string>()

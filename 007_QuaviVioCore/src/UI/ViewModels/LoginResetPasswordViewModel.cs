@@ -7,6 +7,8 @@ using QuaviVio.Core.UI.Messages;
 using QuaviVio.Core.UI.Pages;
 using QuaviVio.Core.UI.Subviews;
 using GarmeRia.Messaging.Common.Model;
+using GarmeRia.Core;
+using GarmeRia.Network.Common.Models;
 using GarmeRia.Messaging.Common.Services;
 using GarmeRia.Package.Authentication;
 using GarmeRia.Package.Authentication.Network;

@@ -136,7 +136,7 @@ namespace QuaviVio.Core.UI.ViewModels
 			else
 			{
 				// ShowBack lets the opened login view offer a way back.
-				var msg = new ChangeLoginViewMessage(ViewKey.ChangeLanguage)
+				var msg = new ChangeLoginViewMessage(ViewKey.ChangeLanguage, null)
 				{
 					ShowBack = true
 				};
@@ -153,7 +153,7 @@ namespace QuaviVio.Core.UI.ViewModels
 			}
 			else
 			{
-				var msg = new ChangeLoginViewMessage(ViewKey.Settings)
+				var msg = new ChangeLoginViewMessage(ViewKey.Settings, null)
 				{
 					ShowBack = true
 				};

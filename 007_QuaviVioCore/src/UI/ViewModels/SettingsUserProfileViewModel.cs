@@ -155,7 +155,7 @@ namespace QuaviVio.Core.UI.ViewModels
 				vm.LoginData = LoginData;
 				vm.UpdateMobileNumberInfo = UpdateMobileNumberInfo;
 			});
-			_messagingService.Send(new NavActionMessage(view, withAnimation: true, withBackStackReset: true));
+			_messagingService.Send(new NavActionMessage(view, true, true));
 		}
 
 		/// <summary>
@@ -193,7 +193,7 @@ namespace QuaviVio.Core.UI.ViewModels
 				vm.LoginData = LoginData;
 				vm.Email = Email;
 			});
-			_messagingService.Send(new NavActionMessage(view, withAnimation: true, withBackStackReset: true));
+			_messagingService.Send(new NavActionMessage(view, true, true));
 		}
 
 		private void RouteToChangeLanguage()
@@ -204,7 +204,7 @@ namespace QuaviVio.Core.UI.ViewModels
 				vm.AccessLevel = AccessLevel;
 				vm.LoginData = LoginData;
 			});
-			_messagingService.Send(new NavActionMessage(view, withAnimation: true, withBackStackReset: true));
+			_messagingService.Send(new NavActionMessage(view, true, true));
 		}
 
 		/// <summary>
@@ -278,7 +278,7 @@ namespace QuaviVio.Core.UI.ViewModels
 		private async Task<UpdateMobileNumberInfo> GetUserUpdateInfo()
 		{
 			var request = new Request<UpdateMobileNumberInfo>(RequestType.Get, "/api/users/updatemobilenumberinfo");
-			var result = await _restService.DoRequestAsync(request, _networkSettings.ApiEndpoint, _networkSettings.AuthProvider);
+			var result = await request.DoRequestAsync(_restService, _networkSettings.ApiEndpoint, _networkSettings.AuthProvider);
 
 			if (result != null)
 			{

@@ -230,7 +230,7 @@ namespace QuaviVio.Core.UI.ViewModels
         /// </summary>
         private async Task PrivacyAction()
         {
-            var uri = AppConfig.GetPrivacyUrl();
+            var uri = AppConfig.GetPrivacyUrl(false);
             if (!await _deviceService.LaunchUriAsync(uri))
             {
                 Page.ShowDialogAccept(string.Empty, $"Please navigate to {uri} to see our privacy policy.",
@@ -241,7 +241,7 @@ namespace QuaviVio.Core.UI.ViewModels
 
         private async Task TermsAction()
         {
-            var uri = AppConfig.GetTermsUrl();
+            var uri = AppConfig.GetTermsUrl(false);
             if (!await _deviceService.LaunchUriAsync(uri))
             {
                 Log.Error($"Unable to launch Terms uri {uri}");

@@ -1,6 +1,7 @@
 using System.Windows.Input;
 using QuaviVio.Core.UI.Components;
 using GarmeRia.UI.PagesWithSubviews.ViewModels;
+using GarmeRia.Package.Translator;
 
 namespace QuaviVio.Core.UI.ViewModels
 {

@@ -408,7 +408,7 @@ namespace QuaviVio.Core.UI.ViewModels
                 BindingContext = this
             };
 
-            _messagingService.Send(new NavActionMessage(view, clearHistory: false, false));
+            _messagingService.Send(new NavActionMessage(view, false, false));
         }
 
         /// <summary>
