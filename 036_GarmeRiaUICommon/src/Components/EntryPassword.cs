@@ -70,6 +70,7 @@ namespace GarmeRia.UI.Common.Components
                     declaringType: typeof(EntryPassword), defaultValue: default(string), BindingMode.OneWay, propertyChanged: PlaceholderChanged);
         public string Placeholder
         {
+            get { return (string)GetValue(PlaceholderProperty); }
             set { SetValue(PlaceholderProperty, value); }
         }
         static void PlaceholderChanged(BindableObject bindable, object oldValue, object newValue)

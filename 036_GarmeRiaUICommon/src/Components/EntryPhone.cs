@@ -183,6 +183,7 @@ namespace GarmeRia.UI.Common.Components
     
         public string Placeholder
         {
+            get => (string)GetValue(PlaceholderProperty);
             set => SetValue( PlaceholderProperty, value );
         }
         

@@ -22,6 +22,18 @@ namespace GarmeRia.UI.Common.Components
             View = Item;
         }
 
+        public View Title
+        {
+            get { return (View)GetValue(TitleProperty); }
+            set { SetValue(TitleProperty, value); }
+        }
+
+        public DataTemplate StackTemplate
+        {
+            get { return (DataTemplate)GetValue(StackTemplateProperty); }
+            set { SetValue(StackTemplateProperty, value); }
+        }
+
         /// <summary>
         /// Callbacks fire only when a value changes, so an item keeps its own defaults until a
         /// binding sets something different from the defaults declared below.

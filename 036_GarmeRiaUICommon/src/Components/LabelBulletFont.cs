@@ -8,6 +8,7 @@ namespace GarmeRia.UI.Common.Components
 
         public string Bullet
         {
+            get { return (string)GetValue(BulletProperty); }
             set { SetValue(BulletProperty, value); }
         }
 
@@ -64,6 +65,7 @@ namespace GarmeRia.UI.Common.Components
 
         public double FontSize
         {
+            get { return (double)GetValue(FontSizeProperty); }
             set { SetValue(FontSizeProperty, value); }
         }
         /// <summary>
@@ -97,6 +99,12 @@ namespace GarmeRia.UI.Common.Components
         }
 
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create("TextColor", typeof(Color), typeof(LabelBulletFont), default(Color), BindingMode.OneWay, propertyChanged: TextColorPropertyChanged);
+
+        public Color TextColor
+        {
+            get { return (Color)GetValue(TextColorProperty); }
+            set { SetValue(TextColorProperty, value); }
+        }
 
         private static void TextColorPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {

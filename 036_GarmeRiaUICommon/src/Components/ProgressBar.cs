@@ -108,6 +108,7 @@ namespace GarmeRia.UI.Common.Components
         /// </summary>
         public Color ProgressColor
         {
+            get { return (Color)GetValue(ProgressColorProperty); }
             set
             {
                 SetValue(ProgressColorProperty, value);
@@ -132,6 +133,7 @@ namespace GarmeRia.UI.Common.Components
 
         public string BackgroundMargin
         {
+            get { return (string)GetValue(BackgroundMarginProperty); }
             set
             {
                 SetValue(BackgroundMarginProperty, value);

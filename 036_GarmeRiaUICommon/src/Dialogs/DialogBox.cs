@@ -160,6 +160,7 @@ namespace GarmeRia.UI.Common.Dialogs
 
         public Color TitleColor
         {
+            get { return (Color)GetValue(TitleColorProperty); }
             set { SetValue(TitleColorProperty, value); }
         }
 
@@ -188,6 +189,12 @@ namespace GarmeRia.UI.Common.Dialogs
             box._footer.BackgroundColor = (Color)newValue;
         }
 
+        public double FooterHeight
+        {
+            get { return (double)GetValue(FooterHeightProperty); }
+            set { SetValue(FooterHeightProperty, value); }
+        }
+
         static void FooterHeightChanged(BindableObject bindable, object oldValue, object newValue)
         {
             DialogBox box = (DialogBox)bindable;
@@ -210,6 +217,7 @@ namespace GarmeRia.UI.Common.Dialogs
 
         public View Body
         {
+            get { return (View)GetValue(BodyProperty); }
             set { SetValue(BodyProperty, value); }
         }
 

@@ -156,7 +156,7 @@ namespace GarmeRia.UI.PagesWithSubviews.Pages
 
 			base.Content = _grid;
 			// The page starts out busy.
-			IsBusy = true;
+			((Page)this).IsBusy = true;
 		}
 
 		//Methods

@@ -445,7 +445,7 @@ namespace QuaviVio.Core.UI.Pages
                     {
                         // A context carried on the message is used as is. Otherwise it is rebuilt
                         // from the cache using the user poll state id.
-                        surveyContext = msg.SurveyContext ?? await _surveyCacher.GetBasePollContextFromPollUserPollIdAsync(msg.UserPollStateId);
+                        surveyContext = msg.SurveyContext ?? await _surveyCacher.GetBasePollContextFromPollUserPollIdAsync(msg.UserPollStateId, true);
                         switch (msg.Action)
                         {
                             case QuaviVioSurveyAction.StartSurvey:

@@ -280,7 +280,7 @@ namespace QuaviVio.Core.UI.ViewModels
                             CarrierId = 0,
                             Language = Translate.GetLoadedCulture(),
                             MobileNumber = LoginData.FullPhoneNumber,
-                            Mode = RequestSendConfirmationMode.ForgotPassword
+                            Mode = RequestSendConfirmationMode.PasswordReset
                         };
 
                         ResponseGeneric response = await request.DoRequestAsync<RequestSendConfirmationData, ResponseGeneric>(data, _restService, _networkSettings.ApiEndpoint, _networkSettings.AuthProvider);

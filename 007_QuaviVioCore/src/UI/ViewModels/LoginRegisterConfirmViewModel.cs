@@ -208,7 +208,7 @@ namespace QuaviVio.Core.UI.ViewModels
                         CarrierId = 0,
                         Language = Translate.GetLoadedCulture(),
                         MobileNumber = LoginData?.FullPhoneNumber,
-                        Mode = RequestSendConfirmationMode.RegisterResend
+                        Mode = RequestSendConfirmationMode.Registration
                     };
 
                     // Tracked before the request, so this event counts taps on Resend, not

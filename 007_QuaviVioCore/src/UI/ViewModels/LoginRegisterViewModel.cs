@@ -415,7 +415,7 @@ namespace QuaviVio.Core.UI.ViewModels
                             CarrierId = 0,
                             Language = Translate.GetLoadedCulture(),
                             MobileNumber = LoginData?.FullPhoneNumber,
-                            Mode = RequestSendConfirmationMode.Register
+                            Mode = RequestSendConfirmationMode.Registration
                         };
 
                         ResponseGeneric response = await auth.DoRequestAsync(input, _restService, _networkSettings.ApiEndpoint, _networkSettings.AuthProvider);

@@ -510,7 +510,7 @@ namespace QuaviVio.Core.UI.ViewModels
                 CarrierId = 0,
                 Language = Translate.GetLoadedCulture(),
                 MobileNumber = mobileNumber,
-                Mode = RequestSendConfirmationMode.Resend,
+                Mode = RequestSendConfirmationMode.ProfileUpdate,
             };
 
             return await request.DoRequestAsync(requestData, _restService, _networkSettings.ApiEndpoint, _networkSettings.AuthProvider);

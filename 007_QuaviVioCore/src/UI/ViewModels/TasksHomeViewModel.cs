@@ -341,7 +341,7 @@ namespace QuaviVio.Core.UI.ViewModels
                                 if (status == PollStatus.New || status == PollStatus.InProgress)
                                 {
                                     Log.Info("------ Getting the poll");
-                                    poll = await _surveyProcessor.LoadPoll(pollProgressId);
+                                    poll = await _surveyProcessor.LoadPoll(pollProgressId, true);
 
                                     if (poll != null)
                                     {
@@ -543,7 +543,7 @@ namespace QuaviVio.Core.UI.ViewModels
                         Log.Critical("Should have resumed " + survey.UserPollStateId + " but something went wrong. Starting instead");
                     }
 
-                    QuavivioSurveyContext poll = await _surveyProcessor.LoadPoll(survey.UserPollStateId);
+                    QuavivioSurveyContext poll = await _surveyProcessor.LoadPoll(survey.UserPollStateId, true);
 
                     // The start is tracked only for New polls, so a fallback restart is not
                     // counted as a new start.
