@@ -83,10 +83,10 @@ namespace QuaviVio.Core
             ioc.RegisterType<NetworkService>(singleton: false);
 
             // QuaviVio Service
-            ioc.RegisterType<QuaviVioService>(singleton: false);
+            ioc.RegisterType<QuaviVioService>(singleton: true);
             // QuaviVioService is also resolved by its concrete type when the user signs out, so
             // keep both registrations.
-            ioc.RegisterInterface<IAppUserData, QuaviVioService>(singleton: false);
+            ioc.RegisterInterface<IAppUserData, QuaviVioService>(singleton: true);
             ioc.RegisterType<DataQueue>(singleton: true);
 
             // Key-Value Storage
@@ -148,7 +148,7 @@ namespace QuaviVio.Core
             GarmeRiaPackageCommunityPolls.RegisterPackageViews(_viewFactory);
 
             // Register translator
-            ioc.RegisterInterface<ITranslator, TranslatorFileSystem>(singleton: false);
+            ioc.RegisterInterface<ITranslator, TranslatorFileSystem>(singleton: true);
             
         }
 
