@@ -40,7 +40,8 @@ namespace QuaviVio.Tests
             var input = new ScreenDriven(screen, steps);
             var host = new Thread(() => Host.Program.Run(args, input, screen, Host.App.HostActivity.Start));
             host.Start();
-            await Task.Run(() => host.Join(TimeSpan.FromMinutes(4)));
+            // A thread of its own: a blocked pool thread would keep the host from ever seeing the app idle.
+            await Task.Factory.StartNew(() => host.Join(TimeSpan.FromMinutes(4)), TaskCreationOptions.LongRunning);
             Device.PlatformServices = null;
             if (input.Waiting != null)
                 throw new Xunit.Sdk.XunitException($"Step {input.Waiting} was not reached. Screen:\n{screen}");

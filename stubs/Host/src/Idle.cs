@@ -21,18 +21,26 @@ namespace Host
 
 		static Idle() => ActivitySource.AddActivityListener(_http);
 
+		// Pool threads already blocked when the host starts (a test runner's, say) are not the app's.
+		readonly int _busyBefore = BusyPoolThreads();
+
 		public Idle(MainThread main) => _main = main;
+
+		static int BusyPoolThreads()
+		{
+			ThreadPool.GetMaxThreads(out var max, out _);
+			ThreadPool.GetAvailableThreads(out var available, out _);
+			return max - available;
+		}
 
 		public void Reset() => _quiet.Restart();
 
 		/// <summary>True once nothing has run for quietMs.</summary>
 		public bool IsIdle(int quietMs)
 		{
-			ThreadPool.GetMaxThreads(out var max, out _);
-			ThreadPool.GetAvailableThreads(out var available, out _);
 			var work = _main.WorkDone;
 			var completed = ThreadPool.CompletedWorkItemCount;
-			if (!_main.IsEmpty || _httpInFlight > 0 || max - available > 0 || ThreadPool.PendingWorkItemCount > 0
+			if (!_main.IsEmpty || _httpInFlight > 0 || BusyPoolThreads() > _busyBefore || ThreadPool.PendingWorkItemCount > 0
 				|| work != _work || completed - _completed > 2)
 				_quiet.Restart();
 			_work = work;
