@@ -520,8 +520,8 @@ namespace GarmeRia.Network.NetStandard
 			// client's default headers; a token change yields a new client rather than altering a
 			// shared one.
 			var key = token + "_" + headerType;
-			// ContainsKey and Add are separate steps, so two threads missing the same key can both
-			// build a client; the second Add then throws because the key already exists.
+			// ContainsKey and the store are separate steps, so two threads missing the same key can
+			// both build a client; the later one replaces the earlier in the cache.
 			if (_httpClients.ContainsKey(key))
 			{
 				return (_httpClients[key]);
@@ -559,7 +559,7 @@ namespace GarmeRia.Network.NetStandard
 				Log.Error("Creating httpClient without Authorization! Key: "+key);
 			}
 			Log.Highlight("Adding new HttpClient for " + headerType);
-			_httpClients.Add(key, httpClient);
+			_httpClients[key] = httpClient;
 			return httpClient;
 		}
 

@@ -5,6 +5,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
+// The app, Xamarin.Forms and the work-item store keep process-wide state: the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace QuaviVio.Tests
 {
     /// <summary>

@@ -149,7 +149,7 @@ namespace Server
                 {
                     var user = store.UserByNumber(Str(userData, "MobileNumber"));
                     if (user == null) return Results.StatusCode(404);
-                    if (!store.TakeCode(user.MobileNumber, Str(body, "ConfirmationCode")) || (password ?? "").Length < 6) return Json(new { Message = "Wrong confirmation code" }, 400);
+                    if (!store.TakeCode(user.MobileNumber, Str(body, "ConfirmationCode")) || (password ?? "").Length < 6) return Json(new { Message = "Wrong confirmation code" });
                     user.Password = password;
                     return Json(new { SessionToken = store.NewSession(user), UserId = user.UserId });
                 });

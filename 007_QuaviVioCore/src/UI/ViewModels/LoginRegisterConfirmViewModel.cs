@@ -293,7 +293,8 @@ namespace QuaviVio.Core.UI.ViewModels
                                 { AuthenticationMethodPhone.PasswordKey, LoginData.Password },
                                 { AuthenticationMethodPhone.ConfirmationPasswordKey, ConfirmationCode },
                                 { AuthenticationMethodPhone.CountryKey, LoginData.CountryCodeInfo?.Name },
-                                { AuthenticationMethodPhone.UuidKey, _deviceInfo.Uuid }
+                                { AuthenticationMethodPhone.UuidKey, _deviceInfo.Uuid },
+                                { AuthenticationMethodPhone.ReferralCodeKey, LoginData.ReferredCode }
                             };
 
                         AuthenticationResponse resp = await _method.RegisterUser(dictData);

@@ -224,9 +224,9 @@ namespace QuaviVio.Core.UI.ViewModels
 
                     var responseAuthenticationPhone = await UpdateMobileNumberAsync(phoneNumber, ConfirmationCode);
 
-                    // A null response is the only case read as a wrong code. Other failures
-                    // surface through the exception handler as a system error.
-                    if (responseAuthenticationPhone == null)
+                    // A missing or failed response (the server refuses a wrong code) is read as a
+                    // wrong code.
+                    if (responseAuthenticationPhone == null || !responseAuthenticationPhone.IsSuccess())
                     {
                         var invalidConfirmationCode = Translate.GetTranslation("settings.invalid_confirmation_code_msg", "The confirmation code you provided is not valid, please try to enter it again");
                         ErrorText = invalidConfirmationCode;

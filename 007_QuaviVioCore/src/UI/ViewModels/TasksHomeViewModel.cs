@@ -391,7 +391,7 @@ namespace QuaviVio.Core.UI.ViewModels
 
         private void SurveyMessageHandler(IMessagingService msgService, SurveyDataMessage msg)
         {
-            if (msg.Type == SurveyDataMessageType.Update)
+            if (msg.Type != SurveyDataMessageType.SurveyChange)
             {
                 LoadSurveys();
             }
