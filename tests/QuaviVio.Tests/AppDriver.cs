@@ -1,11 +1,11 @@
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
-using System.Threading;
+using System.Diagnostics;
+using System.Text;
 using System.Threading.Tasks;
-using Xamarin.Forms;
 
-// The app, Xamarin.Forms and the work-item store keep process-wide state: the tests run one at a time.
+// The work-item store and Xamarin.Forms keep process-wide state, and app runs are heavy: the tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace QuaviVio.Tests
@@ -13,7 +13,6 @@ namespace QuaviVio.Tests
     /// <summary>
     /// Runs the real app through stubs/Host against a backend stand-in started on 127.0.0.1 (port 0), and types
     /// each next command once the screen printed since the previous one shows what the step waits for.
-    /// Tests that use it belong to the "App" collection: the app and Xamarin.Forms keep process-wide state.
     /// </summary>
     public static class AppDriver
     {
@@ -35,70 +34,72 @@ namespace QuaviVio.Tests
         /// <summary>Sends a command as soon as the app is idle.</summary>
         public static Step Send(string command) => s => command;
 
-        /// <summary>Starts a backend stand-in, runs the app against it through the steps and quits; returns what the screen printed.</summary>
+        /// <summary>
+        /// Runs the app (stubs/Host, a process of its own, as the start command runs it) against the server through the
+        /// steps and quits; returns what the screen printed. What the host prints, the screen (stdout) and its console (stderr:
+        /// the app's log and what the stand-ins print, a launched URL say), is also written to Console.Out.
+        /// </summary>
         public static async Task<string> RunAsync(Server.BackendServer server, string dataDirectory, params Step[] steps)
         {
-            var screen = new LockedWriter();
-            var args = new[] { "--data", dataDirectory, "--api", server.RestUrl + "/", "--grpc", server.GrpcUrl };
-            var input = new ScreenDriven(screen, steps);
-            var host = new Thread(() => Host.Program.Run(args, input, screen, Host.App.HostActivity.Start));
-            host.Start();
-            // A thread of its own: a blocked pool thread would keep the host from ever seeing the app idle.
-            await Task.Factory.StartNew(() => host.Join(TimeSpan.FromMinutes(4)), TaskCreationOptions.LongRunning);
-            Device.PlatformServices = null;
-            if (input.Waiting != null)
-                throw new Xunit.Sdk.XunitException($"Step {input.Waiting} was not reached. Screen:\n{screen}");
-            return screen.ToString();
+            var start = new ProcessStartInfo("dotnet") {
+                RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+            };
+            foreach (var arg in new[] { HostDll, "--data", dataDirectory, "--api", server.RestUrl + "/", "--grpc", server.GrpcUrl })
+                start.ArgumentList.Add(arg);
+            var screen = new StringBuilder();
+            var log = new StringBuilder();
+            using var host = Process.Start(start);
+            host.OutputDataReceived += (_, e) => {
+                if (e.Data == null)
+                    return;
+                lock (screen)
+                    screen.AppendLine(e.Data);
+                Console.Out.WriteLine(e.Data);
+            };
+            host.ErrorDataReceived += (_, e) => {
+                lock (log)
+                    log.AppendLine(e.Data);
+                Console.Out.WriteLine(e.Data);
+            };
+            host.BeginOutputReadLine();
+            host.BeginErrorReadLine();
+            int? waiting = null;
+            var from = 0;
+            for (var next = 0; next < steps.Length && waiting == null && !host.HasExited; next++) {
+                string command = null;
+                for (var waited = 0; command == null && waited < 60000 && !host.HasExited; waited += 100) {
+                    string text;
+                    lock (screen)
+                        text = screen.ToString();
+                    command = steps[next](text.Substring(from));
+                    if (command == null)
+                        await Task.Delay(100);
+                    else
+                        from = text.Length;
+                }
+                if (command == null)
+                    waiting = next;
+                else
+                    await host.StandardInput.WriteLineAsync(command);
+            }
+            if (!host.HasExited)
+                await host.StandardInput.WriteLineAsync("quit");
+            if (!host.WaitForExit(60000))
+                host.Kill(true);
+            host.WaitForExit();
+            if (waiting != null)
+                throw new Xunit.Sdk.XunitException($"Step {waiting} was not reached. Screen:\n{screen}\nLog:\n{log}");
+            lock (screen)
+                return screen.ToString();
         }
+
+        /// <summary>The host as its own build put it, beside this test's build (same configuration).</summary>
+        static readonly string HostDll = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory,
+            "../../../../../stubs/Host/bin", new DirectoryInfo(AppContext.BaseDirectory).Parent.Name, "net10.0/Host.dll"));
 
         public static Task<Server.BackendServer> StartServerAsync() =>
             Server.BackendServer.StartAsync(new[] { "--rest-port", "0", "--grpc-port", "0" });
 
         public static string NewDataDirectory() => Directory.CreateTempSubdirectory("quavivio-app").FullName;
-
-        /// <summary>Console input that gives each next command once the screen shows what its step waits for.</summary>
-        class ScreenDriven : TextReader
-        {
-            readonly LockedWriter _screen;
-            readonly Step[] _steps;
-            int _next, _from;
-
-            public int? Waiting { get; private set; }
-
-            public ScreenDriven(LockedWriter screen, Step[] steps)
-            {
-                _screen = screen;
-                _steps = steps;
-            }
-
-            public override string ReadLine()
-            {
-                if (_next == _steps.Length)
-                    return "quit";
-                for (var waited = 0; waited < 60000; waited += 100) {
-                    string text;
-                    lock (_screen)
-                        text = _screen.ToString();
-                    var command = _steps[_next](text.Substring(_from));
-                    if (command != null) {
-                        _next++;
-                        _from = text.Length;
-                        return command;
-                    }
-                    Thread.Sleep(100);
-                }
-                Waiting = _next;
-                return "quit";
-            }
-        }
-
-        class LockedWriter : StringWriter
-        {
-            public override void Write(char value) { lock (this) base.Write(value); }
-            public override void Write(string value) { lock (this) base.Write(value); }
-            public override void WriteLine(string value) { lock (this) base.WriteLine(value); }
-            public override void WriteLine() => WriteLine("");
-            public override string ToString() { lock (this) return base.ToString(); }
-        }
     }
 }

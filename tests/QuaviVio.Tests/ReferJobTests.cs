@@ -46,7 +46,7 @@ namespace QuaviVio.Tests
             {
                 Console.SetOut(console);
             }
-            Assert.Equal(code, await Xamarin.Essentials.Clipboard.GetTextAsync());
+            Assert.Contains("[clipboard] " + code, shared.ToString());
             Assert.Contains($"https://m.portal.example/home/invite?name=a+friend&referralcode={code}&lang=en", shared.ToString());
         }
 

@@ -95,8 +95,8 @@ namespace QuaviVio.Tests
             await using var server = await StartServerAsync();
             var screen = await RunAsync(server, NewDataDirectory(),
                 When(@"\[(\d+)\] \(tap\) StackLayout:\n  Settings", "tap $1"),
-                When(@"\[(\d+)\] \(tap\) ContentView:\s+Settings\s+\[\d+\] \(tap\) SettingItem:\s+About QuaviVio", "tap $1"),
-                When(@"\[(\d+)\] \(tap\) StackLayout:\n  \n  Change Language", "tap $1"),
+                When(@"\[(\d+)\] \(tap\) ContentView:\n[^\n]*\nSettings\n", "tap $1"),
+                When(@"\[(\d+)\] \(tap\) StackLayout:\n[^\n]*\n  Change Language", "tap $1"),
                 When(@"\[(\d+)\] picker Select Language", "pick $1 1"), Tap("button \"Update\""),
                 When("Paramètres"));
             Assert.Contains("Contact Us", screen);

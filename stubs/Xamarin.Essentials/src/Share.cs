@@ -57,6 +57,7 @@ namespace Xamarin.Essentials
         public static Task SetTextAsync(string text)
         {
             _text = text;
+            Console.WriteLine("[clipboard] " + text);
             return Task.CompletedTask;
         }
 

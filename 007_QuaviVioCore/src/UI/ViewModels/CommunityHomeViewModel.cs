@@ -245,7 +245,9 @@ namespace QuaviVio.Core.UI.ViewModels
 
                 ThreadHelper.RunOnUiThread(() =>
                 {
-                    if (view != _view)
+                    // A quiet refresh that brings the same polls keeps the cards, so an expanded
+                    // card and its chosen answer stay as they are.
+                    if (view != _view || (!inForeGround && List != null && surveys != null && List.Select(i => i.Id).SequenceEqual(surveys.Select(s => s.Id))))
                     {
                         return;
                     }

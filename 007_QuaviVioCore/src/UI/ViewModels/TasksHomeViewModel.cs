@@ -176,7 +176,8 @@ namespace QuaviVio.Core.UI.ViewModels
                     ProcessOnAppearingFlags();
                 });
             }
-            else if (ShowUpdatePrompt)
+            // ShowAppUpgrade shows nothing and never calls back when no update is pending.
+            else if (ShowUpdatePrompt && _quaviVioService.UpdateType != UpdateType.None)
             {
                 Log.Info("------- ShowUpdatePrompt");
                 ShowUpdatePrompt = false;
