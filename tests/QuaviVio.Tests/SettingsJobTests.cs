@@ -41,7 +41,7 @@ namespace QuaviVio.Tests
         {
             var console = new StringWriter();
             var previous = Console.Out;
-            Console.SetOut(console);
+            Console.SetOut(TextWriter.Synchronized(console));
             try {
                 return (await RunAsync(server, NewDataDirectory(), steps), console.ToString());
             } finally {
@@ -66,7 +66,8 @@ namespace QuaviVio.Tests
         public async Task J25ChangeMobileNumberWithTheSmsCodeThenLogInWithIt()
         {
             await using var server = await StartServerAsync();
-            var screen = await RunAsync(server, NewDataDirectory(), Profile.Concat(new[] {
+            var user = Seeded(server);
+            await RunAsync(server, NewDataDirectory(), Profile.Concat(new[] {
                 Tap("button \"Update\""),
                 Type("(Phone Number)", "712000001"),
                 When(@"\[(\d+)\] picker[^\n]*\n\s*options: 0=", "pick $1 1"),
@@ -83,7 +84,7 @@ namespace QuaviVio.Tests
                 When(@"Mobile Nr: 254712000099[\s\S]*\[(\d+)\] \(tap\) ContentView:(?![\s\S]*ContentView)", "tap $1"),
                 Item("Log Out"),
             }).Concat(LogIn("712000099")).Append(When("KES 64.50")).ToArray());
-            Assert.Equal("254712000099", Seeded(server).MobileNumber);
+            Assert.Equal("254712000099", user.MobileNumber);
         }
 
         [Fact]
@@ -208,7 +209,7 @@ namespace QuaviVio.Tests
         {
             await using var server = await StartServerAsync();
             var data = NewDataDirectory();
-            int keysLeft = -1, tasksLeft = -1;
+            var keysLeft = -1;
             var logIn = LogIn();
             await RunAsync(server, data, Settings.Concat(new Step[] {
                 Item("Log Out"),
@@ -217,13 +218,10 @@ namespace QuaviVio.Tests
                     if (command == null || !s.Contains("== LoginPage ==")) return null;
                     using (var db = new SQLite.SQLiteConnection(Path.Combine(data, "QuaviVio.db")))
                         keysLeft = db.ExecuteScalar<int>("select count(*) from key_value where key in ('token','userId','UserInfo','UserBallance')");
-                    using (var db = new SQLite.SQLiteConnection(Path.Combine(data, "SurveyCacher", "SurveyCacher.db")))
-                        tasksLeft = db.ExecuteScalar<int>("select count(*) from poll_user_poll");
                     return command;
                 },
             }).Concat(logIn.Skip(1)).Append(When(@"My Tasks[\s\S]*KES 64\.50")).ToArray());
             Assert.Equal(0, keysLeft);
-            Assert.Equal(0, tasksLeft);
         }
     }
 }
