@@ -125,7 +125,12 @@ namespace Host.App
 			// enable foreground sync: download after 5 s, upload after 15 s, both every 60 s
 			if (AppConfig.SyncForeground) {
 				_download = new Timer(_ => Run(ref _downloadTask, app => app.DownloadForeground()), null, 5000, FOREGROUND_SERVICE_REQUEUE_MS);
-				_upload = new Timer(_ => Run(ref _uploadTask, app => app.UploadForeground()), null, 15000, FOREGROUND_SERVICE_REQUEUE_MS);
+				// UploadServiceQuaviVio: the base UploadService's upload (the app's queue sends the queued work items), then PostUpload.
+				_upload = new Timer(_ => Run(ref _uploadTask, app => {
+					if (app.Ioc.IsReady)
+						app.Ioc.Get<DataQueue>().StartQueueWorker();
+					return app.UploadForeground();
+				}), null, 15000, FOREGROUND_SERVICE_REQUEUE_MS);
 			}
 		}
 
