@@ -37,4 +37,5 @@ tail -n +1 --pid="$SERVER_PID" -f "$SERVER_LOG" | grep --line-buffered '^SMS to'
 TAIL_PID=$!
 
 # The trailing "/" keeps the app's ApiEndpoint + "api/..." joins valid; the server folds the "//" the other joins make.
-dotnet run --project stubs/Host -- --api "$REST_URL/" --grpc "$GRPC_URL" --data "$DATA_DIR"
+dotnet build stubs/Host/Host.csproj -c Debug -v q -nologo >&2
+dotnet stubs/Host/bin/Debug/net10.0/Host.dll --api "$REST_URL/" --grpc "$GRPC_URL" --data "$DATA_DIR"
