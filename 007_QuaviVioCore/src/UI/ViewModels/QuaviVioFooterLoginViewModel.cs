@@ -126,7 +126,7 @@ namespace QuaviVio.Core.UI.ViewModels
 
 		void ChangeLanguageAction()
 		{
-			// Only a Required or higher update shows the update dialog here; an Optional update
+			// Only a Critical update shows the update dialog here; an Optional update
 			// still opens the view.
 			if (_quaviVioService.UpdateType >= GarmeRia.Network.Common.Network.UpdateType.Critical)
 			{

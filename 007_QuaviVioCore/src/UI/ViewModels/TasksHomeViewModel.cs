@@ -113,7 +113,7 @@ namespace QuaviVio.Core.UI.ViewModels
             _dataTransferDalBuilder = dataTransferDalBuilder ?? throw new System.ArgumentNullException(nameof(dataTransferDalBuilder));
             _quaviVioService = quaviVioService ?? throw new System.ArgumentNullException(nameof(quaviVioService));
 
-            // A Major update blocks the balance menu and shows the upgrade prompt in its place.
+            // A Critical update blocks the balance menu and shows the upgrade prompt in its place.
             MenuBallanceCommand = new Command(() =>
             {
                 if (_quaviVioService.UpdateType == UpdateType.Critical)
@@ -509,8 +509,8 @@ namespace QuaviVio.Core.UI.ViewModels
                 return;
             }
 
-            // Any update level from Warning upward blocks starting a task. The balance menu is
-            // blocked only for Major.
+            // Any update level from Forced upward blocks starting a task. The balance menu is
+            // blocked only for Critical.
             if (_quaviVioService.UpdateType >= UpdateType.Forced)
             {
                 QuaviVioApp.ShowAppUpgrade(Page, _quaviVioService);
