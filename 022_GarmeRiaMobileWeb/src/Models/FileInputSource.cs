@@ -7,8 +7,6 @@ namespace GarmeRia.Mobile.Web.Models
   {
     EmbededResource,
     OsResource,
-    Unset = int.MaxValue,
-    Embeded = EmbededResource,
-    Embedded = EmbededResource
+    Unset = int.MaxValue
   }
 }

@@ -17,11 +17,8 @@ namespace GarmeRia.UI.Common.Components
         private readonly StackLayout _stack = new StackLayout { IsVisible = false, Spacing = 0 };
         private readonly ContentView _footer = new ContentView();
 
-        private View _titleView;
         private IList _stackSource;
         private DataTemplate _stackTemplate;
-        private View _footerView;
-        private bool _expanded;
 
         public ExpandableItem()
         {
@@ -35,12 +32,8 @@ namespace GarmeRia.UI.Common.Components
 
         public View Title
         {
-            get => _titleView;
-            set
-            {
-                _titleView = value;
-                _title.Content = value;
-            }
+            get => _title.Content;
+            set => _title.Content = value;
         }
 
         public ICommand TitleCommand { get; set; }
@@ -74,12 +67,8 @@ namespace GarmeRia.UI.Common.Components
 
         public View Footer
         {
-            get => _footerView;
-            set
-            {
-                _footerView = value;
-                _footer.Content = value;
-            }
+            get => _footer.Content;
+            set => _footer.Content = value;
         }
 
         public ICommand FooterCommand { get; set; }
@@ -87,12 +76,8 @@ namespace GarmeRia.UI.Common.Components
 
         public bool Expanded
         {
-            get => _expanded;
-            set
-            {
-                _expanded = value;
-                _stack.IsVisible = value;
-            }
+            get => _stack.IsVisible;
+            set => _stack.IsVisible = value;
         }
 
         /// <summary>

@@ -4,7 +4,8 @@ namespace GarmeRia.UI.Common.Components
 {
     /// <summary>
     /// Shows the steps of a multi-step flow as numbered marks in a row, e.g. 1 2 3 for StepCount
-    /// 3. Steps up to and including StepAt are drawn in StepDoneColor, the rest in StepColor.
+    /// 3. Steps up to and including StepAt are drawn in DefaultStepDoneColor, the rest in
+    /// DefaultStepColor.
     /// </summary>
     public class StepCounter : Grid
     {
@@ -13,8 +14,6 @@ namespace GarmeRia.UI.Common.Components
 
         public static readonly BindableProperty StepAtProperty = BindableProperty.Create("StepAt", typeof(int), typeof(StepCounter), 0, BindingMode.OneWay, propertyChanged: StepsChanged);
         public static readonly BindableProperty StepCountProperty = BindableProperty.Create("StepCount", typeof(int), typeof(StepCounter), 0, BindingMode.OneWay, propertyChanged: StepsChanged);
-        public static readonly BindableProperty StepColorProperty = BindableProperty.Create("StepColor", typeof(Color), typeof(StepCounter), DefaultStepColor, BindingMode.OneWay, propertyChanged: StepsChanged);
-        public static readonly BindableProperty StepDoneColorProperty = BindableProperty.Create("StepDoneColor", typeof(Color), typeof(StepCounter), DefaultStepDoneColor, BindingMode.OneWay, propertyChanged: StepsChanged);
 
         public StepCounter()
         {
@@ -31,18 +30,6 @@ namespace GarmeRia.UI.Common.Components
         {
             get => (int)GetValue(StepCountProperty);
             set => SetValue(StepCountProperty, value);
-        }
-
-        public Color StepColor
-        {
-            get => (Color)GetValue(StepColorProperty);
-            set => SetValue(StepColorProperty, value);
-        }
-
-        public Color StepDoneColor
-        {
-            get => (Color)GetValue(StepDoneColorProperty);
-            set => SetValue(StepDoneColorProperty, value);
         }
 
         private static void StepsChanged(BindableObject bindable, object oldValue, object newValue)
@@ -66,7 +53,7 @@ namespace GarmeRia.UI.Common.Components
                     HorizontalTextAlignment = TextAlignment.Center,
                     VerticalTextAlignment = TextAlignment.Center,
                     TextColor = Color.White,
-                    BackgroundColor = step <= StepAt ? StepDoneColor : StepColor,
+                    BackgroundColor = step <= StepAt ? DefaultStepDoneColor : DefaultStepColor,
                     HeightRequest = 30
                 }, step - 1, 0);
             }
