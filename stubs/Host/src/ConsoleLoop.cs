@@ -16,7 +16,6 @@ namespace Host
 		public const int MaxWaitMs = 30000;
 
 		readonly MainThread _main;
-		readonly FormsPlatform _platform;
 		readonly Idle _idle;
 		readonly TextWriter _output;
 		public readonly Screen Screen = new Screen();
@@ -26,11 +25,8 @@ namespace Host
 		public ConsoleLoop(MainThread main, TextWriter output)
 		{
 			_main = main;
-			_platform = (FormsPlatform)Device.PlatformServices;
 			_idle = new Idle(main);
 			_output = output;
-			Commands["sleep"] = _ => { Application.Current.SendSleep(); return null; };
-			Commands["resume"] = _ => { Application.Current.SendResume(); return null; };
 		}
 
 		bool _quit;
@@ -60,9 +56,9 @@ namespace Host
 					rendered = false;
 					continue;
 				}
-				if (!rendered || ticks != _platform.TimerTicks) {
+				if (!rendered || ticks != _main.TimerTicks) {
 					rendered = true;
-					ticks = _platform.TimerTicks;
+					ticks = _main.TimerTicks;
 					var text = Screen.Render();
 					if (text != shown) {
 						_output.WriteLine(text);

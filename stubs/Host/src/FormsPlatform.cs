@@ -16,7 +16,6 @@ namespace Host
 	public class FormsPlatform : IPlatformServices
 	{
 		readonly MainThread _main;
-		public long TimerTicks;
 
 		FormsPlatform(MainThread main) => _main = main;
 
@@ -54,7 +53,6 @@ namespace Host
 		{
 			Timer timer = null;
 			timer = new Timer(_ => _main.Enqueue(() => {
-				Interlocked.Increment(ref TimerTicks);
 				if (!callback())
 					timer.Dispose();
 			}, true), null, interval, interval);

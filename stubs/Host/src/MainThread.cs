@@ -13,6 +13,8 @@ namespace Host
 		public Thread Thread { get; private set; }
 		/// <summary>Actions run that did not come from a timer: the app's own work.</summary>
 		public long WorkDone;
+		/// <summary>Actions run that came from a timer (Device.StartTimer).</summary>
+		public long TimerTicks;
 
 		public Action<Exception> OnError;
 
@@ -47,7 +49,9 @@ namespace Host
 		public void RunFor(int waitMs)
 		{
 			while (_queue.TryTake(out var item, waitMs)) {
-				if (!item.fromTimer)
+				if (item.fromTimer)
+					Interlocked.Increment(ref TimerTicks);
+				else
 					Interlocked.Increment(ref WorkDone);
 				try {
 					item.action();

@@ -53,7 +53,7 @@ namespace Host
 			return "[" + _controls.Count + "] ";
 		}
 
-		static bool Tappable(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
+		static bool Tappable(IGestureRecognizers element) => element.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
 
 		void Walk(Element element, int indent)
 		{
@@ -140,7 +140,7 @@ namespace Host
 				return label.Text;
 			var text = new StringBuilder();
 			foreach (var span in label.FormattedText.Spans) {
-				if (span.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+				if (Tappable(span))
 					text.Append("<" + Number(label, span) + span.Text + ">");
 				else
 					text.Append(span.Text);
@@ -171,9 +171,9 @@ namespace Host
 			Line(indent, "list:");
 			if (!_itemViews.TryGetValue(items, out var views))
 				_itemViews[items] = views = new Dictionary<object, View>();
+			var selectable = items is SelectableItemsView s && s.SelectionMode != SelectionMode.None;
 			int i = 0;
 			foreach (var item in items.ItemsSource ?? new object[0]) {
-				var selectable = items is SelectableItemsView s && s.SelectionMode != SelectionMode.None;
 				var template = items.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, items) : items.ItemTemplate;
 				if (template == null) {
 					Line(indent + 1, (selectable ? Number(items, item) : "") + item);
@@ -256,8 +256,6 @@ namespace Host
 			}
 			return "can't " + command + " control " + n;
 		}
-
-		public Element Control(int n) => n >= 1 && n <= _controls.Count ? _controls[n - 1].element : null;
 
 		/// <summary>Focus as the platform reports it: the Focused/Unfocused events fire.</summary>
 		static void Focus(VisualElement element, bool focused)

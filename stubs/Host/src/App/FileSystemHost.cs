@@ -11,7 +11,7 @@ namespace Host.App
 {
 	public class FileSystemMobileHost : FileSystemMobileNetStandardBase
 	{
-		static string Assets => Path.Combine(System.AppContext.BaseDirectory, "assets");
+		internal static string Assets => Path.Combine(System.AppContext.BaseDirectory, "assets");
 
 		public override string GetAppDirectory() => HostActivity.DataDirectory;
 

@@ -42,10 +42,7 @@ namespace Host.App
 		/// <summary>What the console shows besides the screen (toasts, notifications, the web view).</summary>
 		public static void Print(string text)
 		{
-			if (Device.IsInvokeRequired)
-				Device.BeginInvokeOnMainThread(() => _output.WriteLine(text));
-			else
-				_output.WriteLine(text);
+			ThreadHelper.RunOnUiThread(() => _output.WriteLine(text));
 		}
 
 		public static void Quit() => Device.BeginInvokeOnMainThread(() => _loop.Quit());

@@ -1,4 +1,4 @@
-// Stands in for the Android side of 022's WebViewHybrid (the renderer's INativeWebView) and for
+// Stands in for the Android side of 022's WebViewHybrid (its renderer and INativeWebView) and for
 // GarmeRiaWebAndroid's OsHelperAndroid (IWebOsHelper): prints what is loaded and each script run,
 // and lets the console call the page's JavaScript bridge callbacks (`js NAME [JSON]`).
 using System;
@@ -6,14 +6,13 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using GarmeRia.Mobile.Web.Components;
-using GarmeRia.Mobile.Web.Models;
 using GarmeRia.Mobile.Web.Renderers;
 using GarmeRia.Mobile.Web.Services;
 using Xamarin.Forms;
 
 namespace Host.App
 {
-	public class NativeWebViewHost : INativeWebView
+	public class NativeWebViewHost : INativeWebView, IWebViewHybridRenderer
 	{
 		const int MaxShown = 4000;
 		readonly WebViewHybrid _view;
@@ -30,7 +29,7 @@ namespace Host.App
 				return null;
 			if (!(web.NativeWebView is NativeWebViewHost native)) {
 				web.NativeWebView = native = new NativeWebViewHost(web);
-				web.PropertyChanged += (s, e) => native.PropertyChanged(e.PropertyName);
+				web.PropertyChanged += (s, e) => native.ElementPropertyChanges(e.PropertyName, web, native);
 				native.Reload();
 			}
 			Current = native;
@@ -56,36 +55,7 @@ namespace Host.App
 			return null;
 		}
 
-		void PropertyChanged(string property)
-		{
-			if (property == nameof(WebViewHybrid.InputSource)
-				|| property == nameof(WebViewHybrid.Dom) && _view.InputSource == WebInputSource.Dom
-				|| property == nameof(WebViewHybrid.Html) && _view.InputSource == WebInputSource.Html
-				|| property == nameof(WebViewHybrid.OsResourcePath) && _view.InputSource == WebInputSource.OsResource
-				|| property == nameof(WebViewHybrid.Url) && _view.InputSource == WebInputSource.Url)
-				Reload();
-		}
-
-		async void Reload()
-		{
-			switch (_view.InputSource) {
-				case WebInputSource.Dom when _view.Dom != null:
-					LoadHtmlWithBaseUrl(await _view.Dom.GetString(), _view.Dom.BaseUri);
-					break;
-				case WebInputSource.OsResource when !string.IsNullOrWhiteSpace(_view.OsResourcePath):
-					LoadOsResource(_view.OsResourcePath);
-					break;
-				case WebInputSource.Html when !string.IsNullOrWhiteSpace(_view.Html):
-					LoadHtml(_view.Html);
-					break;
-				case WebInputSource.Url when !string.IsNullOrWhiteSpace(_view.Url):
-					LoadUrl(_view.Url);
-					break;
-				case WebInputSource.Unset:
-					_loaded = "(empty)";
-					break;
-			}
-		}
+		async void Reload() => await this.Refresh(_view, this);
 
 		static string Cut(string text) => text.Length <= MaxShown ? text : text.Substring(0, MaxShown) + "... (" + text.Length + " chars)";
 
@@ -120,12 +90,10 @@ namespace Host.App
 
 	public class WebOsHelperHost : WebOsHelperBase
 	{
-		static string Assets => Path.Combine(AppContext.BaseDirectory, "assets");
-
 		public override string AppDirectory => HostActivity.DataDirectory;
 
-		public override string GetOsResourcePath(string relativePath) => "file://" + Path.Combine(Assets, relativePath);
+		public override string GetOsResourcePath(string relativePath) => "file://" + Path.Combine(FileSystemMobileHost.Assets, relativePath);
 
-		public override Task<string> ReadOsResource(string relativePath) => File.ReadAllTextAsync(Path.Combine(Assets, relativePath));
+		public override Task<string> ReadOsResource(string relativePath) => File.ReadAllTextAsync(Path.Combine(FileSystemMobileHost.Assets, relativePath));
 	}
 }
