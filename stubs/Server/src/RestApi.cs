@@ -38,6 +38,13 @@ namespace Server
 
         static int Int(HttpContext ctx, string key, int fallback) => int.TryParse(ctx.Request.Query[key], out var v) && v > 0 ? v : fallback;
 
+        /// <summary>The page of the list the query asks for ("page", 1-based, and its size key).</summary>
+        static IEnumerable<T> Page<T>(HttpContext ctx, IEnumerable<T> list, string sizeKey = "pagesize")
+        {
+            var size = Int(ctx, sizeKey, 100);
+            return list.Skip((Int(ctx, "page", 1) - 1) * size).Take(size);
+        }
+
         static object Paged<T>(HttpContext ctx, IEnumerable<T> all, string sizeKey = "pagesize")
         {
             var list = all.ToList();
@@ -49,7 +56,7 @@ namespace Server
                 TotalPages = (list.Count + size - 1) / size,
                 TotalItems = list.Count,
                 ItemsPerPage = size,
-                Items = list.Skip((page - 1) * size).Take(size).ToList()
+                Items = Page(ctx, list, sizeKey).ToList()
             };
         }
 
@@ -64,6 +71,14 @@ namespace Server
                     var user = store.Locked(() => Caller(ctx));
                     return user == null ? Results.StatusCode(401) : await handler(ctx, user);
                 });
+
+            // The same for calls answered from the store alone, under its lock.
+            void AuthedLocked(string method, string path, Func<HttpContext, User, IResult> handler) =>
+                app.MapMethods(path, new[] { method }, (HttpContext ctx) => store.Locked(() =>
+                {
+                    var user = Caller(ctx);
+                    return user == null ? Results.StatusCode(401) : handler(ctx, user);
+                }));
 
             // ---------- users, sign-in (001, 029, 007) ----------
 
@@ -172,22 +187,22 @@ namespace Server
                 });
             });
 
-            Authed("GET", "/api/users/updatemobilenumberinfo", (ctx, user) => Task.FromResult(store.Locked(() => Json(new
+            AuthedLocked("GET", "/api/users/updatemobilenumberinfo", (ctx, user) => Json(new
             {
                 CountOfUpdates = user.NumberChanges.Count,
                 CanUpdate = store.CanChangeNumber(user),
                 LastUpdate = user.NumberChanges.Count == 0 ? (DateTime?)null : user.NumberChanges.Last()
-            }))));
+            }));
 
-            Authed("GET", "/api/users/isquavivioappuser", (ctx, user) =>
-                Task.FromResult(store.Locked(() => Json(new { IsRegistered = store.UserByNumber(ctx.Request.Query["mobileNumber"]) != null }))));
+            AuthedLocked("GET", "/api/users/isquavivioappuser", (ctx, user) =>
+                Json(new { IsRegistered = store.UserByNumber(ctx.Request.Query["mobileNumber"]) != null }));
 
-            Authed("GET", "/api/users", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/users", (ctx, user) =>
             {
                 var info = store.UserInfo(user);
                 if (ctx.Request.Query["includeDemographics"] == "false") info.Remove("Demographics");
                 return Json(info);
-            })));
+            });
 
             Authed("POST", "/api/users/save", async (ctx, user) =>
             {
@@ -219,9 +234,9 @@ namespace Server
                 });
             });
 
-            Authed("GET", "/api/users/v2/getMyReferralCode", (ctx, user) => Task.FromResult(Json(user.ReferralCode)));
+            AuthedLocked("GET", "/api/users/v2/getMyReferralCode", (ctx, user) => Json(user.ReferralCode));
 
-            Authed("GET", "/api/friends/referred/{code}", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/friends/referred/{code}", (ctx, user) =>
             {
                 var code = (string)ctx.Request.RouteValues["code"];
                 if (!string.Equals(code, user.ReferralCode, StringComparison.OrdinalIgnoreCase)) return Results.StatusCode(404);
@@ -231,18 +246,18 @@ namespace Server
                     CreateDate = u.CreatedDate,
                     CompletedSurveyCount = store.Tasks.Count(t => t.UserId == u.UserId && t.State == "Completed").ToString()
                 }).ToList());
-            })));
+            });
 
             // ---------- tasks and uploads (030) ----------
 
-            Authed("GET", "/api/quavivio/surveys", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/quavivio/surveys", (ctx, user) =>
             {
                 string state = ctx.Request.Query["state"];
                 var tasks = store.Tasks.Where(t => t.UserId == user.UserId && (string.IsNullOrEmpty(state) || t.State == state));
                 return Json(Paged(ctx, tasks.Select(store.PollUserPoll), "pageSize"));
-            })));
+            });
 
-            Authed("GET", "/api/quavivio/surveystates", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/quavivio/surveystates", (ctx, user) =>
             {
                 var ids = ctx.Request.Query["surveyIds"].ToArray();
                 return Json(store.Tasks.Where(t => t.UserId == user.UserId && ids.Contains(t.Id)).Select(t => new
@@ -252,10 +267,10 @@ namespace Server
                     PollState = t.State,
                     t.IsCreditProcessed
                 }).ToList());
-            })));
+            });
 
-            Authed("GET", "/api/quavivio/lastsurveys", (ctx, user) => Task.FromResult(store.Locked(() =>
-                Json(Paged(ctx, store.Tasks.Where(t => t.UserId == user.UserId).OrderByDescending(t => t.CreatedDate).Select(store.PollUserPoll))))));
+            AuthedLocked("GET", "/api/quavivio/lastsurveys", (ctx, user) =>
+                Json(Paged(ctx, store.Tasks.Where(t => t.UserId == user.UserId).OrderByDescending(t => t.CreatedDate).Select(store.PollUserPoll))));
 
             foreach (var kind in new[] { "app-userpollstate", "app-userpollstate-bk", "app-userresponse" })
             {
@@ -293,8 +308,8 @@ namespace Server
             app.MapGet("/media/{id}/{name}", (string id, string name) => store.Locked(() =>
                 store.Media.TryGetValue(id, out var media) ? Results.Bytes(media.Bytes, media.ContentType ?? "application/octet-stream") : Results.NotFound()));
 
-            Authed("GET", "/api/quota/findopen", (ctx, user) => Task.FromResult(store.Locked(() =>
-                Json(string.Join(",", store.Tasks.Where(t => t.UserId == user.UserId && t.State == "Running" && !store.IsQuotaReached(t.Survey)).Select(t => t.Survey.PollId))))));
+            AuthedLocked("GET", "/api/quota/findopen", (ctx, user) =>
+                Json(string.Join(",", store.Tasks.Where(t => t.UserId == user.UserId && t.State == "Running" && !store.IsQuotaReached(t.Survey)).Select(t => t.Survey.PollId))));
 
             foreach (var method in new[] { "PUT", "POST" })
             {
@@ -309,22 +324,22 @@ namespace Server
 
             // ---------- money (007) ----------
 
-            Authed("GET", "/api/billing/balance", (ctx, user) => Task.FromResult(store.Locked(() =>
-                Json(new[] { new { Sum = store.Balance(user), Currency = user.Country?.Currency } }))));
+            AuthedLocked("GET", "/api/billing/balance", (ctx, user) =>
+                Json(new[] { new { Sum = store.Balance(user), Currency = user.Country?.Currency } }));
 
-            Authed("GET", "/api/billing/v2/earnings", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/billing/v2/earnings", (ctx, user) =>
                 Json(store.Ledger.Where(l => l.UserId == user.UserId).OrderByDescending(l => l.Date).Select(l => new
                 {
                     l.TransactionId, l.Amount, l.Currency, l.Description, l.Date, l.Type,
                     TransactionState = "Completed", l.UserPollStateId, IsPending = false, IsFail = false
-                }).ToList()))));
+                }).ToList()));
 
-            Authed("GET", "/api/billing/pricepointswithgcodes", (ctx, user) => Task.FromResult(store.Locked(() =>
-                Json(store.PricePoints(user).Skip((Int(ctx, "page", 1) - 1) * Int(ctx, "pagesize", 100)).Take(Int(ctx, "pagesize", 100)).Select(p => new
+            AuthedLocked("GET", "/api/billing/pricepointswithgcodes", (ctx, user) =>
+                Json(Page(ctx, store.PricePoints(user)).Select(p => new
                 {
                     p.Id, p.Amount, p.CostPassedToUser, p.CarrierBillingProviderId, Currency = user.Country?.Currency, p.Description,
                     IsValid = !p.Description.Equals("airtime", StringComparison.OrdinalIgnoreCase) || user.Carrier?.IsCashoutSupported == true
-                }).ToList()))));
+                }).ToList()));
 
             Authed("POST", "/api/billing/topup/send", async (ctx, user) =>
             {
@@ -340,7 +355,7 @@ namespace Server
                 });
             });
 
-            Authed("GET", "/api/users/checkpaypalid", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/users/checkpaypalid", (ctx, user) =>
             {
                 string paypalId = ctx.Request.Query["paypalId"];
                 string error = null;
@@ -348,16 +363,15 @@ namespace Server
                 else if (store.Users.Any(u => u != user && string.Equals(u.Demographics.GetValueOrDefault("PayPalId"), paypalId, StringComparison.OrdinalIgnoreCase)))
                     error = "This PayPal account is already linked to another user";
                 return Json(new { paypalId, error });
-            })));
+            });
 
             // ---------- community polls (003) ----------
 
-            Authed("GET", "/api/communitysurvey/surveys", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/communitysurvey/surveys", (ctx, user) =>
             {
                 var open = store.CommunityPolls.Where(p => p.State == "Approved" && !store.HasEnded(p)
-                    && !store.CommunityAnswers.Any(a => a.SurveyId == p.Id && a.UserId == user.UserId)
-                    && (string.IsNullOrEmpty(p.Country) || string.Equals(p.Country, user.Country?.ShortName, StringComparison.OrdinalIgnoreCase)));
-                int Responses(CommunityPollData p) => store.CommunityAnswers.Count(a => a.SurveyId == p.Id);
+                    && !store.HasAnswered(p.Id, user.UserId) && Store.IsFor(p.Country, user));
+                int Responses(CommunityPollData p) => store.ResponseCount(p.Id);
                 switch ((string)ctx.Request.Query["order"])
                 {
                     case "NewDesc": open = open.OrderBy(p => p.CreatedDate); break;
@@ -368,32 +382,31 @@ namespace Server
                     default: open = open.OrderByDescending(p => p.CreatedDate); break;
                 }
                 return Json(Collection(ctx, open, user));
-            })));
+            });
 
-            Authed("GET", "/api/communitysurvey/usersurveys", (ctx, user) => Task.FromResult(store.Locked(() =>
-                Json(Collection(ctx, store.CommunityPolls.Where(p => p.CreatedBy == user.UserId).OrderByDescending(p => p.CreatedDate), user)))));
+            AuthedLocked("GET", "/api/communitysurvey/usersurveys", (ctx, user) =>
+                Json(Collection(ctx, store.CommunityPolls.Where(p => p.CreatedBy == user.UserId).OrderByDescending(p => p.CreatedDate), user)));
 
-            Authed("GET", "/api/communitysurvey/pastsurveys", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/communitysurvey/pastsurveys", (ctx, user) =>
                 Json(Collection(ctx, store.CommunityPolls.Where(p => p.State != "ReadyForApproval"
-                    && (store.HasEnded(p) || store.CommunityAnswers.Any(a => a.SurveyId == p.Id && a.UserId == user.UserId))).OrderByDescending(p => p.EndDate), user)))));
+                    && (store.HasEnded(p) || store.HasAnswered(p.Id, user.UserId))).OrderByDescending(p => p.EndDate), user)));
 
             object Collection(HttpContext ctx, IEnumerable<CommunityPollData> polls, User user)
             {
                 var list = polls.ToList();
-                var size = Int(ctx, "pagesize", 100);
                 return new
                 {
                     TotalItems = list.Count,
-                    Surveys = list.Skip((Int(ctx, "page", 1) - 1) * size).Take(size).Select(p => store.CommunitySurvey(p, user.UserId)).ToList(),
+                    Surveys = Page(ctx, list).Select(p => store.CommunitySurvey(p, user.UserId)).ToList(),
                     AccessDemographic = new Dictionary<string, string> { ["ACCEPTED_COMMUNITY_TC_KEY"] = user.Demographics.GetValueOrDefault("ACCEPTED_COMMUNITY_TC_KEY") }
                 };
             }
 
-            Authed("GET", "/api/communitysurvey/surveyanswers", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/communitysurvey/surveyanswers", (ctx, user) =>
             {
                 var mine = store.CommunityAnswers.Where(a => a.UserId == user.UserId).Select(a => new { a.SurveyId, a.Answer }).ToList();
                 return mine.Count == 0 ? Results.StatusCode(404) : Json(mine);
-            })));
+            });
 
             Authed("POST", "/api/communitysurvey/submitanswer", async (ctx, user) =>
             {
@@ -405,7 +418,7 @@ namespace Server
                     var poll = store.CommunityPolls.FirstOrDefault(p => p.Id == surveyId);
                     if (poll == null || poll.State != "Approved" || store.HasEnded(poll)) return Json(new { Code = 1, Message = "This poll is not open" }, 400);
                     if (!poll.Answers.Contains(answer)) return Json(new { Code = 2, Message = "Not one of the poll's answers" }, 400);
-                    if (store.CommunityAnswers.Any(a => a.SurveyId == surveyId && a.UserId == user.UserId)) return Json(new { Code = 3, Message = "Already answered" }, 409);
+                    if (store.HasAnswered(surveyId, user.UserId)) return Json(new { Code = 3, Message = "Already answered" }, 409);
                     store.CommunityAnswers.Add((surveyId, user.UserId, answer));
                     return Generic(0, "Success");
                 });
@@ -424,21 +437,20 @@ namespace Server
                 });
             });
 
-            Authed("GET", "/api/communitysurvey/surveyresult/{id}", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/communitysurvey/surveyresult/{id}", (ctx, user) =>
             {
                 var poll = store.CommunityPolls.FirstOrDefault(p => p.Id == (string)ctx.Request.RouteValues["id"]);
                 return poll == null ? Results.StatusCode(404) : Json(store.Results(poll));
-            })));
+            });
 
-            Authed("GET", "/api/communitysurvey/comments", (ctx, user) => Task.FromResult(store.Locked(() =>
+            AuthedLocked("GET", "/api/communitysurvey/comments", (ctx, user) =>
             {
                 string surveyId = ctx.Request.Query["surveyid"];
                 var list = store.Comments.Where(c => c.SurveyId == surveyId && c.Status == "Approved").OrderByDescending(c => c.DateCreated).ToList();
-                var size = Int(ctx, "pagesize", 100);
                 var question = store.CommunityPolls.FirstOrDefault(p => p.Id == surveyId);
                 return Json(new
                 {
-                    Comments = list.Skip((Int(ctx, "page", 1) - 1) * size).Take(size).Select(c => new
+                    Comments = Page(ctx, list).Select(c => new
                     {
                         _id = c.Id, _rev = "1", c.Comment,
                         UserResponse = store.CommunityAnswers.FirstOrDefault(a => a.SurveyId == surveyId && a.UserId == c.UserId).Answer,
@@ -448,7 +460,7 @@ namespace Server
                     }).ToList(),
                     TotalItems = list.Count
                 });
-            })));
+            });
 
             Authed("POST", "/api/communitysurvey/savecomment", async (ctx, user) =>
             {

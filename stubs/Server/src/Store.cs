@@ -172,9 +172,12 @@ namespace Server
 
         static bool SurveyIsFor(SurveyData survey, User user)
         {
-            var country = Poll(survey).TryGetProperty("Country", out var c) ? c.GetString() : null;
-            return string.IsNullOrEmpty(country) || string.Equals(country, user.Country?.ShortName, StringComparison.OrdinalIgnoreCase);
+            return IsFor(Poll(survey).TryGetProperty("Country", out var c) ? c.GetString() : null, user);
         }
+
+        /// <summary>True when the country is the user's, or no country is set.</summary>
+        public static bool IsFor(string country, User user) =>
+            string.IsNullOrEmpty(country) || string.Equals(country, user.Country?.ShortName, StringComparison.OrdinalIgnoreCase);
 
         public Dictionary<string, object> UserInfo(User user) => new Dictionary<string, object>
         {
@@ -297,6 +300,10 @@ namespace Server
 
         public bool HasEnded(CommunityPollData poll) => poll.EndDate <= DateTime.UtcNow;
 
+        public bool HasAnswered(string surveyId, string userId) => CommunityAnswers.Any(a => a.SurveyId == surveyId && a.UserId == userId);
+
+        public int ResponseCount(string surveyId) => CommunityAnswers.Count(a => a.SurveyId == surveyId);
+
         public Dictionary<string, object> CommunitySurvey(CommunityPollData poll, string userId) => new Dictionary<string, object>
         {
             ["Id"] = poll.Id,
@@ -307,7 +314,7 @@ namespace Server
             ["EndDate"] = poll.EndDate,
             ["QuestionText"] = poll.QuestionText,
             ["Answers"] = poll.Answers,
-            ["ResponseCount"] = CommunityAnswers.Count(a => a.SurveyId == poll.Id),
+            ["ResponseCount"] = ResponseCount(poll.Id),
             ["CommentCount"] = Comments.Count(c => c.SurveyId == poll.Id && c.Status == "Approved"),
             ["IsFlagged"] = Flags.Any(f => f.SurveyId == poll.Id && f.UserId == userId),
             ["IsFeatured"] = poll.IsFeatured,
