@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using GarmeRia.DataTransfer.Models;
@@ -55,24 +54,6 @@ namespace GarmeRia.DataTransfer.Services
             item.Status = response.IsSuccess() ? WorkItemStatus.Success : WorkItemStatus.Failed;
             await dal.UpdateItemAsync(item);
             return item.Status == WorkItemStatus.Success;
-        }
-
-        /// <summary>
-        /// Sends the token stored with the item in the same header the app's Authentication uses.
-        /// </summary>
-        private class WorkItemAuthentication : IAuthenticationProvider
-        {
-            public WorkItemAuthentication(string token)
-            {
-                Token = token;
-            }
-
-            public string Token { get; }
-
-            public IDictionary<string, string> GetAuthHeaders()
-            {
-                return new Dictionary<string, string> { ["Token"] = Token };
-            }
         }
     }
 }

@@ -1,7 +1,7 @@
-using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Google.Protobuf;
+using GarmeRia.DataTransfer.Services;
 using GarmeRia.FileSystem.Common;
 using GarmeRia.Network.Common.Models;
 using GarmeRia.Network.gRPC.Model;
@@ -42,7 +42,7 @@ namespace GarmeRia.Package.Survey.Network
             Endpoint = stored.Endpoint;
             Document = stored.Document;
             Database = uriPath;
-            return await service.StoreCouchDbDocument(Endpoint, this, new TokenAuthentication(token), cancellationToken);
+            return await service.StoreCouchDbDocument(Endpoint, this, new WorkItemAuthentication(token), cancellationToken);
         }
 
         public override Task<IMessage> LoadStoredGrpcMessageAsync(string uriPath, string data, string filePath, IFileSystemMobile fileSystem)
@@ -71,21 +71,6 @@ namespace GarmeRia.Package.Survey.Network
         {
             public string Endpoint { get; set; }
             public string Document { get; set; }
-        }
-
-        class TokenAuthentication : IAuthenticationProvider
-        {
-            public TokenAuthentication(string token)
-            {
-                Token = token;
-            }
-
-            public string Token { get; }
-
-            public IDictionary<string, string> GetAuthHeaders()
-            {
-                return new Dictionary<string, string> { ["Token"] = Token };
-            }
         }
     }
 }
