@@ -383,7 +383,7 @@ namespace GarmeRia.Package.TranslatorFileSystem
                         // The file's own Language and FlowDirection values are what later drive
                         // GetLoadedCulture and GetLoadedLanguageDirection, not the values given at
                         // registration.
-                        TranslationFileFormat file = JsonSerializer.Deserialize<TranslationFileFormat>(new System.IO.StreamReader(new System.IO.MemoryStream(fileData)));
+                        TranslationFileFormat file = JsonSerializer.Deserialize<TranslationFileFormat>(fileData);
                         return file;
                     }
                     

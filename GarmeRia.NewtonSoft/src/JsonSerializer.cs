@@ -18,6 +18,11 @@ namespace GarmeRia.NewtonSoft
             }
         }
 
+        public static T Deserialize<T>(byte[] json)
+        {
+            return Deserialize<T>(new StreamReader(new MemoryStream(json)));
+        }
+
         public static string SerializeToString(object obj)
         {
             return JsonConvert.SerializeObject(obj);

@@ -773,7 +773,7 @@ namespace QuaviVio.Core.Services
 
 		public async Task<IList<CountryCodeInfo>> GetCountryCodes()
 		{
-			var ccs = JsonSerializer.Deserialize<List<CountryCodeInfo>>(Encoding.UTF8.GetString(await _fileSystem.ReadEmbededResourceAsync(EMBEDED_COUNTY_CODE_PATH)));
+			var ccs = JsonSerializer.Deserialize<List<CountryCodeInfo>>(await _fileSystem.ReadEmbededResourceAsync(EMBEDED_COUNTY_CODE_PATH));
 
 			if (ccs?.Count() > 0)
 			{

@@ -392,7 +392,7 @@ namespace GarmeRia.Package.TranslatorFamilyLocalizations.Storage
                 var file = await _fileSystem.ReadEmbededResourceAsync(preloadEmbededPath);
 
                 // Convert it to something we can use
-                var preloadedTranslations = JsonSerializer.Deserialize<TranslationData>(new System.IO.StreamReader(new System.IO.MemoryStream(file)));
+                var preloadedTranslations = JsonSerializer.Deserialize<TranslationData>(file);
 
                 //
                 // Begin the prefilling 
