@@ -23,6 +23,25 @@ using Xunit;
 
 namespace QuaviVio.Tests
 {
+    /// <summary>
+    /// DataTransferDalAndroid keeps one work-item store per process, and an item queued while it is still loading
+    /// gets its id later: the classes that use the store run one at a time, after it is loaded.
+    /// </summary>
+    [CollectionDefinition(Name)]
+    public class WorkItemStore : ICollectionFixture<WorkItemStore.Loaded>
+    {
+        public const string Name = "WorkItemStore";
+
+        public class Loaded : IAsyncLifetime
+        {
+            public Task InitializeAsync() => ((DataTransferDalAndroid)new DataTransferDalBuilderAndroid()
+                .SetFileSystem(new BaseTests.TestFileSystem(Directory.CreateTempSubdirectory().FullName)).Build())
+                .ResetInProgressRecordsAsync(nameof(WorkItemStore));
+            public Task DisposeAsync() => Task.CompletedTask;
+        }
+    }
+
+    [Collection(WorkItemStore.Name)]
     public class BaseTests
     {
         [Fact]
@@ -134,7 +153,7 @@ namespace QuaviVio.Tests
             Assert.False(timers.HasTimer("kept"));
         }
 
-        class TestFileSystem : FileSystemMobileNetStandardBase
+        internal class TestFileSystem : FileSystemMobileNetStandardBase
         {
             private readonly string _dir;
             public TestFileSystem(string dir) { _dir = dir; }

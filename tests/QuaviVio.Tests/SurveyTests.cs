@@ -25,6 +25,7 @@ using ObneFenPoll = GarmeRia.Quavivio.ObneFen.Common.Models.Poll;
 
 namespace QuaviVio.Tests
 {
+    [Collection(WorkItemStore.Name)]
     public class SurveyTests
     {
         // SurveyDatabase keeps one connection per process, opened in the first folder it is given.
