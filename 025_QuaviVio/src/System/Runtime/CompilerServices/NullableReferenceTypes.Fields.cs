@@ -1,0 +1,12 @@
+namespace System.Runtime.CompilerServices
+{
+    internal sealed partial class NullableAttribute
+    {
+        public readonly byte[] NullableFlags;
+    }
+
+    internal sealed partial class NullableContextAttribute
+    {
+        public readonly byte Flag;
+    }
+}
