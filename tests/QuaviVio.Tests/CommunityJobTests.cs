@@ -13,7 +13,6 @@ namespace QuaviVio.Tests
     {
         static readonly Step[] LogIn =
         {
-            When(@"\[(\d+)\] picker", "pick $1 1"),
             Type("(Phone Number)", "712000001"),
             Tap("button \"Start\""),
             Type("(Password)", "secret1"),

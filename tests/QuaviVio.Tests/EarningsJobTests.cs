@@ -17,7 +17,7 @@ namespace QuaviVio.Tests
         static readonly Step FooterCash = When(@"\[(\d+)\] \(tap\) ContentView:\n[^\n]*\n(?:\[\d+\] \(tap\) ContentView:\n[^\n]*\n){3}(?!\[)", "tap $1");
 
         static Step[] LoggedIn(params Step[] steps) => new[] {
-            When(@"\[(\d+)\] picker", "pick $1 1"), Type("(Phone Number)", "712000001"), Tap("button \"Start\""),
+            Type("(Phone Number)", "712000001"), Tap("button \"Start\""),
             Type("(Password)", "secret1"), Tap("button \"Login\"") }.Concat(steps).ToArray();
 
         static Server.User User(Server.BackendServer server) => server.Store.Users.Single(u => u.MobileNumber == "254712000001");

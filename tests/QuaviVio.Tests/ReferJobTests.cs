@@ -16,7 +16,6 @@ namespace QuaviVio.Tests
         // Signs the seeded Kenyan user in and taps the footer's User item (the one before Settings, the last).
         static readonly Step[] SignInAndOpenRefer =
         {
-            When(@"\[(\d+)\] picker", "pick $1 1"),
             Type("(Phone Number)", "712000001"),
             Tap("button \"Start\""),
             Type("(Password)", "secret1"),

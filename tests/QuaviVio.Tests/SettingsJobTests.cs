@@ -23,7 +23,6 @@ namespace QuaviVio.Tests
         static Step After(string pattern, Step next) => s => Regex.IsMatch(s, pattern) ? next(s) : null;
 
         static Step[] LogIn(string number = "712000001") => new[] {
-            When(@"\[(\d+)\] picker", "pick $1 1"),
             Type("(Phone Number)", number),
             Tap("button \"Start\""),
             Type("(Password)", "secret1"),
@@ -70,7 +69,6 @@ namespace QuaviVio.Tests
             await RunAsync(server, NewDataDirectory(), Profile.Concat(new[] {
                 Tap("button \"Update\""),
                 Type("(Phone Number)", "712000001"),
-                When(@"\[(\d+)\] picker[^\n]*\n\s*options: 0=", "pick $1 1"),
                 Tap("button \"Update\""),
                 Tap("button \"Proceed\""),
                 After("Number already Registered", Tap("button \"Close\"")),

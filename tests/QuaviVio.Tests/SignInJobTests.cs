@@ -16,7 +16,7 @@ namespace QuaviVio.Tests
             s => Regex.IsMatch(s, pattern) ? When(pattern, "type $1 " + server.Store.Codes[number].Code)(s) : null;
 
         static Step[] StartWith(string number, params Step[] then) =>
-            new[] { When(@"\[(\d+)\] picker", "pick $1 1"), Type("(Phone Number)", number), Tap("button \"Start\"") }
+            new[] { Type("(Phone Number)", number), Tap("button \"Start\"") }
                 .Concat(then).ToArray();
 
         // J01
@@ -25,7 +25,7 @@ namespace QuaviVio.Tests
         {
             await using var server = await StartServerAsync();
             var screen = await RunAsync(server, NewDataDirectory(), StartWith("722334455",
-                When("I was referred by a friend")).Prepend(Tap("button \"Start\"")).ToArray());
+                When("I was referred by a friend")).Prepend(When(@"picker  = ""\+254 Kenya""(?s:.*)\[(\d+)\] button ""Start""", "tap $1")).ToArray());
             Assert.Contains("Please enter a phone number.", screen);
             Assert.Contains("Register now!", screen);
         }

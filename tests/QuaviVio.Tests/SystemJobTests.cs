@@ -12,7 +12,6 @@ namespace QuaviVio.Tests
     {
         static readonly Step[] SignIn =
         {
-            When(@"\[(\d+)\] picker", "pick $1 1"),
             Type("(Phone Number)", "712000001"),
             Tap("button \"Start\""),
             Type("(Password)", "secret1"),
@@ -53,7 +52,7 @@ namespace QuaviVio.Tests
             var task = server.Store.Tasks.First(t => t.Survey.PollId == 102);
             await ConsoleOfRunAsync(server, console => new[] {
                 When(@"\[\d+\] picker", "link navroute=earnings"),
-                When("screen unchanged", "pick 1 1") }.Concat(SignIn.Skip(1)).Concat(new[] {
+                When("screen unchanged", "type 2 712000001") }.Concat(SignIn.Skip(1)).Concat(new[] {
                 When("== TasksPage ==", "link navroute=earnings"),
                 When("== RedeemPage ==", "link navroute=app_rate"),
                 When("Enjoying QuaviVio\\?", "link navroute=no_such_route"),

@@ -17,7 +17,6 @@ namespace QuaviVio.Tests
 
         static readonly Step[] SignIn =
         {
-            When(@"\[(\d+)\] picker", "pick $1 1"),
             Type("(Phone Number)", "712000001"),
             Tap("button \"Start\""),
             Type("(Password)", "secret1"),

@@ -9,6 +9,7 @@ namespace GarmeRia.Network.Common.Network
     {
         private readonly IAuthenticationProvider _authProvider;
 
+        public static string Endpoint { get; set; } = "https://ip.quavivio.example";
 
         public RequestIpData(IAuthenticationProvider authProvider)
         {
@@ -21,7 +22,7 @@ namespace GarmeRia.Network.Common.Network
         /// </summary>
         public async Task<ResponseIpData> DoRequestAsync(IRestService restService)
         {
-            var request = "https://ip.quavivio.example";
+            var request = Endpoint;
 
             var response = await restService.GetWithStringResponseAsync(request, _authProvider);
             ResponseIpData ipData;

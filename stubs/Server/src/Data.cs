@@ -14,6 +14,8 @@ namespace Server
         public List<CommunityPollData> CommunityPolls { get; set; } = new List<CommunityPollData>();
         public List<string> RejectedWords { get; set; } = new List<string>();
         public VersionData Version { get; set; } = new VersionData();
+        /// <summary>The IP lookup's table: address ranges and where they are.</summary>
+        public List<IpRangeData> IpRanges { get; set; } = new List<IpRangeData>();
         public List<UserSeed> Users { get; set; } = new List<UserSeed>();
     }
 
@@ -96,6 +98,14 @@ namespace Server
         public int Version { get; set; }
         public int UpdateType { get; set; }
         public string Message { get; set; }
+    }
+
+    public class IpRangeData
+    {
+        /// <summary>A range in CIDR notation, e.g. 127.0.0.0/8.</summary>
+        public string Network { get; set; }
+        public string CountryCode { get; set; }
+        public string ISP { get; set; }
     }
 
     public class UserSeed

@@ -528,6 +528,17 @@ namespace Server
                 var asked = int.TryParse(ctx.Request.Query["version"], out var v) ? v : 0;
                 return Json(new { Version = current.Version, UpdateType = asked >= current.Version ? 0 : current.UpdateType, Message = asked >= current.Version ? null : current.Message });
             }));
+
+            // ---------- the IP lookup (024 RequestIpData, a service of its own) ----------
+
+            // The caller's address, and where the seeded address ranges place it.
+            app.MapGet("/ip", (HttpContext ctx) =>
+            {
+                var address = ctx.Connection.RemoteIpAddress.IsIPv4MappedToIPv6 ? ctx.Connection.RemoteIpAddress.MapToIPv4() : ctx.Connection.RemoteIpAddress;
+                var range = store.Data.IpRanges.FirstOrDefault(r => System.Net.IPNetwork.Parse(r.Network).Contains(address));
+                var country = store.FindCountry(range?.CountryCode);
+                return Json(new { IPAddress = address.ToString(), CountryCode = country?.ShortName, Country = country?.Name, range?.ISP });
+            });
         }
     }
 }

@@ -17,6 +17,7 @@ using GarmeRia.FileSystem.Common;
 using GarmeRia.InversionOfControl.Common;
 using GarmeRia.Messaging.Common.Services;
 using GarmeRia.Mobile.Web;
+using GarmeRia.Network.Common.Network;
 using GarmeRia.NLog;
 using QuaviVio.Core;
 using QuaviVio.Core.Services;
@@ -55,6 +56,9 @@ namespace Host.App
 			DataDirectory = Directory.CreateDirectory(Arg("--data") ?? Path.Combine(Path.GetTempPath(), "quavivio-data")).FullName;
 			_api = Arg("--api");
 			_grpc = Arg("--grpc");
+			// The IP lookup's service is answered by the backend stand-in too, at /ip.
+			if (_api != null)
+				RequestIpData.Endpoint = _api.TrimEnd('/') + "/ip";
 		}
 
 		/// <summary>Android starting the activity: OnCreate, then OnStart.</summary>
