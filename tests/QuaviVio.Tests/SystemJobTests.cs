@@ -57,7 +57,9 @@ namespace QuaviVio.Tests
                 When("== RedeemPage ==", "link navroute=app_rate"),
                 When("Enjoying QuaviVio\\?", "link navroute=no_such_route"),
                 When("== TasksPage ==", "link navroute=settings"),
-                When("== SettingsPage ==", $"link userPollStateId={task.Id} pollId=102"),
+                // a navroute beside a poll state id is kept, not turned into load_survey
+                When("== SettingsPage ==", $"link navroute=earnings userPollStateId={task.Id}"),
+                When("== RedeemPage ==", $"link userPollStateId={task.Id} pollId=102"),
                 // load_survey refreshes the tasks and opens the task: its poll is fetched
                 s => console.ToString().Contains("FetchPoll poll 102") ? "quit" : null }).ToArray());
         }

@@ -291,11 +291,10 @@ namespace QuaviVio.Droid
 						var messagingService = quaviVioApp.Ioc.Get<IMessagingService>();
 
 						var navRoute = intent.GetStringExtra("navroute");
-						// The && binds tighter than ||, so a userPollStateId extra alone yields
-						// "load_survey" even when navroute is set; only a pollId is gated on
-						// navroute being null.
-						if (navRoute == null && intent.GetStringExtra("pollId") != null
-							 || intent.GetStringExtra("userPollStateId") != null) {
+						// A pollId or userPollStateId extra yields "load_survey" only when no
+						// navroute is set.
+						if (navRoute == null && (intent.GetStringExtra("pollId") != null
+							 || intent.GetStringExtra("userPollStateId") != null)) {
 							navRoute = "load_survey";
 						}
 						// An empty navroute extra is treated like a missing one and falls back to

@@ -187,7 +187,7 @@ namespace Host.App
 					}
 					var messagingService = quaviVioApp.Ioc.Get<IMessagingService>();
 					extras.TryGetValue("navroute", out var navRoute);
-					if (navRoute == null && extras.ContainsKey("pollId") || extras.ContainsKey("userPollStateId"))
+					if (navRoute == null && (extras.ContainsKey("pollId") || extras.ContainsKey("userPollStateId")))
 						navRoute = "load_survey";
 					if (string.IsNullOrEmpty(navRoute))
 						navRoute = "survey";
