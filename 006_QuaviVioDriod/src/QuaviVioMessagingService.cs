@@ -122,8 +122,8 @@ namespace QuaviVio.Driod
 
             // From Android 12 (S) on, a PendingIntent has to declare whether it is mutable. Older
             // versions reject the flag, so it is added only from S upward.
-            PendingIntentFlags Flags = Build.VERSION.SdkInt >= BuildVersionCodes.S ? PendingIntentFlags.OneShot | PendingIntentFlags.Mutable : PendingIntentFlags.OneShot;
-            // A fixed request code plus OneShot means each new notification's intent stands in for
+            PendingIntentFlags Flags = Build.VERSION.SdkInt >= BuildVersionCodes.S ? PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Mutable : PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent;
+            // A fixed request code plus OneShot and UpdateCurrent means each new notification's intent stands in for
             // the earlier one.
             var pendingIntent = PendingIntent.GetActivity(context, MainActivity.NOTIFICATION_ID, intent, Flags);
 
