@@ -55,6 +55,17 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
+        public async Task OpenPollsLoadAgainAfterLoggingOutAndIn()
+        {
+            await using var server = await StartServerAsync();
+            await RunLoggedInAsync(server, true, new[] {
+                When(@"== CommunityPage ==[\s\S]*\[(\d+)\] \(tap\) ContentView:(?![\s\S]*ContentView)", "tap $1"),
+                When(@"\[(\d+)\] \(tap\) SettingItem:[^\[]*Log Out", "tap $1") }.Concat(LogIn).Concat(new[] {
+                Polls,
+                When(@"Open Polls[^=]*Should matatus") }).ToArray());
+        }
+
+        [Fact]
         public async Task TabsSortAndRefreshShowTheServersPolls()
         {
             await using var server = await StartServerAsync();

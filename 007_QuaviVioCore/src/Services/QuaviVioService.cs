@@ -164,8 +164,9 @@ namespace QuaviVio.Core.Services
 		public async Task ClearUserData()
 		{
 			// Clears each memory cache together with its stored key, so the lazy getters cannot
-			// reload the previous user's data. Timestamps are left as they are, but the null
-			// caches alone force a refetch.
+			// reload the previous user's data. Timestamps are left as they are, except the
+			// open-poll ones, which are cleared with their cache; the null caches alone force a
+			// refetch.
 			_userInfo = null;
 			_appDatabase.ClearKey(USER_INFO_KEY);
 			_userBalance = null;
@@ -180,6 +181,7 @@ namespace QuaviVio.Core.Services
 			this._pollsMyAnswers = null;
 			this._pollsPast = null;
 			this._pollsOpen.Clear();
+			this._pollsOpenDownloaded.Clear();
 			await Task.Delay(0);
 		}
 
