@@ -76,7 +76,7 @@ namespace QuaviVio.Core.UI.Pages
                 {
                     var loadPageViewModel = _viewFactory.GetView<SettingsHomeViewModel>(loadVm =>
                     {
-                        var currentVm = this.PageBase?.BindingContext as ISettingsViewModel;
+                        var currentVm = this.PageHeaderBodyFooter?.Body?.BindingContext as ISettingsViewModel;
 
                         if (currentVm != null)
                         {
