@@ -208,7 +208,7 @@ namespace QuaviVio.Core.UI.ViewModels
         {
             if (!string.IsNullOrEmpty(Email) && !string.IsNullOrEmpty(ConfirmEmail) && Email == ConfirmEmail && ConfirmEmailIsValid)
             {
-                Regex regex = new Regex("^([\\w\\.\\-]+)@([\\w\\-]+)((\\.(\\w){2,3})+)$");
+                Regex regex = new Regex("^([\\w\\.\\-]+)@([\\w\\-]+)((\\.(\\w){2,})+)$");
 
                 if (regex.Match(Email).Success)
                 {
@@ -233,7 +233,7 @@ namespace QuaviVio.Core.UI.ViewModels
         {
             if (!string.IsNullOrEmpty(Email) && !string.IsNullOrEmpty(ConfirmEmail) && Email != ConfirmEmail && ConfirmEmailIsValid)
             {
-                Regex regex = new Regex("^([\\w\\.\\-]+)@([\\w\\-]+)((\\.(\\w){2,3})+)$");
+                Regex regex = new Regex("^([\\w\\.\\-]+)@([\\w\\-]+)((\\.(\\w){2,})+)$");
 
                 if (regex.Match(Email).Success)
                 {
