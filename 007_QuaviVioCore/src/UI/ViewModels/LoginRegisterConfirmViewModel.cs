@@ -260,10 +260,14 @@ namespace QuaviVio.Core.UI.ViewModels
 
         private async Task FinishAction()
         {
+            if (IsBusy)
+            {
+                return;
+            }
             try
             {
-                // Unlike the other actions, the guard is inside try, so a tap while busy still
-                // runs finally and clears IsBusy while the first request is still running.
+                // A tap while busy returns above, outside try, so finally does not clear IsBusy
+                // while the first request is still running.
                 if (!IsBusy)
                 {
                     InlineError = null;
