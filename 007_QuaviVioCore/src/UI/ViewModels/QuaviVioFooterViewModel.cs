@@ -172,7 +172,7 @@ namespace QuaviVio.Core.UI.ViewModels
 				vm.ProceedCommand = new Command(() =>
 				{
 					var ui = _quaviVioService?.UserInfo;
-					if (ui != null)
+					if (ui?.Demographics != null)
 					{
 						// The stored value records the UTC acceptance time in round-trip ("o")
 						// format.
