@@ -86,6 +86,18 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
+        public async Task J25TheFirstCountryOfTheListCanUpdateTheNumberToo()
+        {
+            await using var server = await StartServerAsync();
+            await RunAsync(server, NewDataDirectory(), Profile.Concat(new[] {
+                Tap("button \"Update\""),
+                When(@"\[(\d+)\] picker  = ""\+254 Kenya""", "pick $1 0"),
+                Type("(Phone Number)", "244123456"),
+                When(@"= ""\+233 Ghana""[\s\S]*\[\d+\] button ""Update""\n"),
+            }).ToArray());
+        }
+
+        [Fact]
         public async Task J26AddEmailOnlyValidThenLockedFor72Hours()
         {
             await using var server = await StartServerAsync();

@@ -447,6 +447,8 @@ namespace QuaviVio.Core.UI.ViewModels
             // assigned on the UI thread, and only when at least one country came back.
             ThreadHelper.RunOffUiThread(async () =>
             {
+                try
+                {
                 IsBusy = true;
                 await Task.Delay(500);
 
@@ -473,9 +475,16 @@ namespace QuaviVio.Core.UI.ViewModels
                         });
                     }
                 }
-                // IsBusy is cleared only after a normal finish; an exception thrown while loading
-                // leaves the busy state set.
-                IsBusy = false;
+                }
+                catch (Exception e)
+                {
+                    GarmeRia.Core.Log.Error("LoadData", e);
+                }
+                finally
+                {
+                    // IsBusy is cleared whether loading finishes normally or throws.
+                    IsBusy = false;
+                }
             });
         }
 
@@ -598,9 +607,8 @@ namespace QuaviVio.Core.UI.ViewModels
                     var phonenumber = GetEntryPhoneNumber();
 
                     // The button is enabled only for a composed number longer than 10 characters
-                    // and a selected index above 0. Index 0, the first entry of the sorted list,
-                    // therefore never enables the update.
-                    if (!string.IsNullOrEmpty(phonenumber) && phonenumber.Length > 10 && SelectedCountryCode > 0)
+                    // and a valid selected index, including 0, the first entry of the sorted list.
+                    if (!string.IsNullOrEmpty(phonenumber) && phonenumber.Length > 10 && SelectedCountryCode >= 0)
                     {
                         CanUpdate = true;
                     }
