@@ -116,7 +116,7 @@ namespace QuaviVio.Core.UI.ViewModels
 				{
 					if (UpdateMobileNumberInfo.LastUpdate != null)
 					{
-						if (UpdateMobileNumberInfo.LastUpdate != DateTime.MinValue)
+						if (UpdateMobileNumberInfo.LastUpdate != DateTime.MinValue && UpdateMobileNumberInfo.LastUpdate > DateTime.UtcNow.AddDays(-7))
 						{
 							// Seven-day wait, e.g. a last update 2.4 days ago leaves 4.6, shown as
 							// "5" by the N0 format.
@@ -134,8 +134,8 @@ namespace QuaviVio.Core.UI.ViewModels
 						}
 					}
 
-					// Reached when updates are blocked but no real last-update date exists, so the
-					// block is reported as the retry limit rather than a wait.
+					// Reached when updates are blocked but no real last-update date exists or the
+					// seven-day wait has passed, so the block is reported as the retry limit rather than a wait.
 					string title1 = Translate.GetTranslation("settings.update_mobile_number", "Update Mobile Number");
 					string message1 = Translate.GetTranslation("settings.update_mobile_number_exceed", "You have exceeded the number of times that you can change your mobile number. <br/>You were allowed to do this #TRIES# times",
 						new Dictionary<string, string>
