@@ -153,33 +153,43 @@ namespace QuaviVio.Core.UI.ViewModels
             _cancelUploadToken = new CancellationTokenSource();
 			// The task's token stops only a start that never began; the running upload is stopped
 			// through the token passed to the transfer.
-			_uploadTask = new Task(async () =>
+			var cancelToken = _cancelUploadToken;
+			_uploadTask = Task.Run(async () =>
 			{
-				await _surveySyncController.TransferDataAsync(UserPollStateId, null, _cancelUploadToken.Token);
-
-				// Sent even after a cancel so listeners refresh whatever data was sent.
-				_messagingService.Send(new SurveyDataMessage(SurveyDataMessageType.SurveyDataSyncComplete));
-				if (!_cancelUploadToken.IsCancellationRequested)
+				try
 				{
-					//Success
-					var pendingCount = await _surveySyncController.GetPendingTransfersCountAsync(UserPollStateId);
-					// Closes only when nothing remains pending; otherwise the dialog switches to
-					// Error.
-					if (pendingCount == 0)
+					await _surveySyncController.TransferDataAsync(UserPollStateId, null, cancelToken.Token);
+
+					// Sent even after a cancel so listeners refresh whatever data was sent.
+					_messagingService.Send(new SurveyDataMessage(SurveyDataMessageType.SurveyDataSyncComplete));
+					if (!cancelToken.IsCancellationRequested)
 					{
-						ThreadHelper.RunOnUiThread(() =>
+						//Success
+						var pendingCount = await _surveySyncController.GetPendingTransfersCountAsync(UserPollStateId);
+						// Closes only when nothing remains pending; otherwise the dialog switches to
+						// Error.
+						if (pendingCount == 0)
 						{
-							Page.HideAlert();
-						});
-					}
-					else
-					{
-						//Failed
-						ShowError("Not all records were uploaded.  Please ensure you have a good internet connection and try again later.");
+							ThreadHelper.RunOnUiThread(() =>
+							{
+								Page.HideAlert();
+							});
+						}
+						else
+						{
+							//Failed
+							ShowError("Not all records were uploaded.  Please ensure you have a good internet connection and try again later.");
+						}
 					}
 				}
-			}, _cancelUploadToken.Token);
-			_uploadTask.Start();
+				catch (Exception)
+				{
+					if (!cancelToken.IsCancellationRequested)
+					{
+						ShowError("Unable to upload.  Please ensure you have a good internet connection and try again later.");
+					}
+				}
+			}, cancelToken.Token);
 		}
 
 		/// <summary>
