@@ -147,7 +147,20 @@ namespace GarmeRia.Core.Extensions
                         {
                             if (t.IsCompletedSuccessfully)
                             {
-                                var result = func(arg);
+                                T2 result;
+                                try
+                                {
+                                    result = func(arg);
+                                }
+                                catch (Exception ex)
+                                {
+                                    foreach (var source in tcSources)
+                                    {
+                                        source.SetException(ex);
+                                    }
+                                    tcSources.Clear();
+                                    return;
+                                }
                                 foreach (var source in tcSources)
                                 {
                                     source.SetResult(result);
@@ -191,7 +204,20 @@ namespace GarmeRia.Core.Extensions
                         {
                             if (t.IsCompletedSuccessfully)
                             {
-                                var result = func(arg1, arg2);
+                                T3 result;
+                                try
+                                {
+                                    result = func(arg1, arg2);
+                                }
+                                catch (Exception ex)
+                                {
+                                    foreach (var source in tcSources)
+                                    {
+                                        source.SetException(ex);
+                                    }
+                                    tcSources.Clear();
+                                    return;
+                                }
                                 foreach (var source in tcSources)
                                 {
                                     source.SetResult(result);
