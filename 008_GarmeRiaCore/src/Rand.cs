@@ -29,24 +29,36 @@ namespace GarmeRia.Core
 
         public static int Get()
         {
-            return GetRandom().Next();
+            lock (_lock)
+            {
+                return GetRandom().Next();
+            }
         }
 
         public static int Get(int min, int max)
         {
             // max is exclusive, so Get(1, 6) returns 1 to 5. It throws when min is greater than
             // max.
-            return GetRandom().Next(min, max);
+            lock (_lock)
+            {
+                return GetRandom().Next(min, max);
+            }
         }
 
         public static double GetDouble()
         {
-            return GetRandom().NextDouble();
+            lock (_lock)
+            {
+                return GetRandom().NextDouble();
+            }
         }
 
         public static void GetBytes(byte[] buffer)
         {
-            GetRandom().NextBytes(buffer);
+            lock (_lock)
+            {
+                GetRandom().NextBytes(buffer);
+            }
         }
 
         public static bool GetBool()
