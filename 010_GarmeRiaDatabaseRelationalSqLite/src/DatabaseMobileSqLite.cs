@@ -103,15 +103,23 @@ namespace GarmeRia.Database.RelationalSqLite
             _dbConnection.Dispose();
             // Cached table wrappers hold the disposed connection, so they are dropped and rebuilt
             // on the next GetTable call.
-            this._lockableTables.Clear();
+            lock (this._lockLockableTables)
+            {
+                this._lockableTables.Clear();
+            }
             try
             {
+                // The backup is copied beside the live file first, so the live file is only
+                // removed once a complete copy exists.
+                var restorePath = source + ".restore";
+                File.Copy(backupPath, restorePath, true);
+
                 if (File.Exists(source))
                 {
                     File.Delete(source);
                 }
 
-                File.Copy(backupPath, source, true);
+                File.Move(restorePath, source);
                 return true;
             }
             catch (Exception exc)
@@ -167,9 +175,13 @@ namespace GarmeRia.Database.RelationalSqLite
         {
             lock (this._dbConnectLock)
             {
-                // The cached wrapper for T is kept after the drop, so GetTable still returns it
-                // even though the table is gone.
+                // The cached wrapper for T is removed after the drop, so GetTable builds a new
+                // one and can create the table again.
                 this._dbConnection.DropTable<T>();
+                lock (this._lockLockableTables)
+                {
+                    this._lockableTables.Remove(typeof(T));
+                }
             }
         }
 
@@ -194,13 +206,19 @@ namespace GarmeRia.Database.RelationalSqLite
         /// </returns>
         public IRelationalDatabaseTable<T> GetTable<T>(bool create = false) where T : new()
         {
-            // The first lookup is made without the lock; the locked recheck below decides which
+            // The first lookup may miss a concurrent add; the locked recheck below decides which
             // wrapper wins when two threads race.
             var type = typeof(T);
             var table = (DatabaseTableMobileSqLite<T>)null;
-            if (this._lockableTables.ContainsKey(type))
+            object cached;
+            lock (this._lockLockableTables)
             {
-                table = (DatabaseTableMobileSqLite<T>)this._lockableTables[type];
+                this._lockableTables.TryGetValue(type, out cached);
+            }
+
+            if (cached != null)
+            {
+                table = (DatabaseTableMobileSqLite<T>)cached;
             }
             else
             {
@@ -240,9 +258,15 @@ namespace GarmeRia.Database.RelationalSqLite
         {
             var type = typeof(T);
             var table = (DatabaseTableMobileSqLite<T>)null;
-            if (this._lockableTables.ContainsKey(type))
+            object cached;
+            lock (this._lockLockableTables)
             {
-                table = (DatabaseTableMobileSqLite<T>)this._lockableTables[type];
+                this._lockableTables.TryGetValue(type, out cached);
+            }
+
+            if (cached != null)
+            {
+                table = (DatabaseTableMobileSqLite<T>)cached;
             }
             else
             {
