@@ -92,15 +92,20 @@ namespace GarmeRia.Database.RelationalSqLite
             AsyncHelpers.RunSync(() => _dbConnection.CloseAsync());
             // Cached wrappers point at the closed connection and must be rebuilt on the next
             // GetTable call.
-            this._lockableTables.Clear();
+            lock (this._lockLockableTables)
+            {
+                this._lockableTables.Clear();
+            }
             try
             {
+                var temp = source + ".restore";
+                File.Copy(backupPath, temp, true);
                 if (File.Exists(source))
                 {
                     File.Delete(source);
                 }
 
-                File.Copy(backupPath, source, true);
+                File.Move(temp, source);
                 return true;
             }
             catch (Exception exc)
@@ -149,8 +154,12 @@ namespace GarmeRia.Database.RelationalSqLite
         /// <typeparam name="T">Sets the type of the class of the table. The table name will be read by the class name T.</typeparam>
         public void DropTable<T>() where T : new()
         {
-            // Unlike DropTableAsync, this does not remove the cached wrapper for T.
+            // Like DropTableAsync, this removes the cached wrapper for T.
             AsyncHelpers.RunSync(() => this._dbConnection.DropTableAsync<T>());
+            lock (this._lockLockableTables)
+            {
+                this._lockableTables.Remove(typeof(T));
+            }
         }
 
         public async Task DropTableAsync<T>() where T : new()
@@ -185,13 +194,19 @@ namespace GarmeRia.Database.RelationalSqLite
         /// </returns>
         public IRelationalDatabaseTable<T> GetTable<T>(bool create = false) where T : new()
         {
-            // The unlocked first check may miss a concurrent add; the locked recheck keeps one
+            // The first check may miss a concurrent add; the locked recheck keeps one
             // wrapper per type.
             var type = typeof(T);
             var table = (DatabaseTableMobileSqLiteAsync<T>)null;
-            if (this._lockableTables.ContainsKey(type))
+            object cached;
+            lock (this._lockLockableTables)
             {
-                table = (DatabaseTableMobileSqLiteAsync<T>)this._lockableTables[type];
+                this._lockableTables.TryGetValue(type, out cached);
+            }
+
+            if (cached != null)
+            {
+                table = (DatabaseTableMobileSqLiteAsync<T>)cached;
             }
             else
             {
@@ -228,9 +243,15 @@ namespace GarmeRia.Database.RelationalSqLite
         {
             var type = typeof(T);
             var table = (DatabaseTableMobileSqLiteAsync<T>)null;
-            if (this._lockableTables.ContainsKey(type))
+            object cached;
+            lock (this._lockLockableTables)
             {
-                table = (DatabaseTableMobileSqLiteAsync<T>)this._lockableTables[type];
+                this._lockableTables.TryGetValue(type, out cached);
+            }
+
+            if (cached != null)
+            {
+                table = (DatabaseTableMobileSqLiteAsync<T>)cached;
             }
             else
             {
