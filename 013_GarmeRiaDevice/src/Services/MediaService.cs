@@ -127,10 +127,10 @@ namespace GarmeRia.Device.Services
 
 				requestResponse = MediaRequestResponse.Success;
 				data = new byte[stream.Length];
-				// The length is cast to int, so a stream of 2 GB or more cannot fit. A single
-				// ReadAsync may also return fewer bytes than requested, and that count is not
-				// checked.
-				await stream.ReadAsync(data, 0, (int) stream.Length);
+				// The length is cast to int, so a stream of 2 GB or more cannot fit. ReadAsync is
+				// repeated until the buffer is full or the stream ends.
+				int read = 0, n;
+				while (read < data.Length && (n = await stream.ReadAsync(data, read, data.Length - read)) > 0) read += n;
 			}
 			catch (NotSupportedException ex)
 			{
@@ -177,7 +177,8 @@ namespace GarmeRia.Device.Services
 					}
 
 					data = new byte[stream.Length];
-					await stream.ReadAsync(data, 0, (int) stream.Length);
+					int read = 0, n;
+					while (read < data.Length && (n = await stream.ReadAsync(data, read, data.Length - read)) > 0) read += n;
 
 					requestResponse = MediaRequestResponse.Success;
 				}
@@ -229,7 +230,8 @@ namespace GarmeRia.Device.Services
 
 				requestResponse = MediaRequestResponse.Success;
 				data = new byte[stream.Length];
-				await stream.ReadAsync(data, 0, (int) stream.Length);
+				int read = 0, n;
+				while (read < data.Length && (n = await stream.ReadAsync(data, read, data.Length - read)) > 0) read += n;
 			}
 			catch (NotSupportedException ex)
 			{
@@ -276,7 +278,8 @@ namespace GarmeRia.Device.Services
 					}
 
 					data = new byte[stream.Length];
-					await stream.ReadAsync(data, 0, (int) stream.Length);
+					int read = 0, n;
+					while (read < data.Length && (n = await stream.ReadAsync(data, read, data.Length - read)) > 0) read += n;
 
 					requestResponse = MediaRequestResponse.Success;
 				}
