@@ -39,9 +39,8 @@ namespace GarmeRia.Device.Android.Extensions
                 long lastLocationMillis = andLoc.ElapsedRealtimeNanos / 1000000;
                 // the start time is actually local based but won't matter since what is being added is a relative elapsed time
                 var locationDateUtc = startTime.Value.ToUniversalTime();
-                // The millisecond count is added as raw ticks (100 ns units), so 5,000 ms moves
-                // the time by only 0.5 ms rather than 5 seconds.
-                return new DateTime(locationDateUtc.Ticks + lastLocationMillis);
+                // The millisecond count is converted to ticks (100 ns units) before being added.
+                return new DateTime(locationDateUtc.Ticks + lastLocationMillis * TimeSpan.TicksPerMillisecond);
             }
             else
             {
