@@ -40,7 +40,7 @@ namespace GarmeRia.FileSystem.Common
         public string DecryptToString(byte[] source)
         {
             var decryptedBytes = Decrypt(source);
-            var output = Convert.ToBase64String(decryptedBytes);
+            var output = Encoding.ASCII.GetString(decryptedBytes);
             return output;
         }
 
