@@ -109,8 +109,8 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
 
             if (context != null && context.Questions != null)
             {
-                // UserPollState is read without a null check here, although later steps check it.
-                if (!string.IsNullOrEmpty(context.UserPollState.TopupText))
+                // UserPollState may be null here, as later steps also allow.
+                if (!string.IsNullOrEmpty(context.UserPollState?.TopupText))
                 {
                     topupText = context.UserPollState.TopupText;
                 }
