@@ -97,7 +97,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                         message.Text = "";
                         Logger.Log("We don't have question id so we are returning question: {0}, mobilenumber: {1}", LogSeverity.Critical, message.Text, message.SourceAddress);
                     }
-                    else if(message.PollQuestionInstanceId != currentQuestion.PollQuestionInstanceId &&
+                    else if(message.PollQuestionInstanceId != currentQuestion.PollQuestionInstanceId ||
                         context.Questions.FirstOrDefault(x => x.PollQuestionInstanceId == message.PollQuestionInstanceId) == null)
                     {
                         // Return the same question to the user but don't process old data
@@ -1058,7 +1058,6 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             context.UserPollState.CurrentUserResponse.UpdatedDate = DateTime.UtcNow;
             context.UserPollState.CurrentUserResponse.AnswerText = text;
             context.UserPollState.CurrentUserResponse.Language = context?.UserPollState?.Language;
-            IncrementEvenDistribution(context, currentQuestion);
             var matchedValues = pathResult.Values?.ToArray();
             if (matchedValues == null || !matchedValues.Any())
             {
@@ -1103,6 +1102,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                     MatchedValues = matchedValues.Select(v => new MatchedValue { Value = v }).ToList()
                 }
             };
+            IncrementEvenDistribution(context, currentQuestion);
 
             // process validation paths
             if (!RunQuestionValidationRules(context, qRuleContext, computedValue ?? text, currentQuestion, lq, out NextAction newNextAction))
@@ -1599,7 +1599,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                     if (!handlingMultimatch)
                     {
                         // only first match is sufficient
-                        var mv = matchedValues[0];
+                        var mv = matchedValues.FirstOrDefault();
                         // Index is the position of the matched value in the raw reply and is used
                         // later to order matches and pick the first one's next action; open
                         // categories, empty replies and null values get 500, so they sort after
