@@ -49,7 +49,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
 
             // A count equal to SetsPerUser still passes, so the cached or rebuilt cards are
             // returned once the quota is reached.
-            if (answeredResponses.Count > conjointAction.SetsPerUser)
+            if (conjointAction.SetsPerUser > 0 && answeredResponses.Count > conjointAction.SetsPerUser)
             {
                 return null;
             }
