@@ -24,11 +24,11 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
 
             if (maxDiffAction is null)
             {
-                // The fallback takes the first language version that has a usable conjoint action,
+                // The fallback takes the first language version that has a usable maxdiff action,
                 // and then uses that version's first maxdiff action.
                 maxDiffAction = currentQuestion.LanguageQuestions
-                .Where(l => l.ConjointActions != null
-                    && l.ConjointActions.Any(a => a.Attributes?.Any() == true || a.DefaultAnswerLoops?.Any() == true))
+                .Where(l => l.MaxdiffActions != null
+                    && l.MaxdiffActions.Any(a => a.Attributes?.Any() == true || a.DefaultAnswerLoops?.Any() == true))
                 .FirstOrDefault()?
                 .MaxdiffActions?
                 .FirstOrDefault();
@@ -51,9 +51,9 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                 .Where(ur => string.IsNullOrEmpty(loopId) || ur.LoopId == loopId)
                 .ToList();
 
-            // If there are more answered responses than the allowed number of sets, no sets are
-            // returned, and callers treat that as an empty list.
-            if (activeResponses.Count > maxDiffAction.NoOfSetsPerRespondent)
+            // If a limit is set and there are more answered responses than the allowed number of
+            // sets, no sets are returned, and callers treat that as an empty list.
+            if (maxDiffAction.NoOfSetsPerRespondent > 0 && activeResponses.Count > maxDiffAction.NoOfSetsPerRespondent)
             {
                 return null;
             }
