@@ -57,7 +57,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             if (pqi.QuestionType == "Numeric")
             {
                 var defaultResendMessageRule = pqi?.Paths?.FirstOrDefault(x => x.NextAction.ResendMessages?.Any() == true);
-                if (defaultResendMessageRule != null)
+                if (defaultResendMessageRule != null && action.ResendMessages != null)
                 {
                     var defaultResendMessage = defaultResendMessageRule.NextAction.ResendMessages[0];
                     for (int i = 0; i < action.ResendMessages.Count; i++)
@@ -123,9 +123,9 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             }
 
             // The same question is asked again while a loop is open and fewer sets are answered
-            // than NoOfSetsPerRespondent. If the action is not a MaxdiffActionModel, the
-            // comparison is false and the flow moves on.
-            if (answerLoop?.State == UserAnswerStates.Open && maxdiffAction?.NoOfSetsPerRespondent > noOfSetsAnswered)
+            // than NoOfSetsPerRespondent, or that limit is zero or less (no limit). If the action
+            // is not a MaxdiffActionModel, the comparison is false and the flow moves on.
+            if (answerLoop?.State == UserAnswerStates.Open && (maxdiffAction?.NoOfSetsPerRespondent > noOfSetsAnswered || maxdiffAction?.NoOfSetsPerRespondent <= 0))
             {
                 result = GetQuestionResult(context, pqi);
             }
@@ -161,7 +161,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             }
 
             // Same rule as Maxdiff, using SetsPerUser from ConjointActionModel.
-            if (answerLoop?.State == UserAnswerStates.Open && conjointAction?.SetsPerUser > noOfSetsAnswered)
+            if (answerLoop?.State == UserAnswerStates.Open && (conjointAction?.SetsPerUser > noOfSetsAnswered || conjointAction?.SetsPerUser <= 0))
             {
                 result = GetQuestionResult(context, pqi);
             }
@@ -189,7 +189,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             // With N messages, a resend message is sent while the count is 0..N. Once the count
             // passes N, or when there are no messages, no message is sent and only the follow-up
             // action runs.
-            if (resendMessages != null && resendCount <= resendMessages.Count)
+            if (resendMessages != null && resendMessages.Count > 0 && resendCount <= resendMessages.Count)
             {
                 // The count maps to a message key: 0 and 1 both use key 0, and 2 uses key 1. With
                 // three messages, counts 0,1,2,3 pick keys 0,0,1,2. The dictionary needs a key for
