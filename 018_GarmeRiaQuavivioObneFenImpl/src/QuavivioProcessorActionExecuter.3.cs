@@ -57,7 +57,9 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                 context.UserPollState.CurrentUserResponse.QuestionType == "OpenEndedMultiChoice" ||
                 context.UserPollState.CurrentUserResponse.QuestionType == "Numeric" || action.UseMatchedValue)
             {
-                if (context.UserPollState.CurrentUserResponse.Matches.First().MatchedValues != null &&
+                if (context.UserPollState.CurrentUserResponse.Matches != null &&
+                    context.UserPollState.CurrentUserResponse.Matches.Any() &&
+                    context.UserPollState.CurrentUserResponse.Matches.First().MatchedValues != null &&
                     context.UserPollState.CurrentUserResponse.Matches.First().MatchedValues.Any())
                 {
                     // get the value of the first match
@@ -100,9 +102,9 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                 Match bestMatch = context.UserPollState.CurrentUserResponse.Matches.First();
                 // Cascading answers may hold region ids or region names joined by ':'. The matched
                 // value is tried first, then the category, then the answer text.
-                string demographicValue = bestMatch.MatchedValues.First().Value;
+                string demographicValue = bestMatch.MatchedValues?.FirstOrDefault()?.Value;
 
-                if (!demographicValue.Contains(":"))
+                if (demographicValue == null || !demographicValue.Contains(":"))
                 {
                     demographicValue = bestMatch.Category;
                 }
