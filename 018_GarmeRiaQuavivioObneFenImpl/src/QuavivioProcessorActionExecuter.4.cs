@@ -178,7 +178,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                     // This runs on both branches, including after hook actions.
                     // result.OutBoundMessage may be null here, for example when the result is
                     // still the Stop default.
-                    if (nextQuestion.QuestionType == "Maxdiff")
+                    if (nextQuestion?.QuestionType == "Maxdiff")
                     {
                         // Only the first non-null max-diff action is used. Any others are ignored.
                         if (languageQuestion.MaxdiffActions?.Any(x => x != null) == true)
@@ -195,7 +195,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                         }
                     }
 
-                    if (nextQuestion.QuestionType == "Conjoint")
+                    if (nextQuestion?.QuestionType == "Conjoint")
                     {
                         if (languageQuestion.ConjointActions?.Any(x => x != null) == true)
                         {
