@@ -324,7 +324,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
 
             // Questions with Order 1 or lower are left out. Responses are matched by question id
             // or poll instance id.
-            var fields = context.Questions.Where(q => q.Order > 1 && q.QuestionGroup.Id == questionGroup.Id)
+            var fields = context.Questions.Where(q => q.Order > 1 && q.QuestionGroup?.Id == questionGroup.Id)
                 .SelectMany(q =>
                 {
                     return responses.Where(r => r.QuestionId == q.Id || r.QuestionId == q.PollQuestionInstanceId).SelectMany(r =>
