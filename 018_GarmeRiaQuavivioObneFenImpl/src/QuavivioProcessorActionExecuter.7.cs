@@ -79,10 +79,13 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
             }
             // Capped at 100, since the completed and remaining estimates can overlap.
             var pctg = Math.Min((estimatedCompletedResponses / totalEstimatedResponses) * 100, 100);
-            message.Message.MetaData = message.Message.MetaData ?? new Dictionary<string, string>();
-            message.Message.MetaData["LOI"] = totalEstimatedResponses.ToString();
-            message.Message.MetaData["ResponseCount"] = estimatedCompletedResponses.ToString();
-            message.Message.MetaData["PollState"] = context?.UserPollState?.State;
+            if (message != null)
+            {
+                message.Message.MetaData = message.Message.MetaData ?? new Dictionary<string, string>();
+                message.Message.MetaData["LOI"] = totalEstimatedResponses.ToString();
+                message.Message.MetaData["ResponseCount"] = estimatedCompletedResponses.ToString();
+                message.Message.MetaData["PollState"] = context?.UserPollState?.State;
+            }
             return pctg;
         }
 
@@ -166,8 +169,8 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                             ? itemsCount * Math.Log(itemsCount)
                             : UtilityExtensions.GetCombinationCount(itemsCount, itemsPerSet);
                         double numberOfsets = action.NoOfSetsPerRespondent > 0
-                            ? totalNumberOfSets
-                            : Math.Min(totalNumberOfSets, action.NoOfSetsPerRespondent);
+                            ? Math.Min(totalNumberOfSets, action.NoOfSetsPerRespondent)
+                            : totalNumberOfSets;
                         multiplier *= Math.Max(1, (int)Math.Ceiling(numberOfsets));
                     }
                 }
@@ -183,8 +186,8 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                 {
                     // Approximation: attributes plus versions, for example 6 + 3 = 9 sets.
                     var numSets = conjointAction.Attributes.Count + conjointAction.VersionsPerUser;
-                    double approxSets = conjointAction.SetsPerUser > 0 ? numSets
-                        : Math.Min(numSets, conjointAction.SetsPerUser);
+                    double approxSets = conjointAction.SetsPerUser > 0 ? Math.Min(numSets, conjointAction.SetsPerUser)
+                        : numSets;
                     multiplier *= Math.Max(1, (int)approxSets);
                 }
             }
