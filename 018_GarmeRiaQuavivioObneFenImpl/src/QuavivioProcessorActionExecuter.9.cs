@@ -63,7 +63,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
 						//Enhancement: even distribution of random questions
 						if (currentQuestion.QuestionGroup.IsEvenDistribution == true)
 						{
-							if (context.EvenDistributionData != null && !context.EvenDistributionData.Any())
+							if (context.EvenDistributionData == null || !context.EvenDistributionData.Any())
 							{
 								// The distribution data is loaded once per context and kept only
 								// when it holds entries. An empty result leaves the cached value
@@ -105,14 +105,14 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
 				}
 
 				//Get the groups in which no question was answered yet. If the current group is anchored, only groups with a greater order qualify.
-				var allGroups = answeredQuestions.Select(x => x.QuestionGroup).DistinctBy(x => x.Id).ToList();
+				var allGroups = answeredQuestions.Select(x => x.QuestionGroup).Where(g => g != null).DistinctBy(x => x.Id).ToList();
 				var answeredGpIds = allGroups.Select(gp2 => gp2.Id);
 				// From an anchored group, only groups with a higher order may follow. From any
 				// group, an anchored group qualifies only if its order is higher than the current
 				// group's.
 				var mustBeGreaterOrder = currentQuestion.QuestionGroup.IsAnchored.GetValueOrDefault();
 				var notAnsweredGroup = questions
-					.Select(x => x.QuestionGroup).DistinctBy(x => x.Id)
+					.Select(x => x.QuestionGroup).Where(g => g != null).DistinctBy(x => x.Id)
 					.Where(gp1 => !answeredGpIds.Contains(gp1.Id))
 					.Where(gp1 => !mustBeGreaterOrder || (gp1.Order > currentQuestion.QuestionGroup.Order))
 					.Where(gp1 => !gp1.IsAnchored.GetValueOrDefault() || (gp1.Order > currentQuestion.QuestionGroup.Order))
@@ -124,7 +124,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
 					// then takes the first.
 					var group = notAnsweredGroup.AnchoredShuffleBetween(x => x.IsAnchored == true).FirstOrDefault();
 
-					notAnsweredGroupQuestions = notAnsweredQuestions.Where(x => x.QuestionGroup.Id == group.Id);
+					notAnsweredGroupQuestions = notAnsweredQuestions.Where(x => x.QuestionGroup?.Id == group.Id);
 
 					IEnumerable<QuestionModel> questionsInDeleted =
 								context.UserPollState.DeletedResponses.OrderBy(r => r.ResponseOrder)
