@@ -105,8 +105,8 @@ namespace QuaviVio.Tests
 
             var html = await new DomWriter(page, output).GetString();
 
-            Assert.Equal("<!doctype html>\n<html lang=\"en\"><header>\n<link href=\"css/survey.css\" type=\"text/css\" rel=\"stylesheet\" />"
-                + "\n<script src=\"js/survey-helpers.js\" >\n</script></header>\n<body>\n\n<div id=\"survey\"></div>\n\n<div class=\"question\"></div>"
+            Assert.Equal("<!doctype html>\n<html lang=\"en\"><head>\n<link href=\"css/survey.css\" type=\"text/css\" rel=\"stylesheet\" />"
+                + "\n<script src=\"js/survey-helpers.js\" >\n</script></head>\n<body>\n\n<div id=\"survey\"></div>\n\n<div class=\"question\"></div>"
                 + "\n<script>\nvar question = {\"Item\":\"Q1\",\"MetaData\":{\"Columns\":2}}\n\n</script></body>\n</html>\n", html);
             Assert.Equal(html, File.ReadAllText(output));
         }

@@ -32,16 +32,16 @@ namespace GarmeRia.Mobile.Web.Dom
                 sb.Append(" lang=\"").Append(Language).Append("\"");
             }
             sb.Append(">");
-            // The header nodes are wrapped in a "header" element, not "head".
+            // The header nodes are wrapped in a "head" element.
             if (Header.Count > 0)
             {
-                sb.Append("<header>");
+                sb.Append("<head>");
                 foreach(var h in Header)
                 {
                     // Top-level nodes start at indent 0, and each one adds its own line break.
                     await sb.AppendNode(h, 0);
                 }
-                sb.Append("</header>\n");
+                sb.Append("</head>\n");
             }
             if (Body.Count > 0)
             {
