@@ -16,9 +16,8 @@ namespace GarmeRia.Network.Services
         /// <param name="pathToAdd"></param>
         public static void AppendToPath(this UriBuilder builder, string pathToAdd)
         {
-            // The builder's path is already replaced inside GetFullPath, so this assignment stores
-            // the same combined path a second time.
-            builder.Path = GetFullPath(builder, pathToAdd);
+            // Combines the builder's existing path with the segment to add.
+            builder.Path = Path.Combine(builder.Path, pathToAdd);
         }
 
         /// <summary>
