@@ -80,7 +80,7 @@ namespace QuaviVio.Tests
                 new[] { Tuple.Create<string, object>("mobileNumber", "+254 700") });
             request.AddParameter("id", 1);
             request.AddParameter("id", 2);
-            Assert.Equal("http://127.0.0.1:5000/api/quota/findopen?v=1.2&mobileNumber=%2b254+700&id=1%26id%3d2",
+            Assert.Equal("http://127.0.0.1:5000/api/quota/findopen?v=1.2&mobileNumber=%2b254+700&id=1&id=2",
                 request.GetUri("http://127.0.0.1:5000/"));
         }
 

@@ -73,11 +73,13 @@ namespace GarmeRia.Network.Common.Models
         /// <param name="parameters"></param>
         public void AddParameter(string key, object value)
         {
-            // A repeated key with a non-empty existing value is folded into one string, so "a"
-            // then "b" for key k becomes "a&k=b" and sends several values for one key.
+            // A repeated key with a non-empty existing value is collected into a list, so "a"
+            // then "b" for key k sends several values for one key.
             if (_params.ContainsKey(key) && !String.IsNullOrEmpty(_params[key]?.ToString()) )
             {
-                this._params[key] = _params[key]?.ToString()+string.Format("&{0}={1}",key, value);
+                var list = _params[key] as List<object> ?? new List<object> { _params[key] };
+                list.Add(value);
+                this._params[key] = list;
             }
             else
             {
@@ -126,9 +128,9 @@ namespace GarmeRia.Network.Common.Models
             var queryString = Path.Contains("?") ? Path.Split('?').LastOrDefault().Trim() : string.Empty;
             foreach (var key in parameters.Keys)
             {
-                // Each value is URL-encoded separately. A merged repeated value is encoded as a
-                // whole, so its "&" and "=" are escaped too.
-                string encodedValue = HttpUtility.UrlEncode(parameters[key].ToString());
+                // Each value is URL-encoded separately, including each value of a repeated key.
+                var values = parameters[key] as List<object> ?? new List<object> { parameters[key] };
+                string encodedValue = string.Join("&" + key + "=", values.Select(v => HttpUtility.UrlEncode(v?.ToString())));
 
                 if (string.IsNullOrEmpty(queryString))
                 {
