@@ -29,14 +29,16 @@ namespace GarmeRia.Network.Common.Network
 
             if (response.IsSuccess())
             {
-                // Automatically spot the target, so no need to define it here.
-                ipData = JsonSerializer.Deserialize<ResponseIpData>(response.Data);
-
-                // Checked after deserializing, so an empty body is flagged on the object that
-                // deserializing produced.
+                // Checked before deserializing, so an empty body is flagged on a fresh object.
                 if (string.IsNullOrEmpty(response.Data))
                 {
+                    ipData = new ResponseIpData();
                     ipData.NetworkEx = new System.ArgumentNullException("Data should not have come back null, but it did.");
+                }
+                else
+                {
+                    // Automatically spot the target, so no need to define it here.
+                    ipData = JsonSerializer.Deserialize<ResponseIpData>(response.Data) ?? new ResponseIpData();
                 }
             }
             else
