@@ -179,7 +179,7 @@ namespace GarmeRia.Network.Common.Services
             {
                 _myStatus = ProgressChangedStatus.Update;
             }
-            else if (status == ProgressChangedStatus.Finish && _myStatus == ProgressChangedStatus.None && At == CallCount)
+            else if (status == ProgressChangedStatus.Finish && At == CallCount)
             {
                 _myStatus = ProgressChangedStatus.Finish;
             }
