@@ -10,7 +10,7 @@ namespace GarmeRia.Network.gRPC.Extensions
         /// <summary>
         /// Callers get exactly these values, so changing one changes how that status is handled.
         /// For example, Unavailable and ResourceExhausted both give 404 and InvalidArgument gives
-        /// 300. Cancelled, Unknown, Internal, DataLoss and several others collapse to 400.
+        /// 400. Cancelled, Unknown, Internal, DataLoss and several others collapse to 400.
         /// </summary>
         public static int ToHttpCode(this StatusCode statusCode)
         {
@@ -29,7 +29,7 @@ namespace GarmeRia.Network.gRPC.Extensions
                     httpStatusCode = 400;
                     break;
                 case StatusCode.InvalidArgument:
-                    httpStatusCode = 300;
+                    httpStatusCode = 400;
                     break;
                 case StatusCode.DeadlineExceeded:
                     httpStatusCode = 504;
