@@ -43,8 +43,8 @@ namespace GarmeRia.Network.NetStandard
                             bool matchesKnownGoodName = cert?.SubjectName?.Name?.Equals("CN=*.service-host.example") ?? false;
                             if (matchesKnownGoodName && errors == SslPolicyErrors.RemoteCertificateChainErrors)
                             {
-                                Log.Error("HttpServiceNetHttp: Ignoring RemoteCertificateChainErrors to bypass security error for just 'CN=*.service-host.example'");
-                                return true;
+                                Log.Error("HttpServiceNetHttp: Rejecting certificate with RemoteCertificateChainErrors for 'CN=*.service-host.example'");
+                                return false;
                             }
 
                             return errors == SslPolicyErrors.None;
@@ -67,25 +67,26 @@ namespace GarmeRia.Network.NetStandard
                 var currentUserAgent = HttpClient.DefaultRequestHeaders.UserAgent.ToString();
                 var defaultAgent = string.IsNullOrEmpty(currentUserAgent) ? assemblyName : currentUserAgent;
 
-                HttpClient.DefaultRequestHeaders.Clear();
-				HttpClient.DefaultRequestHeaders.UserAgent.ParseAdd(defaultAgent);
+                var request = new HttpRequestMessage();
+				request.Headers.UserAgent.ParseAdd(defaultAgent);
 				
 				if (headers != null)
 				{	foreach (var key in headers.Keys)
-					{	HttpClient.DefaultRequestHeaders.Add(key, headers[key]);
+					{	request.Headers.Add(key, headers[key]);
 					}
 				}
 				
 				if (headers == null || !headers.ContainsKey(HttpRequestHeader.ContentType.ToString()))
-				{	HttpClient.DefaultRequestHeaders.Add(HttpRequestHeader.ContentType.ToString(), "text/http");
+				{	request.Headers.Add(HttpRequestHeader.ContentType.ToString(), "text/http");
 				}
 				if (headers == null || !headers.ContainsKey("Accept"))
-				{	HttpClient.DefaultRequestHeaders.Add(HttpRequestHeader.Accept.ToString(), "*/*");
+				{	request.Headers.Add(HttpRequestHeader.Accept.ToString(), "*/*");
 				}
 
 				uri = GetUri(path, parameters);
 
-				var response = await HttpClient.GetAsync(uri);
+				request.RequestUri = new Uri(uri, UriKind.RelativeOrAbsolute);
+				var response = await HttpClient.SendAsync(request);
 				return await ProcessResultsAsync(response, uri, progressChanged);
 			} 
 			catch (Exception ex)
@@ -100,12 +101,12 @@ namespace GarmeRia.Network.NetStandard
             string uri = null;
             try
             {
-                HttpClient.DefaultRequestHeaders.Clear();
+                var request = new HttpRequestMessage();
                 if (headers != null)
                 {
                     foreach (var key in headers.Keys)
                     {
-                        HttpClient.DefaultRequestHeaders.Add(key, headers[key]);
+                        request.Headers.Add(key, headers[key]);
                     }
                 }
 
@@ -115,7 +116,10 @@ namespace GarmeRia.Network.NetStandard
                 using (var serverContent = new StringContent(payload, Consts.ENCODING, "application/json"))
                 using (var clientContent = await UploadHttpContent.CreateAsync(serverContent, progressChanged))
                 {
-                    var response = await HttpClient.PostAsync(uri, clientContent);
+                    request.Method = HttpMethod.Post;
+                    request.RequestUri = new Uri(uri, UriKind.RelativeOrAbsolute);
+                    request.Content = clientContent;
+                    var response = await HttpClient.SendAsync(request);
                     return await ProcessResultsAsync(response, uri);
                 }
             }
@@ -131,12 +135,12 @@ namespace GarmeRia.Network.NetStandard
 			string uri = null;
 			try
 			{
-				HttpClient.DefaultRequestHeaders.Clear();
+				var request = new HttpRequestMessage();
 				if (headers != null)
 				{
 					foreach (var key in headers.Keys)
 					{
-						HttpClient.DefaultRequestHeaders.Add(key, headers[key]);
+						request.Headers.Add(key, headers[key]);
 					}
 				}
 				
@@ -149,7 +153,10 @@ namespace GarmeRia.Network.NetStandard
 					serverContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(contentType);
 					using (var clientContent = await UploadHttpContent.CreateAsync(serverContent, progressChanged))
 					{
-						var response = await HttpClient.PostAsync(uri, clientContent);
+						request.Method = HttpMethod.Post;
+						request.RequestUri = new Uri(uri, UriKind.RelativeOrAbsolute);
+						request.Content = clientContent;
+						var response = await HttpClient.SendAsync(request);
 						return await ProcessResultsAsync(response, uri);
 					}
 				}
