@@ -29,7 +29,7 @@ namespace GarmeRia.Network.NetStandard
                     var fileName = data.FileName;
 
                     var file = CreateStreamContent(stream, contentType, fileName);
-                    formData.Add(file);
+                    formData.Add(file, "file", fileName);
                 }
             }
 
