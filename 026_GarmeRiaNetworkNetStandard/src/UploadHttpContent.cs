@@ -58,9 +58,8 @@ namespace GarmeRia.Network.NetStandard
                 var size = _stream.Length;
                 long uploaded = 0;
                 ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Start, size, 0, 0);
-                // The stream is disposed after the first send, so a later resend fails even though
-                // PrepareContent can rewind it.
-                using (_stream)
+                // The stream stays open until this content is disposed, so PrepareContent can
+                // rewind it for a resend.
                 {
                     while (true)
                     {
@@ -88,6 +87,15 @@ namespace GarmeRia.Network.NetStandard
             // instead of chunking; this needs a stream that supports Length.
             length = _stream.Length;
             return true;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _stream.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         private void PrepareContent()
