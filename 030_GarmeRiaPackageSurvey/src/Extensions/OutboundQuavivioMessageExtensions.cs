@@ -77,9 +77,14 @@ namespace GarmeRia.Package.Survey.Extensions
                 // Only the first answer's sets are used.
                 var sets = mobileQuestion.Answers.First().AnswerSets;
 
+                if (sets.Count == 0)
+                {
+                    return false;
+                }
+
                 dict.Add(setsKey, sets);
                 // Columns are capped at 4, e.g. 3 sets give colNum 4 (of a 12-unit row) and
-                // percent 33. Zero sets divide by zero.
+                // percent 33. Zero sets add nothing and return false.
                 var columns = Math.Min(4, sets.Count);
                 var colNum = (int)Math.Floor(12.0 / columns);
                 var percent = 100 / columns;
