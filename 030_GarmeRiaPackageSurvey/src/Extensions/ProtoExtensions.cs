@@ -100,7 +100,13 @@ namespace GarmeRia.Package.Survey.Extensions
                 return Google.Protobuf.WellKnownTypes.Value.Parser.ParseJson(genStr);
             }
 
-            // Other reference types, including arrays, recurse as nested Structs of their public
+            else if (type.IsArray)
+            {
+                var arrStr = JsonSerializer.SerializeObject(value);
+                return Google.Protobuf.WellKnownTypes.Value.Parser.ParseJson(arrStr);
+            }
+
+            // Other reference types recurse as nested Structs of their public
             // properties. A self-referencing object would not end.
             return Google.Protobuf.WellKnownTypes.Value.ForStruct(ConvertToStruct(value));
 
