@@ -10,9 +10,9 @@ namespace GarmeRia.Package.Survey.Network
         public override bool ParseResponse(int httpCode, string body) {
             HttpCode = httpCode;
             // The body is parsed into a temporary instance and only the flag is copied over. A
-            // null result (for example an empty body) throws here.
+            // null result (for example an empty body) leaves the flag false.
             var result = JsonSerializer.Deserialize<ResponseQuotaCheck>(body);
-            IsQuotaReached = result.IsQuotaReached;
+            IsQuotaReached = result != null && result.IsQuotaReached;
             return true;
         }
     }
