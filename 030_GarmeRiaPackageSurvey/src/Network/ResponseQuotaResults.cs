@@ -19,6 +19,10 @@ namespace GarmeRia.Package.Survey.Network
             // The body is parsed into a temporary object and its fields are copied into this one,
             // because the parse fills the existing response.
             var o = JsonSerializer.Deserialize<ResponseQuotaResults>(body);
+            if (o == null)
+            {
+                return true;
+            }
             Results = o.Results;
             PollId = o.PollId;
             ExpireMinutesFromNow = o.ExpireMinutesFromNow;
