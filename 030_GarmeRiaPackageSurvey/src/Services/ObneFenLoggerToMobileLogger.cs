@@ -129,7 +129,7 @@ namespace GarmeRia.Package.Survey.Services
 
         /// <summary>
         /// Each property is appended as "{key: value} " on the line after the message, then sent
-        /// through the plain Trace overload; a null value throws on ToString.
+        /// through the plain Trace overload; a null value is appended as empty text.
         /// </summary>
         public void Log(string message, IDictionary<string, object> extendedProperties)
         {
@@ -137,7 +137,7 @@ namespace GarmeRia.Package.Survey.Services
             builder.Append(message).Append("\n");
             foreach (string key in extendedProperties.Keys)
             {
-                builder.Append("{").Append(key).Append(": ").Append(extendedProperties[key].ToString()).Append("} ");
+                builder.Append("{").Append(key).Append(": ").Append(extendedProperties[key]?.ToString()).Append("} ");
             }
             Log(builder.ToString());
         }
