@@ -842,6 +842,7 @@ namespace GarmeRia.Package.Survey.Services
                 var surveyMediaPath = _folderPaths.GetMediaPathForSpecificPoll(pollId);
                 ThreadHelper.RunOffUiThread(async () =>
                 {
+                    await _surveyDatabase.PollMediaInfoRemoveRecordsForPoll(pollId);
                     await _fileSystem.DirectoryDeleteAsync(surveyMediaPath);
                 });
 
