@@ -384,8 +384,8 @@ namespace GarmeRia.Package.Survey.Services
                         var ing = context.UserPollState.ClientData[EVENT_LOG_KEY];
                         // Stored client data can come back as a JObject instead of the dictionary
                         // that was put in, so that case is rebuilt into a fresh Dictionary keyed
-                        // by parsed timestamps. The rebuilt copy is not written back to
-                        // ClientData, so events added to it are not stored with the state.
+                        // by parsed timestamps. The rebuilt copy is written back to
+                        // ClientData, so events added to it are stored with the state.
                         var jobject = ing as JObject;
                         if (jobject != null)
                         {
@@ -403,6 +403,7 @@ namespace GarmeRia.Package.Survey.Services
                             }
 
                             eventLog = newEventLog;
+                            context.UserPollState.ClientData[EVENT_LOG_KEY] = newEventLog;
 
                         }
                         else
