@@ -126,8 +126,7 @@ namespace GarmeRia.Package.Survey.Storage
         /// <summary>
         /// Applies versions 2 through 5 in order, each step raising the local version. Returns
         /// false on any failure after restoring the pre-update backup. The stored version is
-        /// written in the finally block, so a partial run can record a version above the start even
-        /// after a restore.
+        /// written in the finally block only when every step succeeded.
         /// </summary>
         public async Task<bool> DoUpdateAsync()
         {
@@ -251,6 +250,14 @@ namespace GarmeRia.Package.Survey.Storage
                     {
                         success = false;
                         Log.Error(nameof(Exception), e);
+                        try
+                        {
+                            _surveyDb.Execute("ROLLBACK");
+                        }
+                        catch (Exception rollbackError)
+                        {
+                            Log.Error(nameof(Exception), rollbackError);
+                        }
                         throw e;
                     }
                 }
@@ -303,9 +310,9 @@ namespace GarmeRia.Package.Survey.Storage
             }
             finally
             {
-                // Written even after a failed step and restore, recording the last version reached
-                // before the failure.
-                if (version != startVersion)
+                // Written only when every step succeeded, since a failure restores the pre-update
+                // schema.
+                if (success && version != startVersion)
                 {
                     keyValTable.SetInt(KEY_VERSION, version);
                 }
@@ -344,6 +351,10 @@ namespace GarmeRia.Package.Survey.Storage
         /// </summary>
         public async Task ClearAllData()
         {
+            if (_surveyDb == null)
+            {
+                await _loadTask;
+            }
             try
             {
                 IRelationalDatabaseTable<PollRecord> pollRecordTable = await _surveyDb.GetTableAsync<PollRecord>();
@@ -691,6 +702,10 @@ namespace GarmeRia.Package.Survey.Storage
         /// </summary>
         internal async Task<IList<string>> GetUnsyncedUserPollStateIdsAsync()
         {
+            if (_surveyDb == null)
+            {
+                await _loadTask;
+            }
             string query = "select DISTINCT " + TransferRecord.COLUMN_USER_POLL_STATE_ID +
                             " from " + TransferRecord.TABLE;
 
