@@ -63,6 +63,7 @@ namespace GarmeRia.Package.Translator
                 // Clears the cached direction before switching, because the new language may flow
                 // the other way.
                 _flowDirection = null;
+                _translationJson = null;
                 return TranslateObject.SetLanguageAsync(lang);
             }
 
@@ -180,7 +181,7 @@ namespace GarmeRia.Package.Translator
                 {
                     IDictionary<string, string> translations = JsonSerializer.Deserialize<IDictionary<string, string>>(_translationJson);
 
-                    foreach (var d in translations.Keys)
+                    foreach (var d in translations.Keys.ToList())
                     {
                         translations[d] = "---";
                     }
