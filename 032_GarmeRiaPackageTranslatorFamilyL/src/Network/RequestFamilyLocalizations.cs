@@ -2,6 +2,7 @@ using GarmeRia.Network.Common.Models;
 using GarmeRia.Network.Common.Services;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace GarmeRia.Package.TranslatorFamilyLocalizations.Network
 {
@@ -23,7 +24,7 @@ namespace GarmeRia.Package.TranslatorFamilyLocalizations.Network
             _app = app ?? throw new ArgumentNullException("app");
             if (since.HasValue)
             {
-                AddParameter("since", since.Value.ToString("yyyy-MM-dd H:mm:ss"));
+                AddParameter("since", since.Value.ToString("yyyy-MM-dd H:mm:ss", CultureInfo.InvariantCulture));
             }
             // Sends the cache flag under the parameter name "chache"; that name is what goes to
             // the server.
