@@ -374,7 +374,9 @@ namespace GarmeRia.Package.TranslatorFileSystem
                             fileData = await _fileSystem.ReadEmbededResourceAsync(source.Path);
                             break;
                         case PathType.Bundeled:
-                            fileData = await _fileSystem.ReadBundledResourceAsync(source.FileName);
+                            fileData = await _fileSystem.ReadBundledResourceAsync(string.IsNullOrEmpty(source.Path)
+                                ? source.FileName
+                                : System.IO.Path.Combine(source.Path, source.FileName));
                             break;
                     }
 
