@@ -319,6 +319,7 @@ namespace GarmeRia.UI.Common.Components
                 Margin = new Thickness(2, 2),
                 FontFamily = _fontFamily,
                 FontSize = _fontSize,
+                Text = _text,
                 TextColor = _textColor,
                 Placeholder = _placeholderText,
                 PlaceholderColor = _placeholderColor,
