@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xamarin.Forms;
 
 namespace GarmeRia.UI.Common.Components
@@ -115,9 +116,9 @@ namespace GarmeRia.UI.Common.Components
                     // check if size was a double
                     try
                     {
-                        // Parsed with the current culture, while the default value comes from a
-                        // ToString that also uses the current culture.
-                        size = double.Parse(sizeString);
+                        // Parsed with the invariant culture, and the default value comes from a
+                        // ToString that also uses the invariant culture.
+                        size = double.Parse(sizeString, CultureInfo.InvariantCulture);
                     }
                     catch (FormatException) { }
                     catch (ArgumentException) { }
@@ -196,7 +197,7 @@ namespace GarmeRia.UI.Common.Components
         /// The default is the medium named size turned into text, so it is parsed back through the
         /// numeric branch.
         /// </summary>
-        public static readonly BindableProperty FontSizeProperty = BindableProperty.Create("FontSize", typeof(String), typeof(InlineErrorText), DefaultFontSize.ToString(), BindingMode.OneWay, null, OnFontSizeChanged);
+        public static readonly BindableProperty FontSizeProperty = BindableProperty.Create("FontSize", typeof(String), typeof(InlineErrorText), DefaultFontSize.ToString(CultureInfo.InvariantCulture), BindingMode.OneWay, null, OnFontSizeChanged);
         public static readonly BindableProperty HeightMinProperty = BindableProperty.Create("HeightMin", typeof(double), typeof(InlineErrorText), DefaultHeight, BindingMode.OneWay, null, OnMinHeightChanged);
         public static readonly BindableProperty TextProperty = BindableProperty.Create("Text", typeof(String), typeof(InlineErrorText), DefaultText, BindingMode.OneWay, null, OnTextChanged);
         public static readonly BindableProperty TextAlignmentProperty = BindableProperty.Create("TextAlignment", typeof(String), typeof(InlineErrorText), DefaultTextAlignment, BindingMode.OneWay, null, TextAlignmentChanged);
