@@ -139,7 +139,7 @@ namespace GarmeRia.UI.Common.Components
 		{
 			var labelSafeHtml = (LabelHtmlSimple)bindable;
             string fullText = string.Empty;
-            foreach (var span in labelSafeHtml.FormattedHtml.Spans)
+            foreach (var span in labelSafeHtml.FormattedHtml?.Spans ?? new List<Span>())
             {
                 fullText += span.Text;
             }
