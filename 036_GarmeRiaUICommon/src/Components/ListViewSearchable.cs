@@ -73,7 +73,7 @@ namespace GarmeRia.UI.Common.Components
         public void FilterBy(string filter)
         {
             FilterString = filter;
-            if (IncludeInSearchFunc != null)
+            if (IncludeInSearchFunc != null && AllItems != null)
             {
                 // Counts the visible items before the current one, which is the insert position
                 // that keeps source order. For example, with A hidden and C visible, a B that
