@@ -43,7 +43,7 @@ namespace GarmeRia.UI.Common.Components
         /// </summary>
         private static void DoneButtonTextPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            (bindable as PickerTranslatable).DoneButtonText = newValue.ToString();
+            (bindable as PickerTranslatable).DoneButtonText = newValue?.ToString();
         }
 
         public string CancelButtonText
@@ -54,7 +54,7 @@ namespace GarmeRia.UI.Common.Components
         
         private static void CancelButtonTextPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            (bindable as PickerTranslatable).CancelButtonText = newValue.ToString();
+            (bindable as PickerTranslatable).CancelButtonText = newValue?.ToString();
         }
     }
 }
