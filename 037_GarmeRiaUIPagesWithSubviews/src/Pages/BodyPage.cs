@@ -195,9 +195,10 @@ namespace GarmeRia.UI.PagesWithSubviews.Pages
 				}
 				else
 				{
-					// A null or non-View value hides the layer but keeps the old content attached,
-					// so the next assignment of that same view is not treated as a change.
+					// A null or non-View value hides the layer and detaches the old content,
+					// so a later assignment of that same view shows it again.
 					page._alertLayer.IsVisible = false;
+					page._alertLayer.Content = null;
 				}
 			}
 		}
@@ -214,9 +215,10 @@ namespace GarmeRia.UI.PagesWithSubviews.Pages
 				}
 				else
 				{
-					// As with the alert layer, hiding the layer leaves its previous content in
-					// place.
+					// As with the alert layer, hiding the layer also detaches its previous
+					// content.
 					page._systemLayer.IsVisible = false;
+					page._systemLayer.Content = null;
 				}
 			}
 		}
