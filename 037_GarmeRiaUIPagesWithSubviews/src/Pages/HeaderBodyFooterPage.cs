@@ -263,13 +263,13 @@ namespace GarmeRia.UI.PagesWithSubviews.Pages
         }
 
         /// <summary>
-        /// A null alert hides the layer but leaves the old content attached, so a later identical
-        /// view is not reassigned.
+        /// A null alert hides the layer but leaves the old content attached; a later identical
+        /// view shows the layer again.
         /// </summary>
         static void OnMessageChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var page = (HeaderBodyFooterPage)bindable;
-            if (page._alertLayer.Content == null || page._alertLayer.Content != newValue)
+            if (page._alertLayer.Content == null || page._alertLayer.Content != newValue || !page._alertLayer.IsVisible)
             {
                 // Null or a non-View value falls to default and hides the layer.
                 switch (newValue as View)
@@ -297,7 +297,7 @@ namespace GarmeRia.UI.PagesWithSubviews.Pages
         static void OnSystemMessageChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var page = (HeaderBodyFooterPage)bindable;
-            if (page._systemLayer.Content == null || page._systemLayer.Content != newValue)
+            if (page._systemLayer.Content == null || page._systemLayer.Content != newValue || !page._systemLayer.IsVisible)
             {
                 switch (newValue as View)
                 {
