@@ -337,11 +337,11 @@ namespace QuaviVio.Core
                     IDictionary<string, string> options = msg.Info ?? new Dictionary<string, string>();
                     string normalizedNav = NormalizeNavRoute(navRoute, ref options);
 
-                    bool navHandledByController = await deepLinkController.PerformDeepLinkAsync(normalizedNav, options);
-                    Log.Info($"{nameof(QuaviVioApp)}.{nameof(DeepLinkHandler)}() - deepLinkController.PerformDeepLink() returned {navHandledByController}");
+                    bool navAllowedByController = await deepLinkController.PerformDeepLinkAsync(normalizedNav, options);
+                    Log.Info($"{nameof(QuaviVioApp)}.{nameof(DeepLinkHandler)}() - deepLinkController.PerformDeepLink() returned {navAllowedByController}");
                     // Page navigation happens only after the controller reports the link as
-                    // handled. An unknown route at that point shows an error alert.
-                    if (navHandledByController)
+                    // allowed. An unknown route at that point shows an error alert.
+                    if (navAllowedByController)
                     {
                         // The message box shown on failure is sent through the same messaging
                         // service, so it is handled by SystemInterruptHandler.
