@@ -7,7 +7,7 @@ using static QuaviVio.Tests.AppDriver;
 
 namespace QuaviVio.Tests
 {
-    /// <summary>Community polls (J16–J21) from the start, logged in as the seeded user 254712000001.</summary>
+    /// <summary>Community polls from the start, logged in as the seeded user 254712000001.</summary>
     [Collection("App")]
     public class CommunityJobTests
     {

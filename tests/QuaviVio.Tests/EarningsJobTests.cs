@@ -9,7 +9,7 @@ using static QuaviVio.Tests.AppDriver;
 
 namespace QuaviVio.Tests
 {
-    /// <summary>J12–J15: earnings, cash-out, PayPal link and rating, as the seeded user with 64.5 KES.</summary>
+    /// <summary>Earnings, cash-out, PayPal link and rating, as the seeded user with 64.5 KES.</summary>
     [Collection("App")]
     public class EarningsJobTests
     {

@@ -8,7 +8,7 @@ using static QuaviVio.Tests.AppDriver;
 
 namespace QuaviVio.Tests
 {
-    /// <summary>Settings jobs J24–J32 and J34, run through the app against the backend stand-in.</summary>
+    /// <summary>Settings jobs, run through the app against the backend stand-in.</summary>
     [Collection("App")]
     public class SettingsJobTests
     {
@@ -49,7 +49,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J24ProfileShowsNumberMissingEmailLanguageAndTheNumberLock()
+        public async Task ProfileShowsNumberMissingEmailLanguageAndTheNumberLock()
         {
             await using var server = await StartServerAsync();
             Seeded(server).Demographics.Remove("Email");
@@ -62,7 +62,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J25ChangeMobileNumberWithTheSmsCodeThenLogInWithIt()
+        public async Task ChangeMobileNumberWithTheSmsCodeThenLogInWithIt()
         {
             await using var server = await StartServerAsync();
             var user = Seeded(server);
@@ -86,7 +86,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J25TheFirstCountryOfTheListCanUpdateTheNumberToo()
+        public async Task TheFirstCountryOfTheListCanUpdateTheNumberToo()
         {
             await using var server = await StartServerAsync();
             await RunAsync(server, NewDataDirectory(), Profile.Concat(new[] {
@@ -98,7 +98,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J26AddEmailOnlyValidThenLockedFor72Hours()
+        public async Task AddEmailOnlyValidThenLockedFor72Hours()
         {
             await using var server = await StartServerAsync();
             await RunAsync(server, NewDataDirectory(), Profile.Concat(new[] {
@@ -115,7 +115,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J27ChangeLanguageTranslatesAtOnceAndSavesThePreference()
+        public async Task ChangeLanguageTranslatesAtOnceAndSavesThePreference()
         {
             await using var server = await StartServerAsync();
             await RunAsync(server, NewDataDirectory(), Profile.Concat(new[] {
@@ -129,7 +129,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J28AboutShowsVersionAndLaunchesTheBlog()
+        public async Task AboutShowsVersionAndLaunchesTheBlog()
         {
             await using var server = await StartServerAsync();
             var (_, console) = await RunCapturingAsync(server, Settings.Concat(new[] {
@@ -140,7 +140,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J29FaqExpandsAnAnswerAndItsLastItemLeadsToContact()
+        public async Task FaqExpandsAnAnswerAndItsLastItemLeadsToContact()
         {
             await using var server = await StartServerAsync();
             await RunAsync(server, NewDataDirectory(), Settings.Concat(new[] {
@@ -166,7 +166,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J30ContactLoggedInAsksForAValidEmailAndSendsTheMessage()
+        public async Task ContactLoggedInAsksForAValidEmailAndSendsTheMessage()
         {
             await using var server = await StartServerAsync();
             Seeded(server).Demographics.Remove("Email");
@@ -187,7 +187,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J31ContactLoggedOutSendsWithTheGivenEmail()
+        public async Task ContactLoggedOutSendsWithTheGivenEmail()
         {
             await using var server = await StartServerAsync();
             await RunAsync(server, NewDataDirectory(), new[] {
@@ -202,7 +202,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J32PrivacyPolicyAndTermsLaunchTheirUrls()
+        public async Task PrivacyPolicyAndTermsLaunchTheirUrls()
         {
             await using var server = await StartServerAsync();
             string terms = null;
@@ -215,7 +215,7 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
-        public async Task J34LogOutClearsTheUserAndLoggingInAgainWorks()
+        public async Task LogOutClearsTheUserAndLoggingInAgainWorks()
         {
             await using var server = await StartServerAsync();
             var data = NewDataDirectory();

@@ -19,7 +19,6 @@ namespace QuaviVio.Tests
             new[] { Type("(Phone Number)", number), Tap("button \"Start\"") }
                 .Concat(then).ToArray();
 
-        // J01
         [Fact]
         public async Task StartWithANewNumberLeadsToRegistration()
         {
@@ -30,7 +29,6 @@ namespace QuaviVio.Tests
             Assert.Contains("Register now!", screen);
         }
 
-        // J02
         [Fact]
         public async Task LoginWithThePasswordEntersTheTasks()
         {
@@ -43,7 +41,6 @@ namespace QuaviVio.Tests
             Assert.Contains("My Tasks", screen);
         }
 
-        // J03
         [Fact]
         public async Task ResetPasswordWithTheSmsCodeSetsTheNewPassword()
         {
@@ -58,7 +55,6 @@ namespace QuaviVio.Tests
             Assert.Equal("newpass1", server.Store.UserByNumber("254712000001").Password);
         }
 
-        // J04
         [Fact]
         public async Task RegisterNeedsTheTermsThenSendsACode()
         {
@@ -72,7 +68,6 @@ namespace QuaviVio.Tests
             Assert.NotNull(server.Store.Codes[NewNumber].Code);
         }
 
-        // J05
         [Fact]
         public async Task ConfirmWithTheSmsCodeRegistersTheReferredUser()
         {
@@ -88,7 +83,6 @@ namespace QuaviVio.Tests
             Assert.Equal(friend, server.Store.UserByNumber(NewNumber).ReferredBy);
         }
 
-        // J06
         [Fact]
         public async Task LoggedOutSettingsAreLimitedAndChangeTheLanguage()
         {

@@ -7,7 +7,7 @@ using static QuaviVio.Tests.AppDriver;
 namespace QuaviVio.Tests
 {
     /// <summary>
-    /// Jobs J07-J11 and J38: the seeded user 254712000001 has survey 101 completed and survey 102 ("Invite a neighbour":
+    /// Task jobs: the seeded user 254712000001 has survey 101 completed and survey 102 ("Invite a neighbour":
     /// a choice, then a referral mobile number) assigned.
     /// </summary>
     [Collection("App")]
