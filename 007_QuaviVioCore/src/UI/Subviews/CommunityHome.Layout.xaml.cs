@@ -281,7 +281,7 @@ namespace QuaviVio.Core.UI.Subviews
         }
 
         /// <summary>
-        /// One sort option row (the row of CommunityHome.2.xaml): grey while selected, a tap runs
+        /// One sort option row (the row of CommunityHome.Layout.xaml): grey while selected, a tap runs
         /// SortSelectedCommand with the row's SortOption.
         /// </summary>
         private object LoadSortOptionTemplate()
