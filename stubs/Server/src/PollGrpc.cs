@@ -1,5 +1,5 @@
 // Stands in for the app's backend: the gRPC side. The service and its method are taken at run time from the
-// app's embedded descriptor (QuavivioReflection.Descriptor, 025); the reply is the stored poll definition.
+// app's embedded descriptor (QuavivioReflection.Descriptor, GarmeRia.Network.gRPC); the reply is the stored poll definition.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -80,7 +80,7 @@ namespace Server
                     return user == null ? Results.StatusCode(401) : handler(ctx, user);
                 }));
 
-            // ---------- users, sign-in (001, 029, 007) ----------
+            // ---------- users, sign-in (GarmeRia.Package.Authentication, GarmeRia.Package.AuthenticationPhone, QuaviVio.Core) ----------
 
             app.MapGet("/api/carrier/lookup", (HttpContext ctx) => store.Locked(() =>
             {
@@ -248,7 +248,7 @@ namespace Server
                 }).ToList());
             });
 
-            // ---------- tasks and uploads (030) ----------
+            // ---------- tasks and uploads (QuaviVio.Core) ----------
 
             AuthedLocked("GET", "/api/quavivio/surveys", (ctx, user) =>
             {
@@ -322,7 +322,7 @@ namespace Server
                 });
             }
 
-            // ---------- money (007) ----------
+            // ---------- money (QuaviVio.Core) ----------
 
             AuthedLocked("GET", "/api/billing/balance", (ctx, user) =>
                 Json(new[] { new { Sum = store.Balance(user), Currency = user.Country?.Currency } }));
@@ -365,7 +365,7 @@ namespace Server
                 return Json(new { paypalId, error });
             });
 
-            // ---------- community polls (003) ----------
+            // ---------- community polls (GarmeRia.Package.CommunityPolls) ----------
 
             AuthedLocked("GET", "/api/communitysurvey/surveys", (ctx, user) =>
             {
@@ -511,7 +511,7 @@ namespace Server
                 });
             });
 
-            // ---------- configuration, version (001, 024) ----------
+            // ---------- configuration, version (GarmeRia.Package.Authentication, GarmeRia.Network.Common) ----------
 
             app.MapGet("/api/config/appservices/{country}", (string country) => store.Locked(() =>
             {
@@ -529,7 +529,7 @@ namespace Server
                 return Json(new { Version = current.Version, UpdateType = asked >= current.Version ? 0 : current.UpdateType, Message = asked >= current.Version ? null : current.Message });
             }));
 
-            // ---------- the IP lookup (024 RequestIpData, a service of its own) ----------
+            // ---------- the IP lookup (GarmeRia.Network.Common RequestIpData, a service of its own) ----------
 
             // The caller's address, and where the seeded address ranges place it.
             app.MapGet("/ip", (HttpContext ctx) =>

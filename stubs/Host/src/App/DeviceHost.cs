@@ -1,6 +1,6 @@
-// Stands in for the Android device classes MainActivity.RegisterLibraries registers: 006's
-// PackageInfoQuaviVioAndroid and 014's DeviceInfoAndroid, DeviceServiceAndroid and
-// LocationServiceAndroid, built on 013's bases with what this machine has.
+// Stands in for the Android device classes MainActivity.RegisterLibraries registers: QuaviVio.Droid's
+// PackageInfoQuaviVioAndroid and GarmeRia.Device.Android's DeviceInfoAndroid, DeviceServiceAndroid and
+// LocationServiceAndroid, built on GarmeRia.Device's bases with what this machine has.
 using System;
 using System.Collections.Generic;
 using System.IO;

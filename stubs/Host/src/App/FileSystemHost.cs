@@ -1,4 +1,4 @@
-// Stands in for 002's FileSystemMobileAndroid (app folder = --data DIR, bundled assets = the
+// Stands in for GarmeRia.FileSystem.NetStandardAndroid's FileSystemMobileAndroid (app folder = --data DIR, bundled assets = the
 // host's assets folder) and for ImageManipulatorAndroid and MediaServiceAndroid, which the
 // snapshot does not have.
 using System.IO;

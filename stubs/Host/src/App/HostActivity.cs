@@ -1,4 +1,4 @@
-// Stands in for 006's MainActivity (OnCreate, OnStart/OnStop, RegisterLibraries, the deep link of
+// Stands in for QuaviVio.Droid's MainActivity (OnCreate, OnStart/OnStop, RegisterLibraries, the deep link of
 // an intent), its Download/UploadServiceForeground timers and QuaviVioMessagingService's message.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stands in for 006's AndroidKochavaTracker (Kochava SDK): the tracked events go to the app's log.
+// Stands in for QuaviVio.Droid's AndroidKochavaTracker (Kochava SDK): the tracked events go to the app's log.
 using System.Collections.Generic;
 using System.Linq;
 using GarmeRia.Core;

@@ -1,4 +1,4 @@
-// Stands in for the Android side of 022's WebViewHybrid (its renderer and INativeWebView) and for
+// Stands in for the Android side of GarmeRia.Mobile.Web's WebViewHybrid (its renderer and INativeWebView) and for
 // GarmeRiaWebAndroid's OsHelperAndroid (IWebOsHelper): prints what is loaded and each script run,
 // and lets the console call the page's JavaScript bridge callbacks (`js NAME [JSON]`).
 using System;
