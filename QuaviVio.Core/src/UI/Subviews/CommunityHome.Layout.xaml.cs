@@ -277,7 +277,7 @@ namespace QuaviVio.Core.UI.Subviews
                 scope.RegisterName(nameof(CommunityHomeView), CommunityHomeView);
                 NameScope.SetNameScope(this, scope);
             }
-            return new lr(this).LoadDataTemplate();
+            return new PollTemplateLoader(this).LoadDataTemplate();
         }
 
         /// <summary>

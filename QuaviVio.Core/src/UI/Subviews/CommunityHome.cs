@@ -11,14 +11,14 @@ using Xamarin.Forms.Xaml;
 
 namespace QuaviVio.Core.UI.Subviews {
     public partial class CommunityHome : ContentView {
-        private sealed partial class lr {
+        private sealed partial class PollTemplateLoader {
             /// <summary>
             /// The elements the cell is built inside, nearest first, whose name scopes and
             /// resources the cell's references resolve against.
             /// </summary>
             private readonly object[] parentValues;
 
-            internal lr(params object[] parentValues) {
+            internal PollTemplateLoader(params object[] parentValues) {
                 this.parentValues = parentValues;
             }
 
