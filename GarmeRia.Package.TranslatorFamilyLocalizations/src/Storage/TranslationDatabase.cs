@@ -525,7 +525,7 @@ namespace GarmeRia.Package.TranslatorFamilyLocalizations.Storage
             {
                 Updated = lastTimeUpdated == null ? default(DateTime) : lastTimeUpdated.Value,
                 Current = GetLanguageKey(),
-                Supported = langRecords.Select(lr => new Language((Language)lr)).ToList(),
+                Supported = langRecords.Select(lr => new Language(lr)).ToList(),
                 Translations = translations
             };
 
