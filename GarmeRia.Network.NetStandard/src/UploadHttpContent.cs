@@ -60,23 +60,20 @@ namespace GarmeRia.Network.NetStandard
                 ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Start, size, 0, 0);
                 // The stream stays open until this content is disposed, so PrepareContent can
                 // rewind it for a resend.
+                while (true)
                 {
-                    while (true)
-                    {
-                        var length = _stream.Read(buffer, 0, buffer.Length);
-                        if (length <= 0) break;
+                    var length = _stream.Read(buffer, 0, buffer.Length);
+                    if (length <= 0) break;
             
-                        stream.Write(buffer, 0, length);
-                        uploaded += length;
-                        // Example: 8192 of 16384 bytes gives 0.5.
-                        double status = ((double)uploaded) / ((double)size);
-                        ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Update, size, uploaded, status);
-                    }
-                    // Finish always reports 1, even if fewer bytes were read than the starting
-                    // length.
-                    ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Finish, size, uploaded, 1);
-
+                    stream.Write(buffer, 0, length);
+                    uploaded += length;
+                    // Example: 8192 of 16384 bytes gives 0.5.
+                    double status = ((double)uploaded) / ((double)size);
+                    ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Update, size, uploaded, status);
                 }
+                // Finish always reports 1, even if fewer bytes were read than the starting
+                // length.
+                ProgressChangedHandler?.UpdateProgressStatus(ProgressChangedStatus.Finish, size, uploaded, 1);
             });
 
         }

@@ -99,7 +99,6 @@ namespace GarmeRia.Package.Survey.Extensions
                 var genStr = JsonSerializer.SerializeObject(value);
                 return Google.Protobuf.WellKnownTypes.Value.Parser.ParseJson(genStr);
             }
-
             else if (type.IsArray)
             {
                 var arrStr = JsonSerializer.SerializeObject(value);

@@ -449,32 +449,32 @@ namespace QuaviVio.Core.UI.ViewModels
             {
                 try
                 {
-                IsBusy = true;
-                await Task.Delay(500);
+                    IsBusy = true;
+                    await Task.Delay(500);
 
-                var currentphoneNumber = _quaviVioService.UserInfo.MobileNumber;
+                    var currentphoneNumber = _quaviVioService.UserInfo.MobileNumber;
 
-                var countrycodeInfos = await _quaviVioService.GetCountryCodes();
-                if (countrycodeInfos != null)
-                {
-                    // The preselected country comes from the data passed to this screen, or from
-                    // the IP lookup when none was given.
-                    string preSelected = UpdateMobileNumberData?.CountryCodeInfo?.ShortName ?? _quaviVioService?.IpData?.CountryCode;
-
-                    var sortedAndSelected = countrycodeInfos.SortAndGetSelectedIndex(preSelected);
-
-
-
-                    if (sortedAndSelected.Item1 != null && sortedAndSelected.Item1.Count > 0)
+                    var countrycodeInfos = await _quaviVioService.GetCountryCodes();
+                    if (countrycodeInfos != null)
                     {
-                        ThreadHelper.RunOnUiThread(() =>
+                        // The preselected country comes from the data passed to this screen, or from
+                        // the IP lookup when none was given.
+                        string preSelected = UpdateMobileNumberData?.CountryCodeInfo?.ShortName ?? _quaviVioService?.IpData?.CountryCode;
+
+                        var sortedAndSelected = countrycodeInfos.SortAndGetSelectedIndex(preSelected);
+
+
+
+                        if (sortedAndSelected.Item1 != null && sortedAndSelected.Item1.Count > 0)
                         {
-                            CountryCodeList = sortedAndSelected.Item1;
-                            SelectedCountryCode = sortedAndSelected.Item2;
-                            CurrentPhoneNumber = currentphoneNumber;
-                        });
+                            ThreadHelper.RunOnUiThread(() =>
+                            {
+                                CountryCodeList = sortedAndSelected.Item1;
+                                SelectedCountryCode = sortedAndSelected.Item2;
+                                CurrentPhoneNumber = currentphoneNumber;
+                            });
+                        }
                     }
-                }
                 }
                 catch (Exception e)
                 {
