@@ -127,10 +127,8 @@ namespace GarmeRia.Device.Services
 
 				requestResponse = MediaRequestResponse.Success;
 				data = new byte[stream.Length];
-				// The length is cast to int, so a stream of 2 GB or more cannot fit. ReadAsync is
-				// repeated until the buffer is full or the stream ends.
-				int read = 0, n;
-				while (read < data.Length && (n = await stream.ReadAsync(data, read, data.Length - read)) > 0) read += n;
+				// The length is cast to int, so a stream of 2 GB or more cannot fit.
+				await ReadFullyAsync(stream, data);
 			}
 			catch (NotSupportedException ex)
 			{
@@ -177,8 +175,7 @@ namespace GarmeRia.Device.Services
 					}
 
 					data = new byte[stream.Length];
-					int read = 0, n;
-					while (read < data.Length && (n = await stream.ReadAsync(data, read, data.Length - read)) > 0) read += n;
+					await ReadFullyAsync(stream, data);
 
 					requestResponse = MediaRequestResponse.Success;
 				}
@@ -230,8 +227,7 @@ namespace GarmeRia.Device.Services
 
 				requestResponse = MediaRequestResponse.Success;
 				data = new byte[stream.Length];
-				int read = 0, n;
-				while (read < data.Length && (n = await stream.ReadAsync(data, read, data.Length - read)) > 0) read += n;
+				await ReadFullyAsync(stream, data);
 			}
 			catch (NotSupportedException ex)
 			{
@@ -278,8 +274,7 @@ namespace GarmeRia.Device.Services
 					}
 
 					data = new byte[stream.Length];
-					int read = 0, n;
-					while (read < data.Length && (n = await stream.ReadAsync(data, read, data.Length - read)) > 0) read += n;
+					await ReadFullyAsync(stream, data);
 
 					requestResponse = MediaRequestResponse.Success;
 				}
@@ -441,6 +436,16 @@ namespace GarmeRia.Device.Services
 			// This disposes the shared player singleton, which affects every other MediaService
 			// instance.
 			if(_audioPlayer != null) _audioPlayer.Dispose();
+		}
+
+		/// <summary>
+		/// ReadAsync may return fewer bytes than asked, so it is repeated until the buffer is full
+		/// or the stream ends.
+		/// </summary>
+		private static async Task ReadFullyAsync(System.IO.Stream stream, byte[] data)
+		{
+			int read = 0, n;
+			while (read < data.Length && (n = await stream.ReadAsync(data, read, data.Length - read)) > 0) read += n;
 		}
 
         #endregion
