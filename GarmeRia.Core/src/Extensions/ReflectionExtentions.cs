@@ -180,55 +180,8 @@ namespace GarmeRia.Core.Extensions
         /// </summary>
         public static Func<T1, T2, Task<T3>> Debounce<T1, T2, T3>(this Func<T1, T2, T3> func, int milliseconds = 750)
         {
-            CancellationTokenSource cancelTokenSource = null;
-            var tcSources = new List<TaskCompletionSource<T3>>();
-            object tcsLock = new object();
-
-            return (arg1, arg2) =>
-            {
-                cancelTokenSource?.Cancel();
-                cancelTokenSource = new CancellationTokenSource();
-
-                var tcSource = new TaskCompletionSource<T3>();
-                lock (tcsLock)
-                {
-                    tcSources.Add(tcSource);
-                }
-
-                Task.Delay(milliseconds, cancelTokenSource.Token)
-                    .ContinueWith(t =>
-                    {
-                        // The lock keeps registration and completion from interleaving. A call
-                        // that registers after this point waits for the next run.
-                        lock (tcsLock)
-                        {
-                            if (t.IsCompletedSuccessfully)
-                            {
-                                T3 result;
-                                try
-                                {
-                                    result = func(arg1, arg2);
-                                }
-                                catch (Exception ex)
-                                {
-                                    foreach (var source in tcSources)
-                                    {
-                                        source.SetException(ex);
-                                    }
-                                    tcSources.Clear();
-                                    return;
-                                }
-                                foreach (var source in tcSources)
-                                {
-                                    source.SetResult(result);
-                                }
-                                tcSources.Clear();
-                            }
-                        }
-                    }, TaskScheduler.Default);
-
-                return tcSource.Task;
-            };
+            var debounced = new Func<(T1, T2), T3>(args => func(args.Item1, args.Item2)).Debounce(milliseconds);
+            return (arg1, arg2) => debounced((arg1, arg2));
         }
     }
 }
