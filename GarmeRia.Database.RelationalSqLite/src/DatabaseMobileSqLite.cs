@@ -197,6 +197,18 @@ namespace GarmeRia.Database.RelationalSqLite
         #region Relational functions
 
         /// <summary>
+        /// The cached wrapper for the type, or null; read under the cache's lock.
+        /// </summary>
+        private object GetCachedTable(Type type)
+        {
+            lock (this._lockLockableTables)
+            {
+                this._lockableTables.TryGetValue(type, out var cached);
+                return cached;
+            }
+        }
+
+        /// <summary>
         /// Gets the relational database table.
         /// </summary>
         /// <typeparam name="T">Sets the type of the class of the table. The table name will be read by the class name T.</typeparam>
@@ -210,12 +222,7 @@ namespace GarmeRia.Database.RelationalSqLite
             // wrapper wins when two threads race.
             var type = typeof(T);
             var table = (DatabaseTableMobileSqLite<T>)null;
-            object cached;
-            lock (this._lockLockableTables)
-            {
-                this._lockableTables.TryGetValue(type, out cached);
-            }
-
+            var cached = GetCachedTable(type);
             if (cached != null)
             {
                 table = (DatabaseTableMobileSqLite<T>)cached;
@@ -258,12 +265,7 @@ namespace GarmeRia.Database.RelationalSqLite
         {
             var type = typeof(T);
             var table = (DatabaseTableMobileSqLite<T>)null;
-            object cached;
-            lock (this._lockLockableTables)
-            {
-                this._lockableTables.TryGetValue(type, out cached);
-            }
-
+            var cached = GetCachedTable(type);
             if (cached != null)
             {
                 table = (DatabaseTableMobileSqLite<T>)cached;

@@ -185,6 +185,18 @@ namespace GarmeRia.Database.RelationalSqLite
         #region Relational functions
 
         /// <summary>
+        /// The cached wrapper for the type, or null; read under the cache's lock.
+        /// </summary>
+        private object GetCachedTable(Type type)
+        {
+            lock (this._lockLockableTables)
+            {
+                this._lockableTables.TryGetValue(type, out var cached);
+                return cached;
+            }
+        }
+
+        /// <summary>
         /// Gets the relational database table.
         /// </summary>
         /// <typeparam name="T">Sets the type of the class of the table. The table name will be read by the class name T.</typeparam>
@@ -198,12 +210,7 @@ namespace GarmeRia.Database.RelationalSqLite
             // wrapper per type.
             var type = typeof(T);
             var table = (DatabaseTableMobileSqLiteAsync<T>)null;
-            object cached;
-            lock (this._lockLockableTables)
-            {
-                this._lockableTables.TryGetValue(type, out cached);
-            }
-
+            var cached = GetCachedTable(type);
             if (cached != null)
             {
                 table = (DatabaseTableMobileSqLiteAsync<T>)cached;
@@ -243,12 +250,7 @@ namespace GarmeRia.Database.RelationalSqLite
         {
             var type = typeof(T);
             var table = (DatabaseTableMobileSqLiteAsync<T>)null;
-            object cached;
-            lock (this._lockLockableTables)
-            {
-                this._lockableTables.TryGetValue(type, out cached);
-            }
-
+            var cached = GetCachedTable(type);
             if (cached != null)
             {
                 table = (DatabaseTableMobileSqLiteAsync<T>)cached;
