@@ -713,14 +713,15 @@ namespace GarmeRia.Network.NetStandard
 		}
 
 		/// <summary>
-		/// Disposes every client in the static cache, including clients other instances still use;
-		/// the entries stay in the dictionary, so later lookups return disposed clients.
+		/// Disposes every client in the static cache, including clients other instances still use,
+		/// and empties it, so later lookups build new clients.
 		/// </summary>
 		public void Dispose() {
 			foreach (var httpClient in _httpClients.Values)
 			{
 				httpClient.Dispose();
 			}
+			_httpClients.Clear();
 		}
 	}
 }

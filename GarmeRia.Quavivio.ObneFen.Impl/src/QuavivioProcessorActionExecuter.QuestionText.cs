@@ -210,7 +210,7 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                     {
                         Category = ((qn?.DisplayResultCategory == true) || rule.DisplayResultCategory) ? rule.ResultCategory : rule.Category,
                         ResultCategory = rule.ResultCategory,
-                        Order = order,
+                        Order = order++,
                         AnswerType = rule.AnswerType.ToString()
                     };
                     if(rule.NextAction?.NextActionType == ENextActionType.ChangeLanguage)
@@ -236,10 +236,9 @@ namespace GarmeRia.Quavivio.ObneFen.Impl
                         answer.MaxValue = rule?.MaxLength ?? 0;
                         answer.MinValue = rule?.MinLength ?? 0;
                     }
-                    // When ImageMetadata is not null, the rule's dictionary itself is stored on
-                    // the answer, and the additions below change it. Add throws if a rule metadata
-                    // key already exists in ImageMetadata.
-                    answer.Metadata = rule.ImageMetadata ?? new Dictionary<string, string>();
+                    // The answer gets a copy of ImageMetadata, so the additions below leave the
+                    // rule unchanged. Add throws if a rule metadata key already exists in ImageMetadata.
+                    answer.Metadata = rule.ImageMetadata != null ? new Dictionary<string, string>(rule.ImageMetadata) : new Dictionary<string, string>();
                     if (rule.Metadata?.Keys?.Count > 0)
                     {
                         foreach (var key in rule.Metadata.Keys)

@@ -481,7 +481,7 @@ namespace QuaviVio.Core
                             JavaScriptMethod = "ReceiveUserData",
                             CallbackAction = (userDataString) =>
                             {
-                                Log.Info($"ReceiveUserData of '{userDataString}'");
+                                Log.Info("ReceiveUserData");
                                 try
                                 {
                                     var userDataList = JsonSerializer.Deserialize<List<UserInfoCordova>>(userDataString);
@@ -677,11 +677,18 @@ namespace QuaviVio.Core
         public async Task UpdateApplicationData()
         {
             // Both requests start before either is awaited, so they run at the same time. WhenAll
-            // waits for both and surfaces their exceptions.
+            // waits for both; a failure is logged, and the data it would have updated stays as it was.
             var updateIpTask = UpdateIpData();
             var updateVerionCheckTask = UpdateVersionInfoData();
 
-            await Task.WhenAll(updateIpTask, updateVerionCheckTask);
+            try
+            {
+                await Task.WhenAll(updateIpTask, updateVerionCheckTask);
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Error updating the application data", ex);
+            }
         }
 
         async Task UpdateIpData()

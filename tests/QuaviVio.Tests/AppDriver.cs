@@ -39,12 +39,16 @@ namespace QuaviVio.Tests
         /// steps and quits; returns what the screen printed. What the host prints, the screen (stdout) and its console (stderr:
         /// the app's log and what the stand-ins print, a launched URL say), is also written to Console.Out.
         /// </summary>
-        public static async Task<string> RunAsync(Server.BackendServer server, string dataDirectory, params Step[] steps)
+        public static Task<string> RunAsync(Server.BackendServer server, string dataDirectory, params Step[] steps) =>
+            RunAsync(server.RestUrl + "/", server.GrpcUrl, dataDirectory, steps);
+
+        /// <summary>Runs the app as above, its endpoints pointed at the given addresses.</summary>
+        public static async Task<string> RunAsync(string restUrl, string grpcUrl, string dataDirectory, params Step[] steps)
         {
             var start = new ProcessStartInfo("dotnet") {
                 RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
             };
-            foreach (var arg in new[] { HostDll, "--data", dataDirectory, "--api", server.RestUrl + "/", "--grpc", server.GrpcUrl })
+            foreach (var arg in new[] { HostDll, "--data", dataDirectory, "--api", restUrl, "--grpc", grpcUrl })
                 start.ArgumentList.Add(arg);
             var screen = new StringBuilder();
             var log = new StringBuilder();

@@ -91,7 +91,9 @@ namespace QuaviVio.Tests
             {
                 var rest = new RestServiceNetHttp();
                 var ok = await rest.GetAsync<ResponseSupportServices>(server.Url + "api/config/appservices/KE", false, new TokenAuth());
-                var failed = await rest.GetAsync<ResponseSupportServices>(server.Url + "api/config/appservices/KE", false, new TokenAuth());
+                // the clients are shared: one service disposed leaves a new one working
+                rest.Dispose();
+                var failed = await new RestServiceNetHttp().GetAsync<ResponseSupportServices>(server.Url + "api/config/appservices/KE", false, new TokenAuth());
 
                 Assert.True(ok.IsSuccess());
                 Assert.Equal(new[] { "Survey", "CommunityPolls" }, new[] { ok.List[0].name, ok.List[1].name });
@@ -200,7 +202,7 @@ namespace QuaviVio.Tests
         /// Answers each request on 127.0.0.1 with the next (status, body) given, recording
         /// "METHOD /path Authorization body".
         /// </summary>
-        class TestServer : IDisposable
+        internal class TestServer : IDisposable
         {
             private readonly HttpListener _listener = new HttpListener();
             public readonly List<string> Requests = new List<string>();

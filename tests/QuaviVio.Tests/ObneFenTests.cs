@@ -132,6 +132,22 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
+        public void AnswersAreNumberedInTheirOrderAndLeaveTheRuleMetadataAsItWas()
+        {
+            var rules = new[] { "A", "B" }.Select(c => new RuleModel { Category = c, Discriminator = ERuleType.ContainsRule,
+                ImageMetadata = new Dictionary<string, string> { ["RequestUri"] = c + ".png" }, Metadata = new Dictionary<string, string> { ["Code"] = c } }).ToArray();
+            var q1 = Question(1, rules);
+            var context = Survey(q1);
+
+            Processor().ActionExecuter.CreateOutMessage(context, q1);
+            var answers = Processor().ActionExecuter.CreateOutMessage(context, q1).Answers.ToList();
+
+            Assert.Equal(new[] { 1, 2 }, answers.Select(a => a.Order));
+            Assert.Equal(new[] { "B.png", "B" }, new[] { answers[1].Metadata["RequestUri"], answers[1].Metadata["Code"] });
+            Assert.Single(rules[1].ImageMetadata);
+        }
+
+        [Fact]
         public void LoopQuestionGetsOneLoopPerFieldWithItsText()
         {
             var q1 = Question(1, Choice("A", null));

@@ -65,6 +65,13 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
+        public async Task StartOnANetworkThatAnswersWithASignInPageReachesTheLoginPage()
+        {
+            using var portal = new BaseTests.TestServer(Enumerable.Repeat((200, "<html>Sign in to the network</html>"), 10).ToArray());
+            await RunAsync(portal.Url, portal.Url, NewDataDirectory(), When(@"== LoginPage ==[\s\S]*button ""Start"""));
+        }
+
+        [Fact]
         public async Task InAppNotificationAcceptFollowsItsDeepLink()
         {
             await using var server = await StartServerAsync();

@@ -92,6 +92,17 @@ namespace QuaviVio.Tests
         }
 
         [Fact]
+        public async Task ALinkToAnOpenSurveyResumesItWhereItWasLeft()
+        {
+            await using var server = await StartServerAsync();
+            var data = NewDataDirectory();
+            await RunAsync(server, data, Steps(AnswerFirstQuestion));
+            await RunAsync(server, data,
+                When(Card + "Invite a neighbour\\s*\n\\s*In Progress", $"link userPollStateId={Task102(server).Id} pollId=102"),
+                When("Please enter their mobile number"));
+        }
+
+        [Fact]
         public async Task PendingUploadIsSentFromTheUploadingDialog()
         {
             await using var server = await StartServerAsync();

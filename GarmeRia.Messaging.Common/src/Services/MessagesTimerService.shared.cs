@@ -115,11 +115,11 @@ namespace GarmeRia.Messaging.Common.Services
             // The handler looks the timer up by key, so a timer cancelled or replaced before it
             // fires sends nothing.
             timerObject.Timer.Elapsed += (sender, args) => { OnTimerElapsed(sender, args, id); };
-            timerObject.Timer.Start();
             lock (_timerObjectsLock)
             {
                 _timerObjects[id] = timerObject;
             }
+            timerObject.Timer.Start();
         }
 
         private void OnTimerElapsed(Object source, ElapsedEventArgs e, string id)

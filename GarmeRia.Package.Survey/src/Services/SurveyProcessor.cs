@@ -322,17 +322,13 @@ namespace GarmeRia.Package.Survey.Services
 
             OutboundQuaviVioMessage nextQuestion = _quavivioProcessor.ProcessAnswer(newMessage, surveyContext);
 
-            // Check for abort case
+            // Check for abort case; BeforeActionExecution has already sent its external action
             if (ABORT_REASON_CALLBACK.Equals(nextQuestion?.AbortReason))
             {
-                TriggerCallBackProcess(surveyContext);
-                
                 return nextQuestion;
             }
             else if (ABORT_REASON_NO_CONTACT.Equals(nextQuestion?.AbortReason))
             {
-                TriggerNoContactProcess();
-                
                 return nextQuestion;
             }
             else if (nextQuestion?.Message != null)

@@ -93,7 +93,7 @@ namespace QuaviVio.Core.UI.ViewModels
         {
             base.OnLoad(page);
 
-            QuaviVioVersion = "2.4.0.1";
+            QuaviVioVersion = AppConfig.APP_VERSION_NAME_CONST;
             ReleaseDate = AppConfig.ReleaseDate;
             if (string.IsNullOrWhiteSpace(AppConfig.BuildBranch))
             {

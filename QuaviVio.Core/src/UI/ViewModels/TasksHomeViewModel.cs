@@ -342,7 +342,8 @@ namespace QuaviVio.Core.UI.ViewModels
                                 if (status == PollStatus.New || status == PollStatus.InProgress)
                                 {
                                     Log.Info("------ Getting the poll");
-                                    poll = await _surveyProcessor.LoadPoll(pollProgressId, true);
+                                    // An InProgress poll always has its progress record, and is resumed from it.
+                                    poll = status == PollStatus.InProgress ? await _surveyProcessor.LoadInProgressPoll(progress) : await _surveyProcessor.LoadPoll(pollProgressId, true);
 
                                     if (poll != null)
                                     {
@@ -356,7 +357,7 @@ namespace QuaviVio.Core.UI.ViewModels
                                             }
                                             else if (status == PollStatus.InProgress)
                                             {
-                                                _messagingService.Send(new QuaviVioSurveyActionMessage(QuaviVioSurveyAction.StartSurvey, pollProgressId, poll.Poll.Id, 0, null, null, poll, null));
+                                                _messagingService.Send(new QuaviVioSurveyActionMessage(QuaviVioSurveyAction.ResumeSurvey, pollProgressId, poll.Poll.Id, 0, null, null, poll, null));
                                             }
                                         });
                                     }
