@@ -323,11 +323,7 @@ namespace GarmeRia.Package.Survey.Services
             OutboundQuaviVioMessage nextQuestion = _quavivioProcessor.ProcessAnswer(newMessage, surveyContext);
 
             // Check for abort case; BeforeActionExecution has already sent its external action
-            if (ABORT_REASON_CALLBACK.Equals(nextQuestion?.AbortReason))
-            {
-                return nextQuestion;
-            }
-            else if (ABORT_REASON_NO_CONTACT.Equals(nextQuestion?.AbortReason))
+            if (ABORT_REASON_CALLBACK.Equals(nextQuestion?.AbortReason) || ABORT_REASON_NO_CONTACT.Equals(nextQuestion?.AbortReason))
             {
                 return nextQuestion;
             }
